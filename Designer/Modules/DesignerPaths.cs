@@ -1,0 +1,23 @@
+using System;
+using System.IO;
+
+namespace Quaretix.InShop.Designer.Modules
+{
+    /// <summary>
+    /// Folders of the designer: ApplicationRoot where the program stands, LocalUser for the files
+    /// of the user on this machine.
+    /// </summary>
+    public class DesignerPaths
+    {
+        public DesignerPaths(string applicationRoot)
+        {
+            ApplicationRoot = applicationRoot;
+            LocalUser = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "ShopDesigner");
+            Directory.CreateDirectory(LocalUser);
+        }
+
+        public string ApplicationRoot { get; private set; }
+
+        public string LocalUser { get; private set; }
+    }
+}
