@@ -1,5 +1,4 @@
 using System;
-using Quaretix.InShop.BusinessLayer;
 using Quaretix.InShop.DBEngine;
 using Quaretix.InShop.Designer;
 using Quaretix.InShop.Designer.Languages;
@@ -11,8 +10,6 @@ namespace Tests
 {
     public class DesignerStartTests
     {
-        public const string ConnectionString = "Server=127.0.0.1;Port=3306;Database=shop;User ID=shop;Password=shop;Character Set=utf8mb4";
-
         class Invoker : ModuleMethodInvoker
         {
             public string Echo(string text) { return "echo " + text; }
@@ -48,14 +45,8 @@ namespace Tests
         [Fact]
         public void MainWindowAnswersStatusBarCallsAndKeepsItsPlacement()
         {
-            DbEngine db = new DbEngine(ConnectionString);
-            DesignerInfrastructure infrastructure = new DesignerInfrastructure();
-            infrastructure.DbEngine = db;
-            infrastructure.LanguageManager = new LanguageManager(DesignerTextTable.strings);
-            infrastructure.SQLConfig = new SQLConfig(db);
-            infrastructure.FormPlacementManager = new FormPlacementManager(infrastructure.SQLConfig);
-            infrastructure.BusinessCore = new BusinessCore(db);
-            infrastructure.InterModuleMethodInvoker = new InterModuleMethodInvoker();
+            DesignerInfrastructure infrastructure = TestDatabase.CreateInfrastructure();
+            DbEngine db = infrastructure.DbEngine;
 
             using (MainForm form = new MainForm(infrastructure))
             {
@@ -79,7 +70,7 @@ namespace Tests
         [Fact]
         public void SqlConfigStoresOnlyAppliedChanges()
         {
-            DbEngine db = new DbEngine(ConnectionString);
+            DbEngine db = new DbEngine(TestDatabase.ConnectionString);
             string section = "Test." + Guid.NewGuid();
             SQLConfig config = new SQLConfig(db);
             config.WriteValue(section, "Flag", true);

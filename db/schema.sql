@@ -1,11 +1,271 @@
 -- Tables of the designer's database (shop) and of the shop on the server (shop_server).
--- Run again, each table is built anew empty; db/seed.sql fills them.
+-- Run again, each table is built anew empty; db/seed.sql fills them. The business layer maps
+-- them in Shop/BusinessLayer/BusinessConfig.xml. A Version column is raised by every update.
 SET NAMES utf8mb4;
+SET FOREIGN_KEY_CHECKS = 0;
 
+-- The designer's settings (SQLConfig).
 DROP TABLE IF EXISTS DSG_SQLConfig;
 CREATE TABLE DSG_SQLConfig (
   Section VARCHAR(200) NOT NULL,
   ValueName VARCHAR(200) NOT NULL,
   Value TEXT NULL,
   PRIMARY KEY (Section, ValueName)
+);
+
+-- Files kept in the database (SQLFileSystem): CSS files at level 4 under the hash of their path,
+-- images at level 3.
+DROP TABLE IF EXISTS DSG_SQLFiles;
+CREATE TABLE DSG_SQLFiles (
+  ID VARCHAR(64) NOT NULL PRIMARY KEY,
+  Level INT NOT NULL,
+  LevelID INT NOT NULL,
+  OriginalFileName VARCHAR(260) NULL,
+  OriginalExtension VARCHAR(20) NULL,
+  OriginalPath VARCHAR(1000) NULL,
+  FileDescription VARCHAR(1000) NULL,
+  Data LONGBLOB NULL,
+  Thumbnail LONGBLOB NULL,
+  DataWidth INT NOT NULL DEFAULT 0,
+  DataHeight INT NOT NULL DEFAULT 0,
+  Size INT NOT NULL DEFAULT 0,
+  ImageType INT NOT NULL DEFAULT 0,
+  KEY IX_DSG_SQLFiles_Level (Level, LevelID)
+);
+
+DROP TABLE IF EXISTS Currencies;
+CREATE TABLE Currencies (
+  IDCurrency INT AUTO_INCREMENT PRIMARY KEY,
+  Name VARCHAR(100) NOT NULL,
+  RootCurrencyExchangeRate DOUBLE NOT NULL DEFAULT 1,
+  IsRoot BOOL NOT NULL DEFAULT 0,
+  Version INT NOT NULL DEFAULT 0
+);
+
+DROP TABLE IF EXISTS Languages;
+CREATE TABLE Languages (
+  IDLanguage INT AUTO_INCREMENT PRIMARY KEY,
+  Name VARCHAR(100) NOT NULL,
+  Code VARCHAR(10) NOT NULL,
+  IDCurrency INT NULL,
+  IsDefault BOOL NOT NULL DEFAULT 0,
+  Version INT NOT NULL DEFAULT 0
+);
+
+DROP TABLE IF EXISTS Levels;
+CREATE TABLE Levels (
+  IDLevel INT AUTO_INCREMENT PRIMARY KEY,
+  IDParentLevel INT NULL,
+  TextID VARCHAR(200) NULL,
+  BuiltIn BOOL NOT NULL DEFAULT 0,
+  ExternalID VARCHAR(200) NULL,
+  Version INT NOT NULL DEFAULT 0
+);
+
+DROP TABLE IF EXISTS LevelLangAttrs;
+CREATE TABLE LevelLangAttrs (
+  IDLevelLangAttr INT AUTO_INCREMENT PRIMARY KEY,
+  IDLevel INT NOT NULL,
+  IDLanguage INT NOT NULL,
+  Name VARCHAR(200) NOT NULL
+);
+
+DROP TABLE IF EXISTS Manufacturers;
+CREATE TABLE Manufacturers (
+  IDManufacturer INT AUTO_INCREMENT PRIMARY KEY,
+  Name VARCHAR(200) NOT NULL,
+  Version INT NOT NULL DEFAULT 0
+);
+
+DROP TABLE IF EXISTS Products;
+CREATE TABLE Products (
+  IDProduct INT AUTO_INCREMENT PRIMARY KEY,
+  IDLevel INT NOT NULL,
+  IDManufacturer INT NULL,
+  CatalogueNumber VARCHAR(50) NOT NULL,
+  Name VARCHAR(200) NOT NULL,
+  Price DECIMAL(12,2) NOT NULL DEFAULT 0,
+  Version INT NOT NULL DEFAULT 0
+);
+
+-- The layout library (Quaretix.InShop.LayoutModule): profiles, skins, template sets, colour
+-- schemata with their layouts and images, tags and user texts.
+DROP TABLE IF EXISTS Profiles;
+CREATE TABLE Profiles (
+  IDProfile INT AUTO_INCREMENT PRIMARY KEY,
+  TextID VARCHAR(200) NULL,
+  BuiltIn BOOL NOT NULL DEFAULT 0,
+  ExternalID VARCHAR(200) NULL,
+  Version INT NOT NULL DEFAULT 0
+);
+
+-- The languages of a profile; one is its default.
+DROP TABLE IF EXISTS ProfileLanguages;
+CREATE TABLE ProfileLanguages (
+  IDProfileLanguage INT AUTO_INCREMENT PRIMARY KEY,
+  IDProfile INT NOT NULL,
+  IDLanguage INT NOT NULL,
+  IsDefault BOOL NOT NULL DEFAULT 0,
+  Version INT NOT NULL DEFAULT 0
+);
+
+DROP TABLE IF EXISTS TemplateSets;
+CREATE TABLE TemplateSets (
+  IDTemplateSet INT AUTO_INCREMENT PRIMARY KEY,
+  Name VARCHAR(200) NOT NULL,
+  Version INT NOT NULL DEFAULT 0
+);
+
+-- Colour schemata: the stylesheets of a schema's layouts are kept in DSG_SQLFiles (level 4)
+-- under the hash of Directory + '/' + the layout's FileName; SelectedLayout is a Layout (A = 0).
+DROP TABLE IF EXISTS Schemata;
+CREATE TABLE Schemata (
+  IDSchema INT AUTO_INCREMENT PRIMARY KEY,
+  TextID VARCHAR(200) NULL,
+  BuiltIn BOOL NOT NULL DEFAULT 0,
+  ExternalID VARCHAR(200) NULL,
+  Directory VARCHAR(200) NOT NULL,
+  SelectedLayout INT NOT NULL DEFAULT 0,
+  FilesPath VARCHAR(260) NULL,
+  Version INT NOT NULL DEFAULT 0
+);
+
+-- The layouts of a schema and their stylesheet files, in the order of IDSchemaLayout;
+-- InsertedCss: the layout's whole stylesheet was imported, so it has no original to change.
+DROP TABLE IF EXISTS SchemaLayouts;
+CREATE TABLE SchemaLayouts (
+  IDSchemaLayout INT AUTO_INCREMENT PRIMARY KEY,
+  IDSchema INT NOT NULL,
+  Layout INT NOT NULL,
+  FileName VARCHAR(260) NOT NULL,
+  InsertedCss BOOL NOT NULL DEFAULT 0
+);
+
+-- The schemata recommended for a template set.
+DROP TABLE IF EXISTS TemplateSetSchemata;
+CREATE TABLE TemplateSetSchemata (
+  IDTemplateSetSchema INT AUTO_INCREMENT PRIMARY KEY,
+  IDTemplateSet INT NOT NULL,
+  IDSchema INT NOT NULL
+);
+
+DROP TABLE IF EXISTS Skins;
+CREATE TABLE Skins (
+  IDSkin INT AUTO_INCREMENT PRIMARY KEY,
+  TextID VARCHAR(200) NULL,
+  BuiltIn BOOL NOT NULL DEFAULT 0,
+  ExternalID VARCHAR(200) NULL,
+  Name VARCHAR(200) NULL,
+  IDTemplateSet INT NULL,
+  IDDefaultTemplateSet INT NULL,
+  IDSchema INT NULL,
+  IDDefaultSchema INT NULL,
+  Version INT NOT NULL DEFAULT 0
+);
+
+-- When a skin is used in a profile: by default, or for a level, manufacturer or language
+-- (NULL: any).
+DROP TABLE IF EXISTS SkinUsageConditions;
+CREATE TABLE SkinUsageConditions (
+  IDSkinUsageCondition INT AUTO_INCREMENT PRIMARY KEY,
+  IDProfile INT NOT NULL,
+  IDSkin INT NOT NULL,
+  IsDefault BOOL NOT NULL DEFAULT 0,
+  IDLevel INT NULL,
+  IDManufacturer INT NULL,
+  IDLanguage INT NULL,
+  Version INT NOT NULL DEFAULT 0
+);
+
+-- Named places for images in the pages (Name is the stylesheets' background-image-ident).
+DROP TABLE IF EXISTS ImageIdentifiers;
+CREATE TABLE ImageIdentifiers (
+  IDImageIdentifier INT AUTO_INCREMENT PRIMARY KEY,
+  Name VARCHAR(200) NOT NULL,
+  Description VARCHAR(1000) NULL,
+  Priority INT NOT NULL DEFAULT 0
+);
+
+-- Images: Guid is the ID of the image's file in DSG_SQLFiles; Width/Height NULL: the file's own.
+DROP TABLE IF EXISTS LayoutImages;
+CREATE TABLE LayoutImages (
+  IDImage INT AUTO_INCREMENT PRIMARY KEY,
+  TextID VARCHAR(200) NULL,
+  BuiltIn BOOL NOT NULL DEFAULT 0,
+  ExternalID VARCHAR(200) NULL,
+  Guid VARCHAR(64) NULL,
+  Path VARCHAR(1000) NULL,
+  IDSchema INT NULL,
+  Width INT NULL,
+  Height INT NULL,
+  Version INT NOT NULL DEFAULT 0
+);
+
+-- The image of an identifier in a schema and a language.
+DROP TABLE IF EXISTS ImageAssignments;
+CREATE TABLE ImageAssignments (
+  IDImageAssignment INT AUTO_INCREMENT PRIMARY KEY,
+  IDSchema INT NOT NULL,
+  IDImageIdentifier INT NOT NULL,
+  IDLanguage INT NOT NULL,
+  IDImage INT NOT NULL,
+  Version INT NOT NULL DEFAULT 0
+);
+
+DROP TABLE IF EXISTS TagGroups;
+CREATE TABLE TagGroups (
+  IDTagGroup INT AUTO_INCREMENT PRIMARY KEY,
+  TextID VARCHAR(200) NOT NULL,
+  Version INT NOT NULL DEFAULT 0
+);
+
+DROP TABLE IF EXISTS Tags;
+CREATE TABLE Tags (
+  IDTag INT AUTO_INCREMENT PRIMARY KEY,
+  IDTagGroup INT NOT NULL,
+  TextID VARCHAR(200) NOT NULL,
+  Version INT NOT NULL DEFAULT 0
+);
+
+-- The values of a tag: IDLanguage NULL is the default value, a language's row overrides it.
+-- Value is invariant text of the .NET type named by ValueType (e.g. System.Boolean).
+DROP TABLE IF EXISTS TagValues;
+CREATE TABLE TagValues (
+  IDTagValue INT AUTO_INCREMENT PRIMARY KEY,
+  IDTag INT NOT NULL,
+  Name VARCHAR(200) NOT NULL,
+  IDLanguage INT NULL,
+  Value TEXT NULL,
+  ValueType VARCHAR(100) NOT NULL DEFAULT 'System.String',
+  Version INT NOT NULL DEFAULT 0
+);
+
+DROP TABLE IF EXISTS TextGroups;
+CREATE TABLE TextGroups (
+  IDTextGroup INT AUTO_INCREMENT PRIMARY KEY,
+  TextID VARCHAR(200) NOT NULL,
+  Version INT NOT NULL DEFAULT 0
+);
+
+-- Texts of the shop that the user may write; TextID is the text's identifier.
+DROP TABLE IF EXISTS UserTexts;
+CREATE TABLE UserTexts (
+  IDUserText INT AUTO_INCREMENT PRIMARY KEY,
+  IDTextGroup INT NULL,
+  TextID VARCHAR(200) NULL,
+  BuiltIn BOOL NOT NULL DEFAULT 0,
+  ExternalID VARCHAR(200) NULL,
+  Version INT NOT NULL DEFAULT 0
+);
+
+-- A user text in one profile and language; UseUserText 0: the shop's default text is shown.
+DROP TABLE IF EXISTS UserLanguageTexts;
+CREATE TABLE UserLanguageTexts (
+  IDUserLanguageText INT AUTO_INCREMENT PRIMARY KEY,
+  IDUserText INT NOT NULL,
+  IDProfile INT NOT NULL,
+  IDLanguage INT NOT NULL,
+  Text TEXT NULL,
+  UseUserText BOOL NOT NULL DEFAULT 1,
+  Version INT NOT NULL DEFAULT 0
 );

@@ -1,8 +1,6 @@
 using System.Data.SqlClient;
 
 using Quaretix.InShop.BusinessLayer.DynSql;
-using Quaretix.InShop.BusinessLayer.DynSql.Linq;
-using Quaretix.InShop.BusinessLayer.DynSql.Typed;
 
 namespace Quaretix.InShop.BusinessLayer {
   /// <summary>

@@ -20,6 +20,7 @@ namespace Quaretix.InShop.Designer.Languages
                         "[MainForm.Connected]=Připojeno k databázi {0}",
                         "[MainForm.ConnectionFailed]=Nelze se připojit k databázi: {0}",
                         "[MainForm.Error]=Chyba",
+                        "[SQLFileSystem.FileDescription]=Soubor {0}",
                     };
     }
 }

@@ -1,4 +1,4 @@
-using System;
+using System.Collections.Generic;
 using System.ComponentModel;
 using System.Reflection;
 using System.Xml;
@@ -6,10 +6,45 @@ using System.Xml;
 namespace Quaretix.InShop.BusinessLayer.BusinessConfig
 {
 	/// <summary>
-	/// The business layer's configuration read from XML.
+	/// The business layer's configuration: the stored objects (&lt;object&gt;) and the named
+	/// constraints (&lt;constraint&gt;) of a &lt;businessconfig&gt; document.
 	/// </summary>
 	public class BusinessLayerConfig
 	{
+		readonly Dictionary<string, BusinessObjectConfig> objects = new Dictionary<string, BusinessObjectConfig>();
+		readonly Dictionary<string, QueryConstraint> constraints = new Dictionary<string, QueryConstraint>();
+
+		public BusinessLayerConfig(XmlDocument document)
+		{
+			foreach (XmlNode node in document.DocumentElement.SelectNodes("object"))
+			{
+				BusinessObjectConfig config = new BusinessObjectConfig(node);
+				objects[config.ObjectType] = config;
+			}
+			foreach (XmlNode node in document.DocumentElement.SelectNodes("constraint"))
+			{
+				QueryConstraint constraint = new QueryConstraint(node);
+				constraints[constraint.Constraint] = constraint;
+			}
+		}
+
+		/// <summary>
+		/// Throws EConstraintMissing for a name that the configuration does not hold.
+		/// </summary>
+		public QueryConstraint GetConstraint(string name)
+		{
+			QueryConstraint constraint;
+			if (!constraints.TryGetValue(name, out constraint)) throw new EConstraintMissing(name);
+			return constraint;
+		}
+
+		public BusinessObjectConfig GetObjectConfig(string objectType)
+		{
+			BusinessObjectConfig config;
+			if (!objects.TryGetValue(objectType, out config)) throw new KeyNotFoundException("Business object " + objectType + " is not configured");
+			return config;
+		}
+
 		/// <summary>
 		/// Sets each public writable property of obj whose name an attribute or a child element of
 		/// node carries, converting the text to the property's type. Other names are passed over.

@@ -1,0 +1,16 @@
+-- Stored procedures that the code calls by name. Loaded into both databases.
+
+DROP PROCEDURE IF EXISTS DSG_LayoutModule_CloneSchemeFiles;
+DELIMITER //
+-- Copies the stylesheets kept under the hash of one schema's file path (level 4) to the hash of
+-- its clone's path; a copy that was there before is replaced.
+CREATE PROCEDURE DSG_LayoutModule_CloneSchemeFiles(IN oldfid INT, IN newfid INT)
+BEGIN
+  DELETE FROM DSG_SQLFiles WHERE Level = 4 AND LevelID = newfid;
+  INSERT INTO DSG_SQLFiles (ID, Level, LevelID, OriginalFileName, OriginalExtension, OriginalPath,
+      FileDescription, Data, Thumbnail, DataWidth, DataHeight, Size, ImageType)
+    SELECT UUID(), Level, newfid, OriginalFileName, OriginalExtension, OriginalPath,
+      FileDescription, Data, Thumbnail, DataWidth, DataHeight, Size, ImageType
+    FROM DSG_SQLFiles WHERE Level = 4 AND LevelID = oldfid;
+END //
+DELIMITER ;

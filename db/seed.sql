@@ -1,0 +1,148 @@
+-- A small demo shop, loaded into both databases (shop and shop_server).
+SET NAMES utf8mb4;
+
+INSERT INTO Currencies (IDCurrency, Name, RootCurrencyExchangeRate, IsRoot) VALUES
+  (1, 'Kč', 1, 1);
+
+INSERT INTO Languages (IDLanguage, Name, Code, IDCurrency, IsDefault) VALUES
+  (1, 'Čeština', 'cs', 1, 1),
+  (2, 'English', 'en', 1, 0);
+
+INSERT INTO Levels (IDLevel, IDParentLevel, TextID) VALUES
+  (1, NULL, 'obleceni'),
+  (2, 1, 'trika'),
+  (3, 1, 'mikiny'),
+  (4, NULL, 'doplnky');
+
+INSERT INTO LevelLangAttrs (IDLevel, IDLanguage, Name) VALUES
+  (1, 1, 'Oblečení'), (1, 2, 'Clothing'),
+  (2, 1, 'Trika'), (2, 2, 'T-shirts'),
+  (3, 1, 'Mikiny'), (3, 2, 'Sweatshirts'),
+  (4, 1, 'Doplňky'), (4, 2, 'Accessories');
+
+INSERT INTO Manufacturers (IDManufacturer, Name) VALUES
+  (1, 'Horal'),
+  (2, 'Modrá Lhota');
+
+INSERT INTO Products (IDProduct, IDLevel, IDManufacturer, CatalogueNumber, Name, Price) VALUES
+  (1, 2, 1, 'TR-001', 'Tričko bílé', 249),
+  (2, 2, 1, 'TR-002', 'Tričko černé', 249),
+  (3, 2, 2, 'TR-003', 'Tričko s potiskem', 399),
+  (4, 3, 1, 'MK-001', 'Mikina s kapucí', 899),
+  (5, 3, 2, 'MK-002', 'Mikina na zip', 999),
+  (6, 4, 2, 'DP-001', 'Čepice', 299);
+
+-- The layout library: one profile in Czech (default) and English, two template sets, the
+-- built-in schema "Modrá" and the own schema "Moje zelená" (layouts A and B each; their
+-- stylesheets are in DSG_SQLFiles), images of three identifiers, two skins.
+INSERT INTO Profiles (IDProfile, TextID, BuiltIn) VALUES
+  (1, 'Výchozí profil', 1);
+
+INSERT INTO ProfileLanguages (IDProfileLanguage, IDProfile, IDLanguage, IsDefault) VALUES
+  (1, 1, 1, 1),
+  (2, 1, 2, 0);
+
+INSERT INTO TemplateSets (IDTemplateSet, Name) VALUES
+  (1, 'Základní šablony'),
+  (2, 'Dvousloupcové šablony');
+
+INSERT INTO Schemata (IDSchema, TextID, BuiltIn, Directory, SelectedLayout, FilesPath) VALUES
+  (1, 'Modrá', 1, 'modra', 0, 'layout_a.css'),
+  (2, 'Moje zelená', 0, 'moje_zelena', 0, 'layout_a.css');
+
+INSERT INTO SchemaLayouts (IDSchemaLayout, IDSchema, Layout, FileName) VALUES
+  (1, 1, 0, 'layout_a.css'),
+  (2, 1, 1, 'layout_b.css'),
+  (3, 2, 0, 'layout_a.css'),
+  (4, 2, 1, 'layout_b.css');
+
+INSERT INTO TemplateSetSchemata (IDTemplateSetSchema, IDTemplateSet, IDSchema) VALUES
+  (1, 1, 1),
+  (2, 1, 2),
+  (3, 2, 1);
+
+INSERT INTO Skins (IDSkin, TextID, BuiltIn, Name, IDTemplateSet, IDDefaultTemplateSet, IDSchema, IDDefaultSchema) VALUES
+  (1, 'Modrý obchod', 1, 'Modrý obchod', 1, 1, 1, 1),
+  (2, 'Můj zelený obchod', 0, 'Můj zelený obchod', 1, 1, 2, 1);
+
+INSERT INTO SkinUsageConditions (IDSkinUsageCondition, IDProfile, IDSkin, IsDefault) VALUES
+  (1, 1, 1, 1);
+
+-- Priorities: 2 without link, 3 with link, 4 video (see the Priority enum).
+INSERT INTO ImageIdentifiers (IDImageIdentifier, Name, Description, Priority) VALUES
+  (1, 'logo', 'Logo obchodu', 2),
+  (2, 'banner', 'Úvodní banner', 3),
+  (3, 'pozadi', 'Pozadí stránky', 4);
+
+-- Guid: the ID of the image's file in DSG_SQLFiles.
+INSERT INTO LayoutImages (IDImage, TextID, BuiltIn, Guid, Path, IDSchema) VALUES
+  (1, 'logo', 1, 'img-logo', 'logo.png', 1),
+  (2, 'banner', 1, 'img-banner', 'banner.jpg', 1),
+  (3, 'pozadi', 1, 'img-background', 'pozadi.png', 1);
+
+INSERT INTO ImageAssignments (IDSchema, IDImageIdentifier, IDLanguage, IDImage) VALUES
+  (1, 1, 1, 1), (1, 2, 1, 2), (1, 3, 1, 3),
+  (1, 1, 2, 1), (1, 2, 2, 2), (1, 3, 2, 3),
+  (2, 1, 1, 1), (2, 2, 1, 2), (2, 3, 1, 3),
+  (2, 1, 2, 1), (2, 2, 2, 2), (2, 3, 2, 3);
+
+INSERT INTO TagGroups (IDTagGroup, TextID) VALUES
+  (1, 'EmailCommunication'),
+  (2, 'Heureka'),
+  (3, 'Newsletter');
+
+INSERT INTO Tags (IDTag, IDTagGroup, TextID) VALUES
+  (1, 1, 'MailBasic'),
+  (2, 2, 'Heureka');
+
+-- Default values (IDLanguage NULL); ProfileEnabled only declares its type.
+INSERT INTO TagValues (IDTag, Name, Value, ValueType) VALUES
+  (1, 'RecipientAddress', 'obchod@example.cz', 'System.String'),
+  (1, 'SenderAddress', 'info@example.cz', 'System.String'),
+  (2, 'ID', '', 'System.String'),
+  (2, 'Enabled', 'False', 'System.Boolean'),
+  (2, 'OrderInfo', 'False', 'System.Boolean'),
+  (2, 'AskCustomer', 'False', 'System.Boolean'),
+  (2, 'WidgetCode', '', 'System.String'),
+  (2, 'WidgetEnabled', 'False', 'System.Boolean'),
+  (2, 'Requestserver', 'heureka.cz', 'System.String'),
+  (2, 'ConversionKey', '', 'System.String'),
+  (2, 'ConversionEnabled', 'False', 'System.Boolean'),
+  (2, 'ProfileEnabled', NULL, 'System.String');
+
+INSERT INTO TextGroups (IDTextGroup, TextID) VALUES
+  (1, 'Heureka'),
+  (2, '4B8DA840-B0E3-45D6-A032-9BAEB3C90D20');
+
+INSERT INTO UserTexts (IDUserText, IDTextGroup, TextID, BuiltIn) VALUES
+  (1, NULL, 'ShopName', 1),
+  (2, 1, 'Heureka_ID', 1),
+  (3, 1, 'Heureka_Requestserver', 1),
+  (4, 1, 'Heureka_CustomerConfirm', 1),
+  (5, 2, 'Newsletter_Subject', 1),
+  (6, 2, 'Newsletter_Footer', 1);
+
+INSERT INTO UserLanguageTexts (IDUserText, IDProfile, IDLanguage, Text, UseUserText) VALUES
+  (1, 1, 1, 'Ukázkový obchod', 1),
+  (1, 1, 2, 'Sample shop', 1),
+  (4, 1, 1, 'Souhlasím se zařazením do průzkumu Heureka.cz - ověřeno zákazníky', 0),
+  (4, 1, 2, 'I agree to the inclusion in the survey Heureka.cz - Verified Customers', 0),
+  (5, 1, 1, 'Novinky z našeho obchodu', 1),
+  (6, 1, 1, 'Odběr novinek zrušíte na stránce Můj účet.', 1);
+
+-- Stylesheets of the two schemata in the SQL file system: level 4, LevelID = the hash that the
+-- designer (String.GetHashCode under Mono) computes for "<directory>/<file>". The original
+-- files hold the full stylesheet with its XML config comment, each schema's own file the changes.
+INSERT INTO DSG_SQLFiles (ID, Level, LevelID, OriginalFileName, OriginalExtension, OriginalPath, FileDescription, Data, Size) VALUES
+  ('css-original-layout_a', 4, -200687492, 'layout_a', '.css', 'original', 'Soubor CSS', '/*<?xml version="1.0" encoding="UTF-8"?><css><levels><level name="Stránka" description="Celá stránka"><elements><element name="Písmo stránky" description="Rodina písma textu" stylename="body" elementname="font-family" defaultvalue="Arial, sans-serif" mode="1" /><element name="Velikost písma" stylename="body" elementname="font-size" defaultvalue="13px" mode="1" /><element name="Barva textu" stylename="body" elementname="color" defaultvalue="#333333" mode="1" /><element name="Okraje stránky" stylename="body" elementname="margin" defaultvalue="0" mode="2" /></elements><levels><level name="Hlavička" description="Záhlaví s logem"><elements><element name="Pozadí hlavičky" stylename="#header" elementname="background-image" defaultvalue="none" mode="1" /><element name="Opakování pozadí" stylename="#header" elementname="background-repeat" defaultvalue="no-repeat" mode="2" allowedvalues="repeat, repeat-x, repeat-y, no-repeat" /><element name="Výška hlavičky" stylename="#header" elementname="height" defaultvalue="120px" mode="1" /><element name="Zarovnání" stylename="#header" elementname="text-align" defaultvalue="left" mode="2" allowedvalues="left, center, right" /></elements></level></levels></level><level name="Produkty" description="Výpis produktů"><elements><element name="Šířka sloupce" stylename=".product" elementname="width" defaultvalue="30%" mode="1" /><element name="Obtékání" stylename=".product" elementname="float" defaultvalue="left" mode="2" allowedvalues="left, right, none" /><element name="Vnitřní okraje" stylename=".product" elementname="padding" defaultvalue="8px" mode="1" /><element name="Tučnost názvu" stylename=".product h2" elementname="font-weight" defaultvalue="bold" mode="2" allowedvalues="normal, bold" /></elements></level></levels></css>*/\nbody {\n  font-family: Arial, sans-serif;\n  font-size: 13px;\n  color: #333333;\n  margin: 0;\n}\n#header {\n  background-image: none;\n  background-repeat: no-repeat;\n  height: 120px;\n  text-align: left;\n}\n.product {\n  width: 30%;\n  float: left;\n  padding: 8px;\n}\n.product h2 {\n  font-weight: bold;\n}\n', 2113),
+  ('css-original-layout_b', 4, 1262073201, 'layout_b', '.css', 'original', 'Soubor CSS', '/*<?xml version="1.0" encoding="UTF-8"?><css><levels><level name="Stránka" description="Celá stránka"><elements><element name="Písmo stránky" description="Rodina písma textu" stylename="body" elementname="font-family" defaultvalue="Arial, sans-serif" mode="1" /><element name="Velikost písma" stylename="body" elementname="font-size" defaultvalue="13px" mode="1" /><element name="Barva textu" stylename="body" elementname="color" defaultvalue="#333333" mode="1" /><element name="Okraje stránky" stylename="body" elementname="margin" defaultvalue="0" mode="2" /></elements><levels><level name="Hlavička" description="Záhlaví s logem"><elements><element name="Pozadí hlavičky" stylename="#header" elementname="background-image" defaultvalue="none" mode="1" /><element name="Opakování pozadí" stylename="#header" elementname="background-repeat" defaultvalue="no-repeat" mode="2" allowedvalues="repeat, repeat-x, repeat-y, no-repeat" /><element name="Výška hlavičky" stylename="#header" elementname="height" defaultvalue="120px" mode="1" /><element name="Zarovnání" stylename="#header" elementname="text-align" defaultvalue="left" mode="2" allowedvalues="left, center, right" /></elements></level></levels></level><level name="Produkty" description="Výpis produktů"><elements><element name="Šířka sloupce" stylename=".product" elementname="width" defaultvalue="45%" mode="1" /><element name="Obtékání" stylename=".product" elementname="float" defaultvalue="left" mode="2" allowedvalues="left, right, none" /><element name="Vnitřní okraje" stylename=".product" elementname="padding" defaultvalue="8px" mode="1" /><element name="Tučnost názvu" stylename=".product h2" elementname="font-weight" defaultvalue="bold" mode="2" allowedvalues="normal, bold" /></elements></level></levels></css>*/\nbody {\n  font-family: Arial, sans-serif;\n  font-size: 13px;\n  color: #333333;\n  margin: 0;\n}\n#header {\n  background-image: none;\n  background-repeat: no-repeat;\n  height: 120px;\n  text-align: left;\n}\n.product {\n  width: 45%;\n  float: left;\n  padding: 8px;\n}\n.product h2 {\n  font-weight: bold;\n}\n', 2113),
+  ('css-modra-layout_a', 4, 48668044, 'layout_a', '.css', 'modra', 'Soubor CSS', '/*<?xml version="1.0" encoding="UTF-8"?><css></css>*/\n/*<OPTIONS><FONTS></FONTS></OPTIONS>*/\nbody {\n  color: #1f3f8f;\n}\n#header {\n  background-image: url(../images/header.png);\n}\n', 179),
+  ('css-modra-layout_b', 4, -221477256, 'layout_b', '.css', 'modra', 'Soubor CSS', '/*<?xml version="1.0" encoding="UTF-8"?><css></css>*/\n/*<OPTIONS><FONTS></FONTS></OPTIONS>*/\nbody {\n  color: #1f3f8f;\n}\n#header {\n  background-image: url(../images/header.png);\n}\n', 179),
+  ('css-moje_zelena-layout_a', 4, 1170021545, 'layout_a', '.css', 'moje_zelena', 'Soubor CSS', '/*<?xml version="1.0" encoding="UTF-8"?><css></css>*/\n/*<OPTIONS><FONTS></FONTS></OPTIONS>*/\nbody {\n  color: #1f6f2f;\n}\n#header {\n  background-image: url(../images/header.png);\n}\n', 179),
+  ('css-moje_zelena-layout_b', 4, 855497698, 'layout_b', '.css', 'moje_zelena', 'Soubor CSS', '/*<?xml version="1.0" encoding="UTF-8"?><css></css>*/\n/*<OPTIONS><FONTS></FONTS></OPTIONS>*/\nbody {\n  color: #1f6f2f;\n}\n#header {\n  background-image: url(../images/header.png);\n}\n', 179);
+
+-- The images of the image identifiers: level 3, id 0; blank placeholders.
+INSERT INTO DSG_SQLFiles (ID, Level, LevelID, OriginalFileName, OriginalExtension, OriginalPath, FileDescription, Data, Thumbnail, DataWidth, DataHeight, Size, ImageType) VALUES
+  ('img-logo', 3, 0, 'logo', '.png', NULL, 'Soubor PNG', X'89504e470d0a1a0a0000000d49484452000000780000003c0806000000adad7ea8000000324944415478daedc1010d000000c2a0f74f6d0f0714000000000000000000000000000000000000000000000000000000f06c70bc0001fb7af6790000000049454e44ae426082', X'89504e470d0a1a0a0000000d49484452000000780000003c0806000000adad7ea8000000324944415478daedc1010d000000c2a0f74f6d0f0714000000000000000000000000000000000000000000000000000000f06c70bc0001fb7af6790000000049454e44ae426082', 120, 60, 107, 0),
+  ('img-banner', 3, 0, 'banner', '.jpg', NULL, 'Soubor JPG', X'89504e470d0a1a0a0000000d494844520000012c0000006408060000003c010dc00000008b4944415478daedc13101000000c2a0f54f6d0c1fa00000000000000000000000000000000000000000000000000000000000000000000000000000000000000000000000000000000000000000000000000000000000000000000000000000000000000000000000000000000000000000000000000000000000000000000000000000000000000000781bd533000109e754d70000000049454e44ae426082', X'89504e470d0a1a0a0000000d494844520000012c0000006408060000003c010dc00000008b4944415478daedc13101000000c2a0f54f6d0c1fa00000000000000000000000000000000000000000000000000000000000000000000000000000000000000000000000000000000000000000000000000000000000000000000000000000000000000000000000000000000000000000000000000000000000000000000000000000000000000000781bd533000109e754d70000000049454e44ae426082', 300, 100, 196, 0),
+  ('img-background', 3, 0, 'pozadi', '.png', NULL, 'Soubor PNG', X'89504e470d0a1a0a0000000d4948445200000040000000400806000000aa6971de000000274944415478daedc1010d000000c2a0f74f6d0e37a000000000000000000000000000000080770340400001af7a0ee80000000049454e44ae426082', X'89504e470d0a1a0a0000000d4948445200000040000000400806000000aa6971de000000274944415478daedc1010d000000c2a0f74f6d0e37a000000000000000000000000000000080770340400001af7a0ee80000000049454e44ae426082', 64, 64, 96, 0);
