@@ -4,6 +4,7 @@ using System.IO;
 using System.Windows.Forms;
 using Quaretix.InShop.BusinessLayer;
 using Quaretix.InShop.DBEngine;
+using Quaretix.InShop.Designer.Codebooks;
 using Quaretix.InShop.Designer.GUI.Dialogs;
 using Quaretix.InShop.Designer.Languages;
 using Quaretix.InShop.Designer.Modules;
@@ -35,6 +36,8 @@ namespace Quaretix.InShop.Designer
                     string.Format(languageManager.GetString("MainForm.ConnectionFailed"), e.Message), MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return 1;
             }
+            MSRestrictions.Instance.DbEngine = infrastructure.DbEngine;
+            CategorySelectorHelper.Infrastructure = infrastructure;
             Application.Run(new MainForm(infrastructure));
             return 0;
         }

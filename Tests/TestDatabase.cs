@@ -1,12 +1,16 @@
+using System.IO;
 using Quaretix.InShop.BusinessLayer;
 using Quaretix.InShop.DBEngine;
+using Quaretix.InShop.Designer.Codebooks;
 using Quaretix.InShop.Designer.Languages;
 using Quaretix.InShop.Designer.Modules;
+using Quaretix.InShop.Logging;
 
 namespace Tests
 {
     /// <summary>
-    /// The designer's infrastructure over the seeded database of db/setup.sh.
+    /// The designer's infrastructure over the seeded database of db/setup.sh, as the program's
+    /// start builds it.
     /// </summary>
     static class TestDatabase
     {
@@ -17,11 +21,16 @@ namespace Tests
             DbEngine db = new DbEngine(ConnectionString);
             DesignerInfrastructure infrastructure = new DesignerInfrastructure();
             infrastructure.DbEngine = db;
+            infrastructure.DesignerPaths = new DesignerPaths(Path.GetTempPath());
+            infrastructure.LogObject = new LogObject(Path.Combine(infrastructure.DesignerPaths.Temp, "tests.log"));
             infrastructure.LanguageManager = new LanguageManager(DesignerTextTable.strings);
             infrastructure.SQLConfig = new SQLConfig(db);
             infrastructure.FormPlacementManager = new FormPlacementManager(infrastructure.SQLConfig);
+            infrastructure.CacheManager = new Quaretix.InShop.Modules.CacheManager.CacheManager();
             infrastructure.BusinessCore = new BusinessCore(db);
             infrastructure.InterModuleMethodInvoker = new InterModuleMethodInvoker();
+            MSRestrictions.Instance.DbEngine = db;
+            CategorySelectorHelper.Infrastructure = infrastructure;
             return infrastructure;
         }
     }

@@ -14,3 +14,13 @@ BEGIN
     FROM DSG_SQLFiles WHERE Level = 4 AND LevelID = oldfid;
 END //
 DELIMITER ;
+
+DROP PROCEDURE IF EXISTS DSG_Filters_ModuleConstraintsExists;
+DELIMITER //
+-- 1 when the module (its GUID) has constraints to filter by, else 0.
+CREATE PROCEDURE DSG_Filters_ModuleConstraintsExists(IN moduleID VARCHAR(38))
+BEGIN
+  SELECT CASE WHEN EXISTS (SELECT 1 FROM DSG_ModuleConstraints
+      WHERE ModuleID = LOWER(TRIM(BOTH '{' FROM TRIM(BOTH '}' FROM moduleID)))) THEN 1 ELSE 0 END AS ConstraintsExists;
+END //
+DELIMITER ;

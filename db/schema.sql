@@ -93,6 +93,7 @@ CREATE TABLE Products (
 DROP TABLE IF EXISTS Profiles;
 CREATE TABLE Profiles (
   IDProfile INT AUTO_INCREMENT PRIMARY KEY,
+  IDDefaultLevel INT NULL,
   TextID VARCHAR(200) NULL,
   BuiltIn BOOL NOT NULL DEFAULT 0,
   ExternalID VARCHAR(200) NULL,
@@ -268,4 +269,91 @@ CREATE TABLE UserLanguageTexts (
   Text TEXT NULL,
   UseUserText BOOL NOT NULL DEFAULT 1,
   Version INT NOT NULL DEFAULT 0
+);
+
+-- Codebooks (the designer's grid agendas): grid definitions, saved filters, the constraints a
+-- module may filter by, and the licence restrictions.
+
+-- The columns of a codebook's grid, by the codebook's class name (BaseCodebook.PrepareGUI).
+-- Position is the column's index; NameTextID the text id of its heading; PropertyFullName the
+-- property (a dotted path) of the row's object that the column shows, empty when the codebook
+-- computes the value itself. MassReplaceDisabled: the column's value may not be copied to
+-- other rows (mass replace).
+DROP TABLE IF EXISTS DSG_GridColumns;
+CREATE TABLE DSG_GridColumns (
+  Codebook VARCHAR(200) NOT NULL,
+  Position INT NOT NULL,
+  Name VARCHAR(100) NOT NULL,
+  NameTextID INT NOT NULL DEFAULT 0,
+  PropertyFullName VARCHAR(200) NULL,
+  Width INT NOT NULL DEFAULT 100,
+  MassReplaceDisabled BOOL NOT NULL DEFAULT 0,
+  PRIMARY KEY (Codebook, Position)
+);
+
+-- The constraints (named SQL expressions of the business configuration) that the filters of a
+-- module may use, with the .NET type of their values. ModuleID is the module's GUID in the
+-- form xxxxxxxx-xxxx-xxxx-xxxx-xxxxxxxxxxxx.
+DROP TABLE IF EXISTS DSG_ModuleConstraints;
+CREATE TABLE DSG_ModuleConstraints (
+  ModuleID CHAR(36) NOT NULL,
+  ConstraintName VARCHAR(200) NOT NULL,
+  DataType VARCHAR(100) NOT NULL DEFAULT 'System.String',
+  PRIMARY KEY (ModuleID, ConstraintName)
+);
+
+-- Saved filters of a module (FilterManager). IDAccount 0: the filter is everyone's; otherwise
+-- that account's. A fast filter is offered in the filter bar's own menu.
+DROP TABLE IF EXISTS DSG_Filters;
+CREATE TABLE DSG_Filters (
+  IDFilter INT AUTO_INCREMENT PRIMARY KEY,
+  ModuleID CHAR(36) NOT NULL,
+  IDAccount INT NOT NULL DEFAULT 0,
+  Name VARCHAR(200) NOT NULL,
+  IsFastFilter BOOL NOT NULL DEFAULT 0,
+  KEY IX_DSG_Filters_ModuleID (ModuleID)
+);
+
+-- The levels of a filter: a level joins its conditions with LogicalOperator (and, andNot, or,
+-- orNot); a level with IDParentLevel is a child level of that level.
+DROP TABLE IF EXISTS DSG_FilterLevels;
+CREATE TABLE DSG_FilterLevels (
+  IDFilterLevel INT AUTO_INCREMENT PRIMARY KEY,
+  IDFilter INT NOT NULL,
+  IDParentLevel INT NULL,
+  Position INT NOT NULL DEFAULT 0,
+  LogicalOperator VARCHAR(10) NOT NULL DEFAULT 'and',
+  KEY IX_DSG_FilterLevels_IDFilter (IDFilter)
+);
+
+-- The conditions of a level: constraint, SearchOperator (contain, corresponds, different,
+-- equal, greater, greaterOrEqual, less, lessOrEqual, notContain, notCorrespond,
+-- insideLastXDays, outsideLastXDays) and the value as text (invariant culture; a number of
+-- days for the last-X-days operators).
+DROP TABLE IF EXISTS DSG_FilterConditions;
+CREATE TABLE DSG_FilterConditions (
+  IDFilterCondition INT AUTO_INCREMENT PRIMARY KEY,
+  IDFilterLevel INT NOT NULL,
+  Position INT NOT NULL DEFAULT 0,
+  ConstraintName VARCHAR(200) NOT NULL,
+  SearchOperator VARCHAR(30) NOT NULL,
+  Value VARCHAR(1000) NULL,
+  KEY IX_DSG_FilterConditions_IDFilterLevel (IDFilterLevel)
+);
+
+-- The licence of this installation (MSRestrictions): at most one row. Without a row there is
+-- no licence and no demo.
+DROP TABLE IF EXISTS DSG_Licence;
+CREATE TABLE DSG_Licence (
+  Licence VARCHAR(200) NOT NULL,
+  IsDemo BOOL NOT NULL DEFAULT 0
+);
+
+-- The limits the licence grants, by key (e.g. skinconditions_count), and the licence that
+-- grants each. Without a row nothing is granted.
+DROP TABLE IF EXISTS DSG_Restrictions;
+CREATE TABLE DSG_Restrictions (
+  RestrictionKey VARCHAR(100) NOT NULL PRIMARY KEY,
+  Value INT NOT NULL,
+  Licence VARCHAR(200) NOT NULL
 );

@@ -94,27 +94,27 @@ namespace Quaretix.InShop.Designer.Modules
                 string title = string.Empty;
                 switch ((Layout)lbLayouts.Items[e.Index])
                 {
-                    case Quaretix.InShop.LayoutModule.Layout.Simple:
+                    case Quaretix.InShop.LayoutModule.Layout.A:
                         title = this.infrastructure.LanguageManager.GetString(1477);
                         imgIndex = 0;
                         break;
-                    case Quaretix.InShop.LayoutModule.Layout.Gallery:
+                    case Quaretix.InShop.LayoutModule.Layout.B:
                         title = this.infrastructure.LanguageManager.GetString(1478);
                         imgIndex = 1;
                         break;
-                    case Quaretix.InShop.LayoutModule.Layout.Detail:
+                    case Quaretix.InShop.LayoutModule.Layout.C:
                         title = this.infrastructure.LanguageManager.GetString(1479);
                         imgIndex = 2;
                         break;
-                    case Quaretix.InShop.LayoutModule.Layout.Exhibition:
+                    case Quaretix.InShop.LayoutModule.Layout.D:
                         title = this.infrastructure.LanguageManager.GetString(1480);
                         imgIndex = 3;
                         break;
-                    case Quaretix.InShop.LayoutModule.Layout.Banners:
+                    case Quaretix.InShop.LayoutModule.Layout.E:
                         title = this.infrastructure.LanguageManager.GetString(1481);
                         imgIndex = 4;
                         break;
-                    case Quaretix.InShop.LayoutModule.Layout.Teaser:
+                    case Quaretix.InShop.LayoutModule.Layout.F:
                         title = this.infrastructure.LanguageManager.GetString(1482);
                         imgIndex = 5;
                         break;

@@ -5,6 +5,7 @@ using System.IO;
 using Quaretix.InShop.Designer.Modules.LayoutModule;
 using Quaretix.InShop.Designer.SQLFS;
 using Quaretix.InShop.LayoutModule;
+using Image = System.Drawing.Image;
 using Quaretix.InShop.Designer.Modules.Properties;
 using Quaretix.InShop.BusinessLayer;
 using Quaretix.InShop.Designer.GUI.Components;

@@ -41,5 +41,13 @@ namespace Quaretix.InShop.Designer.Languages
         {
             return GetString(section + "." + key);
         }
+
+        /// <summary>
+        /// The text "[section.key]"; the owner asking for it does not change it.
+        /// </summary>
+        public string GetString(object owner, string section, string key)
+        {
+            return GetString(section, key);
+        }
     }
 }

@@ -1,3 +1,7 @@
+using System.Collections;
+using System.Diagnostics;
+using System.IO;
+using System.Windows.Forms;
 using Quaretix.InShop.BusinessLayer;
 using Quaretix.InShop.DBEngine;
 using Quaretix.InShop.Logging;
@@ -34,5 +38,43 @@ namespace Quaretix.InShop.Designer.Modules
         /// Which shop connection (Config/config.xml section "Shop.Connection.&lt;n&gt;") is used.
         /// </summary>
         public int WarehouseIndex { get; set; }
+
+        /// <summary>
+        /// Objects that the modules share, created by the first module that needs one.
+        /// </summary>
+        public enum ObjectIdentifier
+        {
+            Filters
+        }
+
+        private readonly Hashtable sharedObjects = new Hashtable();
+
+        /// <summary>
+        /// Null until an object was set under the identifier.
+        /// </summary>
+        public object GetObjectFromHashtable(ObjectIdentifier identifier)
+        {
+            return sharedObjects[identifier];
+        }
+
+        public void SetObjectToHashtable(ObjectIdentifier identifier, object value)
+        {
+            sharedObjects[identifier] = value;
+        }
+
+        /// <summary>
+        /// F1 on the control opens the help page of the topic, a path under the folder Help of the
+        /// program (e.g. "adresar\ucet.htm").
+        /// </summary>
+        public void SetHelpTopic(Control control, string topic)
+        {
+            control.HelpRequested += delegate(object sender, HelpEventArgs hlpevent)
+            {
+                string file = Path.Combine(Path.Combine(DesignerPaths.ApplicationRoot, "Help"),
+                    topic.Replace('\\', Path.DirectorySeparatorChar));
+                if (File.Exists(file)) Process.Start(file);
+                hlpevent.Handled = true;
+            };
+        }
     }
 }

@@ -20,6 +20,18 @@ namespace Quaretix.InShop.LayoutModule
 			get { return new ISObject(this); }
 		}
 
+		/// <summary>
+		/// The category that the shop shows first; null when none is set.
+		/// </summary>
+		public Level DefaultLevel
+		{
+			get
+			{
+				int? id = GetNullableInt("IDDefaultLevel");
+				return id == null ? null : new BasicCollection(_BusinessCore, "Level").Cast<Level>().FirstOrDefault(l => l.PrimaryKey == id);
+			}
+		}
+
 		public ProfileLanguageCollection ProfileLanguages
 		{
 			get { return ChildCollection(ref _ProfileLanguages, () => new ProfileLanguageCollection(_BusinessCore, this)); }
@@ -96,6 +108,7 @@ namespace Quaretix.InShop.LayoutModule
 		public int IDLanguage
 		{
 			get { return GetInt("IDLanguage"); }
+			set { SetValue("IDLanguage", value); }
 		}
 
 		public Language Language
@@ -103,9 +116,10 @@ namespace Quaretix.InShop.LayoutModule
 			get { return _BusinessCore.GetLanguage(IDLanguage); }
 		}
 
-		internal bool IsDefault
+		public bool IsDefault
 		{
 			get { return GetBool("IsDefault"); }
+			set { SetValue("IsDefault", value); }
 		}
 	}
 

@@ -6,14 +6,12 @@ using System.Windows.Forms;
 using System.Drawing;
 using System.IO;
 
-using LanguageManager;
 
 using Quaretix.InShop.Designer.DesignerUtilities;
 using Quaretix.InShop.Designer.Modules;
 using Quaretix.InShop.Designer.Modules.LayoutModule;
 using Quaretix.InShop.Designer.Modules.Properties;
 
-using Quaretix.InShop.SkinParser.DOM;
 
 namespace Quaretix.InShop.Designer.Modules.CssSettingsClientComponents
 {
@@ -283,13 +281,13 @@ namespace Quaretix.InShop.Designer.Modules.CssSettingsClientComponents
                 case BackgroundElement.RepeatEnum.repeat:
                     idx = 0;
                     break;
-                case BackgroundElement.RepeatEnum.repeat_x:
+                case BackgroundElement.RepeatEnum.repeatX:
                     idx = 1;
                     break;
-                case BackgroundElement.RepeatEnum.repeat_y:
+                case BackgroundElement.RepeatEnum.repeatY:
                     idx = 2;
                     break;
-                case BackgroundElement.RepeatEnum.no_repeat:
+                case BackgroundElement.RepeatEnum.norepeat:
                     idx = 3;
                     break;
                 case BackgroundElement.RepeatEnum.inherit:
@@ -309,11 +307,11 @@ namespace Quaretix.InShop.Designer.Modules.CssSettingsClientComponents
                 case 0:
                     return BackgroundElement.RepeatEnum.repeat;
                 case 1:
-                    return BackgroundElement.RepeatEnum.repeat_x;
+                    return BackgroundElement.RepeatEnum.repeatX;
                 case 2:
-                    return BackgroundElement.RepeatEnum.repeat_y;
+                    return BackgroundElement.RepeatEnum.repeatY;
                 case 3:
-                    return BackgroundElement.RepeatEnum.no_repeat;
+                    return BackgroundElement.RepeatEnum.norepeat;
                 case 4:
                     return BackgroundElement.RepeatEnum.inherit;
                 default:
@@ -372,7 +370,7 @@ namespace Quaretix.InShop.Designer.Modules.CssSettingsClientComponents
             if (cbAttachment.SelectedIndex == 0)
                 return BackgroundElement.AttachmentEnum.scroll;
             else
-                return BackgroundElement.AttachmentEnum.fixed_pos;
+                return BackgroundElement.AttachmentEnum.fixed_;
         }
 
         private void showAttachment(string value)

@@ -9,7 +9,7 @@ using Quaretix.InShop.Designer.Modules.Properties;
 
 namespace Quaretix.InShop.Designer.Modules.CssSettingsClientComponents
 {
-    [Quaretix.InShop.Designer.Modules.CssElementIdentifier("background-position")]
+    [CssElementIdentifier("background-position")]
     public partial class BackgroundPosition : UserControl, ICssSettingsClientComponent
     {
         private DesignerInfrastructure infrastructure;

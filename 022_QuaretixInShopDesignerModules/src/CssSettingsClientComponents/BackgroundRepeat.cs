@@ -4,9 +4,7 @@ using System.Text;
 using Quaretix.InShop.Designer.Modules.LayoutModule;
 using System.Windows.Forms;
 using System.IO;
-using Shop.SQLFileSystemSimulator.Core;
 using System.Drawing;
-using SQLFileSystemSimulator;
 using System.Resources;
 
 namespace Quaretix.InShop.Designer.Modules.CssSettingsClientComponents

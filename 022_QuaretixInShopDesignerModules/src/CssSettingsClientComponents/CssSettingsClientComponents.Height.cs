@@ -6,7 +6,7 @@ namespace Quaretix.InShop.Designer.Modules.CssSettingsClientComponents
     /// <summary>
     /// CSS element height, position top a left.
     /// </summary>
-    [Quaretix.InShop.Designer.GUI.Components.CustomAttributes.CssElementIdentifier("Height, top, left")]
+    [CssElementIdentifier("Height, top, left")]
     public partial class Height : UserControl, ICssSettingsClientComponent
     {
         private DesignerInfrastructure infrastructure;

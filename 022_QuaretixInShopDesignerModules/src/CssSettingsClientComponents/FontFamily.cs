@@ -5,7 +5,6 @@ using System.Text;
 using System.Windows.Forms;
 using Quaretix.InShop.Designer.GUI.Components;
 using Quaretix.InShop.Designer.Modules.LayoutModule;
-using Quaretix.InShop.Designer.Modules.WizardGUICommon;
 
 namespace Quaretix.InShop.Designer.Modules.CssSettingsClientComponents
 {

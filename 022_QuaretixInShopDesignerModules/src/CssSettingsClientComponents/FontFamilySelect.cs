@@ -7,21 +7,8 @@ using System.Windows.Forms;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 using Quaretix.InShop.Designer.Codebooks;
-using Quaretix.InShop.Designer.Codebooks.Base;
-using Quaretix.InShop.Designer.Enums;
-using Quaretix.InShop.Designer.Data.Bussiness;
-using Quaretix.InShop.Designer.Modules.LayoutModuleConfigSkins.FileSettings;
-using Quaretix.InShop.Designer.DataDefinition;
 using Quaretix.InShop.Designer.Modules.LayoutModule;
-using Quaretix.InShop.Designer.Infrastructure.Utils;
-using Quaretix.InShop.Designer.Dialogs.FormDesign;
-using Quaretix.Imaging;
 using System.Drawing.Imaging;
-using Quaretix.InShop.Designer.Logging;
-using Quaretix.InShop.Designer.Infrastructure.Interfaces.Codebooks;
-using Quaretix.InShop.Designer.Codebooks.Dialog;
-using Quaretix.InShop.Designer.Enums.Language;
-using Quaretix.InShop.Designer.Data;
 
 namespace Quaretix.InShop.Designer.Modules.CssSettingsClientComponents
 {

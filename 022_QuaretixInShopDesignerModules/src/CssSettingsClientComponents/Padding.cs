@@ -4,7 +4,6 @@ using System.Data;
 using System.Text;
 using System.Windows.Forms;
 using Quaretix.InShop.Designer.Modules.LayoutModule;
-using Quaretix.InShop.Designer.Interface;
 using Quaretix.InShop.Designer.GUI.Components;
 
 namespace Quaretix.InShop.Designer.Modules.CssSettingsClientComponents

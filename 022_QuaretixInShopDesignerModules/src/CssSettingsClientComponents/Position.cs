@@ -6,11 +6,8 @@
     using Quaretix.InShop.Designer.Modules.LayoutModule;
     using System.IO;
     using Quaretix.InShop.Designer.Modules.Properties;
-    using Quaretix.InShop.Designer.Modules.SkinModule;
     using Quaretix.InShop.Designer.Modules.CssSettingsClientComponents;
-    using Quaretix.InShop.Designer.Modules.LanguageManager;
     using Quaretix.InShop.Designer.Modules;
-    using Quaretix.InShop.Designer.Modules.Logging;
 
     namespace Quaretix.InShop.Designer.Modules.CssSettingsClientComponents
     {

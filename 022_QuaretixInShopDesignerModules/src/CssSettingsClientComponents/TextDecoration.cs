@@ -4,7 +4,6 @@
     using System.Text;
     using System.Windows.Forms;
     using Quaretix.InShop.Designer.Modules.LayoutModule;
-    using Quaretix.InShop.Designer.Modules.SkinModule;
     using Quaretix.InShop.Designer.Modules.CssSettingsClientComponents;
 
     namespace Quaretix.InShop.Designer.Modules.CssSettingsClientComponents

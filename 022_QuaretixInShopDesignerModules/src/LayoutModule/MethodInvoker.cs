@@ -1,8 +1,6 @@
     using System.ComponentModel;
-    using Quaretix.InShop.Designer.Modules.SkinModule;
     using System.Windows.Forms;
     using Quaretix.InShop.Designer.Modules.Actions;
-    using Quaretix.InShop.Designer.Modules.LanguageManager;
     using Quaretix.InShop.Designer.Modules.Menu;
     using Quaretix.InShop.BusinessLayer;
 

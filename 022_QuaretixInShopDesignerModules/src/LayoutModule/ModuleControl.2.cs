@@ -7,12 +7,8 @@ using System.Windows.Forms;
 using Quaretix.InShop.Designer.Codebooks;
 using Quaretix.InShop.Designer.GUI.Components;
 using Quaretix.InShop.Designer.GUI.Dialogs;
-using Quaretix.InShop.Designer.GUI.WaitForm;
-using Quaretix.InShop.Designer.Utils;
 using Quaretix.InShop.LayoutModule;
 using Quaretix.InShop.BusinessLayer;
-using Quaretix.Interfaces;
-using Quaretix.InShop.Categories.ImageTypeCodebook;
 
 namespace Quaretix.InShop.Designer.Modules.LayoutModule
 {

@@ -46,7 +46,7 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule
                 string FileName;
                 bool IsURL;
                 Quaretix.InShop.Designer.ImageSelector.ImageSelectorReturnType returnType;
-                if (Quaretix.InShop.Designer.ImageSelector.ImageSelector.SelectImage(this.InstanceInfo.Infrastructure, out FileName, out IsURL, out returnType, true))
+                if (Quaretix.InShop.Designer.ImageSelector.ImageSelector.SelectImage(InstanceInfo.Infrastructure, out FileName, out IsURL, out returnType, true))
                 {
                     if (returnType == Quaretix.InShop.Designer.ImageSelector.ImageSelectorReturnType.srtFile)
                     {
@@ -58,7 +58,7 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule
                             // Width and height come from the thumbnail step; if it fails they are
                             // still written to the file below, so a thumbnail must be created for
                             // the dimensions to be valid.
-                            if (Quaretix.InShop.Designer.ImageSelector.ImageProcessor.CreateThumbnailFromFile(FileName, ms, this.InstanceInfo.Infrastructure, out w, out h, out s))
+                            if (Quaretix.InShop.Designer.ImageSelector.ImageProcessor.CreateThumbnailFromFile(FileName, ms, InstanceInfo.Infrastructure, out w, out h, out s))
                                 file.AssignThumbnailFromStream(ms);
                         }
 
@@ -98,7 +98,7 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule
                             if (IsURL)
                             {
                                 int w, h, s;
-                                int ret = Quaretix.InShop.Designer.ImageSelector.ImageProcessor.CreateThumbnailFromURL(FileName, ms, this.InstanceInfo.Infrastructure, out w, out h, out s);
+                                int ret = Quaretix.InShop.Designer.ImageSelector.ImageProcessor.CreateThumbnailFromURL(FileName, ms, InstanceInfo.Infrastructure, out w, out h, out s);
                                 // CreateThumbnailFromURL returns 0 when the download succeeded, 1
                                 // when the address cannot be reached from the server, and 2 when
                                 // the download failed; only 0 yields a thumbnail, dimensions and
@@ -216,7 +216,7 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule
             if (holder.ImageIdentifier.SelectedImage != null && !holder.ImageIdentifier.SelectedImage.ISObject.BuiltIn)
             { //nemazeme builtin obrazky!!!!
                 if (!layoutModule.IsImageUsedByOtherIdentifier(holder.ImageIdentifier.SelectedImage,
-                    holder.ImageIdentifier, (Quaretix.InShop.LayoutModule.Schema)cbSchemata.SelectedItem, this.InstanceInfo.Infrastructure.BusinessCore.ActiveLanguage))
+                    holder.ImageIdentifier, (Quaretix.InShop.LayoutModule.Schema)cbSchemata.SelectedItem, InstanceInfo.Infrastructure.BusinessCore.ActiveLanguage))
                 {//delete pouze pokud neni pouzit jinde
                     sqlFileSystem.DeleteFile(holder.ImageIdentifier.SelectedImage.Guid);
                     holder.ImageIdentifier.SelectedImage.PrepareForUpdate();
@@ -413,13 +413,13 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule
                 if (currentImage != null && !currentImage.ISObject.BuiltIn)
                 {
                     if (!this.layoutModule.IsImageUsedByOtherIdentifier(currentImage,
-                        holder.ImageIdentifier, (Quaretix.InShop.LayoutModule.Schema)cbSchemata.SelectedItem, this.InstanceInfo.Infrastructure.BusinessCore.ActiveLanguage))
+                        holder.ImageIdentifier, (Quaretix.InShop.LayoutModule.Schema)cbSchemata.SelectedItem, InstanceInfo.Infrastructure.BusinessCore.ActiveLanguage))
                     {//delete pouze pokud neni pouzit jinde
                         currentImage.PrepareForUpdate();
                         // The file deletion and the deleted mark on the record happen together
                         // inside one transaction. The finally block commits in every case, so a
                         // failure part way still commits any steps already done.
-                        this.InstanceInfo.Infrastructure.DbEngine.BeginTransaction();
+                        InstanceInfo.Infrastructure.DbEngine.BeginTransaction();
                         try
                         {
                             sqlFileSystem.DeleteFile(currentImage.Guid);
@@ -429,7 +429,7 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule
                         }
                         finally
                         {
-                            this.InstanceInfo.Infrastructure.DbEngine.CommitTransaction();
+                            InstanceInfo.Infrastructure.DbEngine.CommitTransaction();
                         }
                     }
                 }
@@ -511,27 +511,27 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule
             switch (layout)
             {
                 case Quaretix.InShop.LayoutModule.Layout.A:
-                    sSkinSchemeTitle = this.InstanceInfo.Infrastructure.LanguageManager.GetString(1477);
+                    sSkinSchemeTitle = InstanceInfo.Infrastructure.LanguageManager.GetString(1477);
                     iSkinSchemeItemIndex = 0;
                     break;
                 case Quaretix.InShop.LayoutModule.Layout.B:
-                    sSkinSchemeTitle = this.InstanceInfo.Infrastructure.LanguageManager.GetString(1478);
+                    sSkinSchemeTitle = InstanceInfo.Infrastructure.LanguageManager.GetString(1478);
                     iSkinSchemeItemIndex = 1;
                     break;
                 case Quaretix.InShop.LayoutModule.Layout.C:
-                    sSkinSchemeTitle = this.InstanceInfo.Infrastructure.LanguageManager.GetString(1479);
+                    sSkinSchemeTitle = InstanceInfo.Infrastructure.LanguageManager.GetString(1479);
                     iSkinSchemeItemIndex = 2;
                     break;
                 case Quaretix.InShop.LayoutModule.Layout.D:
-                    sSkinSchemeTitle = this.InstanceInfo.Infrastructure.LanguageManager.GetString(1480);
+                    sSkinSchemeTitle = InstanceInfo.Infrastructure.LanguageManager.GetString(1480);
                     iSkinSchemeItemIndex = 3;
                     break;
                 case Quaretix.InShop.LayoutModule.Layout.E:
-                    sSkinSchemeTitle = this.InstanceInfo.Infrastructure.LanguageManager.GetString(1481);
+                    sSkinSchemeTitle = InstanceInfo.Infrastructure.LanguageManager.GetString(1481);
                     iSkinSchemeItemIndex = 4;
                     break;
                 case Quaretix.InShop.LayoutModule.Layout.F:
-                    sSkinSchemeTitle = this.InstanceInfo.Infrastructure.LanguageManager.GetString(1482);
+                    sSkinSchemeTitle = InstanceInfo.Infrastructure.LanguageManager.GetString(1482);
                     iSkinSchemeItemIndex = 5;
                     break;
             }

@@ -6,33 +6,18 @@ using System.Drawing.Drawing2D;
 using System.Windows.Forms;
 using System.Xml;
 
-using LanguageManager;
 
 using Quaretix.InShop.BusinessLayer;
-using Quaretix.InShop.Codebooks;
-using Quaretix.InShop.Designer.BusinessLayer.Events;
 using Quaretix.InShop.Designer.Codebooks;
-using Quaretix.InShop.Designer.Constants;
 using Quaretix.InShop.Designer.DesignerUtilities;
-using Quaretix.InShop.Designer.Events;
 using Quaretix.InShop.Designer.GUI;
 using Quaretix.InShop.Designer.GUI.Components;
-using Quaretix.InShop.Designer.GUI.Components.XCssFO;
-using Quaretix.InShop.Designer.Interfaces;
-using Quaretix.InShop.Designer.Modules.GUIParameters;
-using Quaretix.InShop.Designer.States;
-using Quaretix.InShop.General.Utils;
 using Quaretix.InShop.LayoutModule;
-using Quaretix.InShop.Core;
 using Quaretix.InShop.Modules.CacheManager;
 using TreeNode = System.Windows.Forms.TreeNode;
 using Timer = System.Windows.Forms.Timer;
 
-using Quaretix.InShop.DesignerWizardModule;
-using Quaretix.InShop.DesignerWizardModule.Events;
-using Quaretix.InShop.Wizards1;
 using System.Reflection;
-using Quaretix.InShop.CSSParser;
 using Quaretix.InShop.Designer.Modules.CssSettingsClientComponents;
 
 
@@ -173,7 +158,7 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule
                         // Save states are only reported while the actual schema is editable;
                         // otherwise no level counts as changed and, under the "changed" filter,
                         // none is shown.
-                        if (CanEditActualSchema() && eState != ElementStateEnum.None)
+                        if (CanEditActualSchema() && eState != ElementStateEnum.inherited)
                         {
                             levelContainsShownElement = true;
                             hasChanges = true;
@@ -750,13 +735,13 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule
                 {
                     if (node.ForeColor == Color.Red) // red level
                     {
-                        return ElementStateEnum.Changed;
+                        return ElementStateEnum.modified;
                     }
                     else if (node.ForeColor == Color.Blue) // blue level
-                        return ElementStateEnum.Current;
+                        return ElementStateEnum.unsaved;
                 }                
             }
-            return ElementStateEnum.None; 
+            return ElementStateEnum.inherited; 
            
         }
 
@@ -792,7 +777,7 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule
                         }
                         else
                         {
-                            showNodeState(node, ElementStateEnum.None);
+                            showNodeState(node, ElementStateEnum.inherited);
                         }
                     }
                 }

@@ -10,11 +10,7 @@ using Quaretix.InShop.LayoutModule;
 using Quaretix.InShop.Designer.GUI.Components;
 using System.Drawing.Design;
 using Quaretix.InShop.Designer.Modules.CssSettingsClientComponents;
-using Quaretix.InShop.Designer.Wizards;
-using Quaretix.InShop.GUI.Dialogs;
-using Quaretix.Util;
 using Quaretix.Utils;
-using InstanceInfo = Quaretix.InShop.Designer.GUI.Components.InstanceInfo;
 
 namespace Quaretix.InShop.Designer.Modules.LayoutModule
 {
@@ -33,7 +29,7 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule
 			//recursive function for show state (saved/changed) od parent node 
 			//if state is not saved this function try to find any change or save element recursively into tree
 
-			if (state != DesignerUtilities.ElementStateEnum.Saved)
+			if (state != DesignerUtilities.ElementStateEnum.modified)
 			{
 				bool anyChangedFounded = false, anySavedFounded = false;
 				DesignerUtilities.EnhCSSParser activeCssParser = this.CachedCssParser;
@@ -47,8 +43,8 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule
 							el = activeCssParser.GetElement(xe.StyleName, xe.ElementName);
 						if (el != null)
 						{ //element is in css
-							if (el.ElementState == DesignerUtilities.ElementStateEnum.Changed) anyChangedFounded = true;
-							else if (el.ElementState == DesignerUtilities.ElementStateEnum.Saved)
+							if (el.ElementState == DesignerUtilities.ElementStateEnum.unsaved) anyChangedFounded = true;
+							else if (el.ElementState == DesignerUtilities.ElementStateEnum.modified)
 							{
 								anySavedFounded = true;
 								break;
@@ -72,14 +68,14 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule
 				}
 				// A single Saved child outweighs any number of Changed children, so the loop above
 				// can stop at the first Saved one.
-				if (anySavedFounded) state = DesignerUtilities.ElementStateEnum.Saved;
-				else if (anyChangedFounded && state != DesignerUtilities.ElementStateEnum.Changed) state = DesignerUtilities.ElementStateEnum.Changed;
+				if (anySavedFounded) state = DesignerUtilities.ElementStateEnum.modified;
+				else if (anyChangedFounded && state != DesignerUtilities.ElementStateEnum.unsaved) state = DesignerUtilities.ElementStateEnum.unsaved;
 			}
 
 			// The tree's own ForeColor is the colour used for an unchanged state.
 			Color currentColor = this.tvLevels.ForeColor;
-			if (state == DesignerUtilities.ElementStateEnum.Saved) currentColor = Color.Red;
-			else if (state == DesignerUtilities.ElementStateEnum.Changed) currentColor = Color.Blue;
+			if (state == DesignerUtilities.ElementStateEnum.modified) currentColor = Color.Red;
+			else if (state == DesignerUtilities.ElementStateEnum.unsaved) currentColor = Color.Blue;
 			node.ForeColor = currentColor;
 			//set isChanged to all parents
 			if (node.Parent != null) showNodeState(node.Parent, state);
@@ -716,7 +712,7 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule
 					int oldfid = oldFile.GetHashCode();
 					int newfid = newFile.GetHashCode();
 
-					this.InstanceInfo.Infrastructure.DbEngine.ExecuteNonQuery("DSG_LayoutModule_CloneSchemeFiles", new object[] { oldfid, newfid });
+					InstanceInfo.Infrastructure.DbEngine.ExecuteNonQuery("DSG_LayoutModule_CloneSchemeFiles", new object[] { oldfid, newfid });
 				}
 
 				// The combo box list is rebuilt first, so the new schema can be found by its

@@ -3,21 +3,11 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using Quaretix.InShop.Designer.DesignerUtilities;
 using System.Xml;
-using Quaretix.InShop.Designer.DesignerUtilities.CSSH.CssCompanies;
-using Quaretix.InShop.Designer.CacheManager;
-using Quaretix.InShop.Designer.GUI.Components.CssCompanySelectorWindow;
 using Quaretix.InShop.Designer.GUI.Components;
 using System.Drawing.Design;
-using Quaretix.InShop.Designer.CacheManager.CacheEntryComponents;
-using Quaretix.InShop.Designer.DesignerUtilities.CSSH;
-using Quaretix.InShop.Designer.Dialogs.Utils;
-using Quaretix.InShop.Designer.Categories;
-using Quaretix.InShop.Designer.GUI.Components.CustomAttributes;
-using Quaretix.InShop.Designer.Dialogs;
-using Quaretix.InShop.Designer.GUI.Components.CssFilterToolbar;
 using Quaretix.InShop.Designer.Modules.CssSettingsClientComponents;
+using Padding = System.Windows.Forms.Padding;
 using System.IO.Compression;
-using Quaretix.InShop.Designer.Constants;
 
 using Quaretix.InShop.Designer.Modules.WizardModule;
 
@@ -50,7 +40,7 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule
                 {
                     foreach (BaseElement element in style.Elements)
                     {
-                        if (element.ElementState != ElementStateEnum.culDefaultValue)
+                        if (element.ElementState != ElementStateEnum.inherited)
                         {
                             // The union covers element nodes nested one to five levels deep under
                             // /css/levels. An element at a sixth level or deeper is not found, and

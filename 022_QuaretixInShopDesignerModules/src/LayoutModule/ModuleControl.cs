@@ -8,27 +8,17 @@ using System.Windows.Forms;
 using System.IO.Compression;
 using System.Collections.Generic;
 
-using Quaretix.InShop.Settings;
-using Quaretix.InShop.Types;
-using Quaretix.InShop.Codebooks;
 using Quaretix.InShop.Designer.DesignerUtilities;
 
 using Quaretix.InShop.Designer.GUI.Components;
 
 using Quaretix.InShop.Designer.GUI.Dialogs;
 
-using Quaretix.InShop.Designer.GUI.Components.WaitForm;
 
-using Quaretix.InShop.LanguageManager;
-using Quaretix.InShop.Interfaces;
-using WizardModule;
 using Quaretix.InShop.Logging;
-using Quaretix.InShop.Utils;
-using Quaretix.InShop.Designer.Modules.CssSettingsClientComponents.Wizzards;
 using Quaretix.InShop.Designer.Modules.CssSettingsClientComponents;
 using Quaretix.InShop.LayoutModule;
 using Quaretix.InShop.Designer.SQLFS;
-using Quaretix.InShop.Designer.GUI.Components.Categories;
 using System.Xml.Serialization;
 
 #endregion

@@ -8,18 +8,12 @@ using System.Drawing.Drawing2D;
 using System.Drawing.Text;
 using System.Drawing.Imaging;
 using System.Windows.Forms;
-using Quaretix.InShop.Designer.Common;
-using Quaretix.InShop.Designer.CSSParser.UI.Dialogs;
-using Quaretix.InShop.Designer.Modules.Categories.Dialogs;
-using Quaretix.InShop.Designer.Modules.Dialogs;
-using Quaretix.InShop.Designer.Modules.Dialogs.WaitForm;
-using Quaretix.InShop.Designer.Modules.Utils;
 using Quaretix.InShop.Designer.Modules.Properties;
-using Quaretix.InShop.Designer.Natives;
 using Quaretix.InShop.Designer.SQLFS;
 using Quaretix.InShop.Designer.GUI.Components;
 using Quaretix.InShop.LayoutModule;
-using ImageSelector = Quaretix.InShop.Designer.Modules.Dialogs.ImageSelector;
+using Image = System.Drawing.Image;
+using ImageSelector = Quaretix.InShop.Designer.ImageSelector.ImageSelector;
 using Quaretix.InShop.Designer.Modules;
 
 #endregion

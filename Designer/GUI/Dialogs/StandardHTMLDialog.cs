@@ -16,6 +16,11 @@ namespace Quaretix.InShop.Designer.GUI.Dialogs
             return MessageBox.Show(ToText(html), caption, buttons, icon);
         }
 
+        public static DialogResult Show(string caption, string html, MessageBoxButtons buttons)
+        {
+            return Show(caption, html, buttons, MessageBoxIcon.None);
+        }
+
         public static DialogResult Show(string caption, string html, MessageBoxButtons buttons, MessageBoxIcon icon, LanguageManager languageManager)
         {
             return Show(caption, html, buttons, icon);

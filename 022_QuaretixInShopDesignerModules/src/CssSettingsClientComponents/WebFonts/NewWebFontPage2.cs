@@ -28,7 +28,7 @@ namespace Quaretix.InShop.Designer.Modules.CssSettingsClientComponents.WebFonts
             this.lblSelectAlternative = new System.Windows.Forms.Label();
             this.eFamilies = new System.Windows.Forms.TextBox();
             this.lblEditAlternatives = new System.Windows.Forms.Label();
-            this.cbAlternativeFamilies = new Quaretix.InShop.Designer.Modules.CssSettingsClientComponents.WebFontFamilyListCombo();
+            this.cbAlternativeFamilies = new Quaretix.InShop.Designer.Modules.CssSettingsClientComponents.WebFonts.WebFontFamilyListCombo();
             this.panel2 = new System.Windows.Forms.Panel();
             this.lblWarning = new System.Windows.Forms.Label();
             this.panel2.SuspendLayout();
