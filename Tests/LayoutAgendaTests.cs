@@ -1,40 +1,109 @@
 using System;
 using System.Linq;
 using System.Reflection;
+using System.Text;
 using System.Windows.Forms;
 using Quaretix.InShop.Designer;
 using Quaretix.InShop.Designer.Modules;
 using Quaretix.InShop.Designer.Modules.LayoutModule;
+using Quaretix.InShop.Designer.SQLFS;
+using Quaretix.InShop.LayoutModule;
 using Xunit;
 
 namespace Tests
 {
+    /// <summary>
+    /// The layout agenda opened from the designer's main window, on the seeded shop, with its own
+    /// skin (schema "moje_zelena") selected.
+    /// </summary>
     public class LayoutAgendaTests
     {
+        static readonly BindingFlags Members = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;
+
         static T Field<T>(object control, string name)
         {
-            return (T)control.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(control);
+            return (T)control.GetType().GetField(name, Members).GetValue(control);
         }
 
-        [Fact]
-        public void AgendaOpensFromItsTreeItem()
+        static object Call(object control, string name, params object[] args)
+        {
+            return control.GetType().GetMethods(Members).First(m => m.Name == name && m.GetParameters().Length == args.Length).Invoke(control, args);
+        }
+
+        static void WithOwnSkin(Action<DesignerInfrastructure, ModuleControl> test)
         {
             DesignerInfrastructure infrastructure = TestDatabase.CreateInfrastructure();
             using (MainForm form = new MainForm(infrastructure))
             {
-                TreeNode node = form.AgendaTree.Nodes.Cast<TreeNode>().First(n => ((Quaretix.InShop.Designer.Modules.Menu.TreeItemInfo)n.Tag).ItemID == 600100100);
-                form.OpenItem(node);
-                ModuleControl control = (ModuleControl)form.Modules.First(m => m.ModuleUniqueID == new Guid("{4DA283AF-F7F1-4445-868B-40DFC243E9EF}")).ClientInstance;
-                ListBox skins = Field<ListBox>(control, "lbSkins");
-                Console.WriteLine("skins " + skins.Items.Count + " sel " + skins.SelectedIndex + " top " + skins.TopIndex + " first " + ((Quaretix.InShop.LayoutModule.Skin)skins.Items[0]).TextID + " h " + skins.ItemHeight + " vis " + skins.Visible);
-                Assert.Equal(2, skins.Items.Count);
-                using (var bmp = new System.Drawing.Bitmap(300, 40))
-                using (var g = System.Drawing.Graphics.FromImage(bmp))
+                form.OpenItem(form.AgendaTree.Nodes.Cast<TreeNode>().First(n => ((Quaretix.InShop.Designer.Modules.Menu.TreeItemInfo)n.Tag).ItemID == 600100100));
+                IDesignerModule module = form.Modules.First(m => m.ModuleName == "LayoutModuleConfigSkins");
+                ModuleControl control = (ModuleControl)module.ClientInstance;
+                try
                 {
-                    var args = new DrawItemEventArgs(g, skins.Font, new System.Drawing.Rectangle(0, 0, 300, 20), 0, DrawItemState.Selected);
-                    control.GetType().GetMethod("lbSkins_DrawItem", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(control, new object[] { skins, args }); bmp.Save("/tmp/item.png");
+                    Field<ListBox>(control, "lbSkins").SelectedIndex = 1;
+                    test(infrastructure, control);
+                }
+                finally
+                {
+                    Field<ToolStripButton>(control, "btnSave").Enabled = false;
+                    module.DisposingInstance();
                 }
             }
+        }
+
+        static string StoredCss(DesignerInfrastructure infrastructure, string path)
+        {
+            SQLFileSystem files = new SQLFileSystem(infrastructure);
+            files.LoadFilesFromLevel(SQLLevels.Level4, path.GetHashCode());
+            return Encoding.UTF8.GetString(files.Files[0].Data);
+        }
+
+        static int Elements(TreeNodeCollection nodes)
+        {
+            return nodes.Cast<TreeNode>().Sum(n => (((CssXmlElement)n.Tag).IsLevel ? 0 : 1) + Elements(n.Nodes));
+        }
+
+        [Fact]
+        public void LayoutCssTreeIsFilteredAndAnEditedValueIsSaved()
+        {
+            WithOwnSkin((infrastructure, control) =>
+            {
+                TreeView tree = Field<TreeView>(control, "tvLevels");
+                Assert.Equal(Layout.A, control.SelectedLayout);
+                Assert.Equal(7, Elements(tree.Nodes));
+                Field<ComboBox>(control, "cbSelCss").SelectedIndex = 0;
+                Assert.Equal(12, Elements(tree.Nodes));
+
+                TreeNode fontSize = tree.Nodes[0].Nodes.Cast<TreeNode>().First(n => ((CssXmlElement)n.Tag).ElementName == "font-size");
+                tree.SelectedNode = fontSize;
+                Call(control, "ShowSelectedSettings");
+                string size = new Random().Next(10, 30) + "px";
+                Field<CssClientComponentInstance>(control, "activeCssInstance").Instance.Value = size;
+                control.SaveCssValue();
+                Call(control, "SaveData");
+
+                Assert.Contains("font-size: " + size, StoredCss(infrastructure, "moje_zelena/layout_a.css"));
+                Assert.DoesNotContain("font-size", StoredCss(infrastructure, "modra/layout_a.css"));
+            });
+        }
+
+        [Fact]
+        public void ClonedSchemaGetsItsFilesAndNameAndClonedSkinIsSelected()
+        {
+            WithOwnSkin((infrastructure, control) =>
+            {
+                string name = "Klon " + Guid.NewGuid().ToString("N").Substring(0, 8);
+                Assert.True((bool)Call(control, "CloneActualSchema", name));
+                Schema clone = (Schema)Field<ComboBox>(control, "cbSchemata").SelectedItem;
+                Assert.Equal(name, new Quaretix.InShop.LayoutModule.LayoutModule(infrastructure.DbEngine, null, null, infrastructure.BusinessCore)
+                    .GetSchemata().Cast<Schema>().Single(s => s.PrimaryKey == clone.PrimaryKey).TextID);
+                Assert.False(clone.ISObject.BuiltIn);
+                Assert.Equal(StoredCss(infrastructure, "moje_zelena/layout_b.css"), StoredCss(infrastructure, clone.Directory + "/layout_b.css"));
+
+                Call(control, "SaveData");
+                Assert.True((bool)Call(control, "CloneActualSkin", name));
+                Assert.Equal(name, ((Skin)Field<ListBox>(control, "lbSkins").SelectedItem).TextID);
+            });
         }
     }
 }

@@ -701,6 +701,7 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule
 			{
 				Schema newSchema = oldSchema.Clone(newStringID);
 				newSchema.TextID = stringID;
+				newSchema.Save();
 
 				// Each possible stylesheet's database row is copied from the old path's hash to
 				// the new path's hash, so the clone starts with the same styles.
@@ -768,8 +769,8 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule
 				newSkin.Save();
 
 
-				// Selection only succeeds if the new skin already appears in lbSkins. Nothing in
-				// this method reloads the list.
+				// The list is reloaded so that the new skin can be selected.
+				ShowSkinsInSelectedProfile();
 				for (int i = 0; i <= lbSkins.Items.Count - 1; i++)
 				{
 					if (((Skin)this.lbSkins.Items[i]).PrimaryKey == newSkin.PrimaryKey)

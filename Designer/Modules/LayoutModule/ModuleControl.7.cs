@@ -212,14 +212,6 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule
 			ParseAndShowCSSXmlElements();
 		}
 
-		/// <summary>
-		/// The tool strip's twin of cbSelCss: all or basic elements.
-		/// </summary>
-		private void tsSelCssCombo_SelectedIndexChanged(object sender, EventArgs e)
-		{
-			if (eventsLock == 0) cbSelCss.SelectedIndex = tsSelCssCombo.SelectedIndex;
-		}
-
 		private void tsPictureSel_SelectedIndexChanged(object sender, EventArgs e)
 		{
 			if (eventsLock == 0) LoadImages();

@@ -270,13 +270,16 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule
 			this.tpCssSettingsTitle.Dock = DockStyle.Top;
 			this.tpCssSettingsTitle.Height = 22;
 			this.cssSplitContainer.Dock = DockStyle.Fill;
-			this.cssSplitContainer.SplitterDistance = 280;
+			this.cssSplitContainer.Size = new Size(980, 600);
+			this.cssSplitContainer.FixedPanel = FixedPanel.Panel1;
+			this.cssSplitContainer.SplitterDistance = 300;
 			this.cssSplitContainer.SplitterMoved += new SplitterEventHandler(this.cssSplitContainer_SplitterMoved);
 			this.panelCssLevels.Dock = DockStyle.Fill;
 			this.tpTemplateStruct.Dock = DockStyle.Top;
 			this.tpTemplateStruct.Height = 22;
 			this.tsSelCssCombo.DropDownStyle = ComboBoxStyle.DropDownList;
-			this.tsSelCssCombo.SelectedIndexChanged += new System.EventHandler(this.tsSelCssCombo_SelectedIndexChanged);
+			// the older filter of the tree; cbSelCss is the one in use
+			this.tsCssFilter.Visible = false;
 			this.tsCssFilter.Dock = DockStyle.Top;
 			this.tsCssFilter.GripStyle = ToolStripGripStyle.Hidden;
 			this.tsCssFilter.Items.AddRange(new ToolStripItem[] { this.tsSelCssLabel, this.tsSelCssCombo });
