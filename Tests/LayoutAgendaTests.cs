@@ -100,7 +100,8 @@ namespace Tests
                 Assert.False(clone.ISObject.BuiltIn);
                 Assert.Equal(StoredCss(infrastructure, "moje_zelena/layout_b.css"), StoredCss(infrastructure, clone.Directory + "/layout_b.css"));
 
-                Call(control, "SaveData");
+                // the own skin keeps its schema: the change that selecting the clone made is dropped
+                Field<ToolStripButton>(control, "btnSave").Enabled = false;
                 Assert.True((bool)Call(control, "CloneActualSkin", name));
                 Assert.Equal(name, ((Skin)Field<ListBox>(control, "lbSkins").SelectedItem).TextID);
             });

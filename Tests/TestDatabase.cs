@@ -6,6 +6,9 @@ using Quaretix.InShop.Designer.Languages;
 using Quaretix.InShop.Designer.Modules;
 using Quaretix.InShop.Logging;
 
+// The tests share the database and Mono's Windows Forms, which one thread at a time uses safely.
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
 namespace Tests
 {
     /// <summary>
