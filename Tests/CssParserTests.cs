@@ -24,6 +24,7 @@ namespace Tests
             Assert.Equal("#ff0000", written.GetElementData("body", "color"));
             Assert.Equal("\"Trebuchet MS\", Arial", written.GetElementData("body", "font-family"));
             Assert.Equal("0 4px", written.GetElementData("#header a:hover", "margin"));
+            Assert.Equal("url(http://example.com/a.png)", written.GetElementData("#header a:hover", "background-image"));
             Assert.Equal(parser.ConfigXMLInnerText.Trim(), written.ConfigXMLInnerText.Trim());
         }
 

@@ -72,7 +72,7 @@ namespace Tests
                 Assert.Equal(Layout.A, control.SelectedLayout);
                 Assert.Equal(7, Elements(tree.Nodes));
                 Field<ComboBox>(control, "cbSelCss").SelectedIndex = 0;
-                Assert.Equal(12, Elements(tree.Nodes));
+                Assert.Equal(20, Elements(tree.Nodes));
 
                 TreeNode fontSize = tree.Nodes[0].Nodes.Cast<TreeNode>().First(n => ((CssXmlElement)n.Tag).ElementName == "font-size");
                 tree.SelectedNode = fontSize;

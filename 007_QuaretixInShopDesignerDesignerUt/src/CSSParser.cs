@@ -521,13 +521,7 @@ namespace Quaretix.InShop.Designer.DesignerUtilities
 
                         if (token.Kind == TokenKind.Symbol)
                         {
-                            // A second ':' in a value (for example "url(http:...)") is taken out
-                            // of the stack here, so the value keeps the text around it.
-                            if (token.Value == ":")
-                            {
-                                stack.RemoveAt(stack.Count - 1);
-                            }
-
+                            // A ':' inside a value (for example "url(http:...)") stays part of it.
                             if (token.Value == ";")
                             {
                                 DeleteLastItemInStack();

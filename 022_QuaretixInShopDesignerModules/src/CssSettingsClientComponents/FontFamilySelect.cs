@@ -475,8 +475,7 @@ namespace Quaretix.InShop.Designer.Modules.CssSettingsClientComponents
 						cbFontFamilies.Items.Add(list);
 					}
 					cbFontFamilies.SelectedItem = list;
-					// This runs even when list is null, and isUserDefined dereferences its
-					// argument whenever the list is not predefined.
+					// list is null for an empty value; isUserDefined then gives false.
 					btnEditFont.Enabled = isUserDefined(list);
 
 				}
@@ -902,7 +901,7 @@ namespace Quaretix.InShop.Designer.Modules.CssSettingsClientComponents
 			// A list counts as user-defined when it is not one of the predefined lists, or when
 			// its first font carries a URL. This is what enables the edit button, so a predefined
 			// list that starts with a web font, such as "Open Sans", is editable too.
-			return !predefinedFamilies.Contains(family) || (family.Families.Count > 0 && !string.IsNullOrEmpty(family.Families[0].Url));
+			return family != null && (!predefinedFamilies.Contains(family) || (family.Families.Count > 0 && !string.IsNullOrEmpty(family.Families[0].Url)));
 		}
 
 		private void showFontFamilyInfo(WebFontFamilyList family)

@@ -28,8 +28,8 @@
             int eventsLock = 0;
 
             /// <summary>
-            /// The order of this array defines combo item order. When AllowedValues is empty, the
-            /// combo index maps directly to this array.
+            /// The values offered when AllowedValues is empty. The combo lists AllowedValues in their
+            /// order, so its index maps to AllowedValues.
             /// </summary>
             string[] values = { "static", "relative", "fixed", "absolute", "inherit" };
             string selectedValue = string.Empty;
@@ -165,7 +165,7 @@
                 {
                     cbValues.Items.Clear();
 
-                    foreach (string val in values)
+                    foreach (string val in AllowedValues)
                     {
                         // Is value allowed?
                         bool isAllowed = getIsValueAllowed(val);

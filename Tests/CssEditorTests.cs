@@ -1,0 +1,104 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Quaretix.InShop.Designer;
+using Quaretix.InShop.Designer.Modules;
+using Quaretix.InShop.Designer.Modules.CssSettingsClientComponents;
+using Quaretix.InShop.Designer.Modules.LayoutModule;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>
+    /// The CSS property editors, each shown by the layout agenda for its element of the own
+    /// schema's layout A.
+    /// </summary>
+    public class CssEditorTests
+    {
+        static readonly BindingFlags Members = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;
+
+        static T Field<T>(object control, string name)
+        {
+            return (T)control.GetType().GetField(name, Members).GetValue(control);
+        }
+
+        static void WithAllElements(Action<ModuleControl, Func<string, ICssSettingsClientComponent>> test)
+        {
+            DesignerInfrastructure infrastructure = TestDatabase.CreateInfrastructure();
+            using (MainForm form = new MainForm(infrastructure))
+            {
+                form.OpenItem(form.AgendaTree.Nodes.Cast<TreeNode>().First(n => ((Quaretix.InShop.Designer.Modules.Menu.TreeItemInfo)n.Tag).ItemID == 600100100));
+                IDesignerModule module = form.Modules.First(m => m.ModuleName == "LayoutModuleConfigSkins");
+                ModuleControl control = (ModuleControl)module.ClientInstance;
+                try
+                {
+                    Field<ListBox>(control, "lbSkins").SelectedIndex = 1;
+                    Field<ComboBox>(control, "cbSelCss").SelectedIndex = 0;
+                    TreeView tree = Field<TreeView>(control, "tvLevels");
+                    test(control, element =>
+                    {
+                        tree.SelectedNode = All(tree.Nodes).First(n => ((CssXmlElement)n.Tag).ElementName == element);
+                        control.GetType().GetMethod("ShowSelectedSettings", Members).Invoke(control, null);
+                        return Field<CssClientComponentInstance>(control, "activeCssInstance").Instance;
+                    });
+                }
+                finally
+                {
+                    Field<ToolStripButton>(control, "btnSave").Enabled = false;
+                    module.DisposingInstance();
+                }
+            }
+        }
+
+        static IEnumerable<TreeNode> All(TreeNodeCollection nodes)
+        {
+            return nodes.Cast<TreeNode>().SelectMany(n => new[] { n }.Concat(All(n.Nodes)));
+        }
+
+        [Fact]
+        public void EachEditorWritesItsValueIntoTheLayoutCssAndDefaultRestores()
+        {
+            WithAllElements((control, select) =>
+            {
+                Dictionary<string, string> values = new Dictionary<string, string> {
+                    { "font-family", "Georgia, serif" }, { "font-size", "15px" }, { "color", "#ff0000" }, { "font-style", "italic" },
+                    { "margin", "1px 2px 3px 4px" }, { "background-repeat", "repeat-x" }, { "background-position", "center bottom" },
+                    { "height", "90px" }, { "text-align", "center" }, { "position", "absolute" }, { "top", "5px" }, { "left", "7px" },
+                    { "list-style-type", "square" }, { "vertical-align", "top" }, { "text-decoration", "underline" }, { "width", "50%" },
+                    { "float", "right" }, { "padding", "2px 4px 6px 8px" }, { "font-weight", "normal" } };
+                foreach (KeyValuePair<string, string> value in values)
+                {
+                    ICssSettingsClientComponent editor = select(value.Key);
+                    editor.Value = value.Value;
+                    control.SaveCssValue();
+                    Assert.Equal(value.Value, control.CurrentCssParser.GetElementData(editor.StyleName, value.Key));
+                }
+
+                ICssSettingsClientComponent height = select("height");
+                control.GetType().GetMethod("btnSetDefaultCss_Click", Members).Invoke(control, new object[] { null, EventArgs.Empty });
+                Assert.Equal("120px", control.CurrentCssParser.GetElementData(height.StyleName, "height"));
+            });
+        }
+
+        [Fact]
+        public void PositionOffersItsAllowedValuesInTheirOrderAndAnEmptyFontFamilyLoads()
+        {
+            WithAllElements((control, select) =>
+            {
+                Position position = (Position)select("position");
+                position.Value = "relative";
+                ComboBox choice = Field<ComboBox>(position, "cbValues");
+                Assert.Equal(new[] { "absolute", "relative" }, position.AllowedValues);
+                Assert.Equal(position.Infrastructure.LanguageManager.GetString("Normal", "CssPositionSettingComponent.cbValues.Items:relative"), choice.SelectedItem);
+                choice.SelectedIndex = 0;
+                Assert.Equal("absolute", position.Value);
+
+                ICssSettingsClientComponent family = select("font-family");
+                family.Value = string.Empty;
+                Assert.Equal(string.Empty, family.Value);
+            });
+        }
+    }
+}
