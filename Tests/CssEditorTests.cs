@@ -100,5 +100,38 @@ namespace Tests
                 Assert.Equal(string.Empty, family.Value);
             });
         }
+    
+
+        [Fact]
+        public void OwnWebFontFromTheWizardIsStoredInTheCssOptionsAndLoadedAgain()
+        {
+            string url = "http://fonts.googleapis.com/css?family=Roboto";
+            WithAllElements((control, select) =>
+            {
+                using (NewWebfontFamilyForm wizard = new NewWebfontFamilyForm(TestDatabase.CreateInfrastructure()))
+                {
+                    wizard.AlternativeFamilies = new List<WebFontFamilyList>();
+                    wizard.AllFontFamilies = new Dictionary<string, WebFontFamily>();
+                    wizard.Show();
+                    object first = wizard.CurrentPage;
+                    Field<RadioButton>(first, "rbWebFont").Checked = true;
+                    Field<TextBox>(first, "eWebFontName").Text = "Roboto";
+                    Field<TextBox>(first, "eWebFontUrl").Text = url;
+                    wizard.MoveNext();
+                    Field<TextBox>(wizard.CurrentPage, "eFamilies").Text = "Arial, sans-serif";
+                    wizard.MoveNext();
+                    Assert.Equal(DialogResult.OK, wizard.DialogResult);
+                    control.OwnFontFamilies.Add(wizard.WebFontFamily);
+                }
+                control.OwnFontFamilies.HasChanges = true;
+                control.GetType().GetMethod("SaveData", Members).Invoke(control, null);
+            });
+            WithAllElements((control, select) =>
+            {
+                WebFontFamilyList roboto = control.OwnFontFamilies.Single(f => f.Families[0].Name == "Roboto");
+                Assert.Equal(url, roboto.Families[0].Url);
+                Assert.Equal("Roboto, Arial, sans-serif", roboto.Names);
+            });
+        }
     }
 }

@@ -106,5 +106,39 @@ namespace Tests
                 Assert.Equal(name, ((Skin)Field<ListBox>(control, "lbSkins").SelectedItem).TextID);
             });
         }
+    
+
+        [Fact]
+        public void RemovingAnOwnImageDeletesItsFileAndRowWhileABuiltInOneIsOnlyUnlinked()
+        {
+            WithOwnSkin((infrastructure, control) =>
+            {
+                ListBox images = Field<ListBox>(control, "lbImages");
+                SQLFileSystem files = Field<SQLFileSystem>(control, "sqlFileSystem");
+                images.SelectedIndex = 0;
+                ImageListBoxImageHolder holder = (ImageListBoxImageHolder)images.SelectedItem;
+                Assert.True(holder.ImageIdentifier.SelectedImage.ISObject.BuiltIn);
+                string builtInFile = holder.ImageIdentifier.SelectedImage.Guid;
+                Call(control, "btnRemoveImage_Click", null, EventArgs.Empty);
+                Assert.Null(holder.ImageIdentifier.SelectedImage);
+                Assert.NotNull(files.GetFileByID(builtInFile));
+
+                SQLFile file = files.CreateFile(SQLLevels.SchemaImage, 0);
+                file.AssignDataFromArray(new byte[] { 1, 2, 3 });
+                holder.ImageIdentifier.CreateImage();
+                holder.ImageIdentifier.SelectedImage.Guid = file.ID;
+                holder.ImageIdentifier.SelectedImage.Path = "vlastni.png";
+                holder.ImageIdentifier.SelectedImage.Schema = (Schema)Field<ComboBox>(control, "cbSchemata").SelectedItem;
+                holder.ImageIdentifier.SelectedImage.Save();
+                files.ApplyChanges();
+                Call(control, "btnRemoveImage_Click", null, EventArgs.Empty);
+
+                SQLFileSystem stored = new SQLFileSystem(infrastructure);
+                stored.LoadFilesFromLevel(SQLLevels.SchemaImage, 0);
+                Assert.Null(stored.GetFileByID(file.ID));
+                Assert.NotNull(stored.GetFileByID(builtInFile));
+                Assert.Null(holder.ImageIdentifier.SelectedImage);
+            });
+        }
     }
 }

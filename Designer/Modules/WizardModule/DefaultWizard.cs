@@ -74,12 +74,13 @@ namespace Quaretix.InShop.Designer.Modules.WizardModule
             panel2.Controls.Add(lblCaption);
             panel2.Controls.Add(pbHeadLineIco);
 
-            Panel buttons = new Panel();
+            FlowLayoutPanel buttons = new FlowLayoutPanel();
             buttons.Dock = DockStyle.Bottom;
-            buttons.Height = 44;
+            buttons.Height = 40;
+            buttons.FlowDirection = FlowDirection.RightToLeft;
+            buttons.Padding = new Padding(6);
             foreach (Button button in new[] { btnCancel, btnNext, btnBack })
             {
-                button.Dock = DockStyle.Right;
                 button.Width = 96;
                 buttons.Controls.Add(button);
             }
