@@ -133,5 +133,24 @@ namespace Tests
                 Assert.Equal("Roboto, Arial, sans-serif", roboto.Names);
             });
         }
+    
+
+        [Fact]
+        public void BackgroundImagePickedFromTheSkinsImagesIsWrittenIntoTheRule()
+        {
+            WithAllElements((control, select) =>
+            {
+                ICssSettingsClientComponent editor = select("background-image");
+                editor.GetType().GetMethod("showPictureList", Members).Invoke(editor, null);
+                PictureList pictures = Field<PictureList>(editor, "pictureList");
+                ListBox images = Field<ListBox>(pictures, "lbImages");
+                Assert.Equal(1, images.Items.Count);
+                Field<ToolStripComboBox>(pictures, "tsPictureSel").SelectedIndex = 4;
+                Assert.Equal(3, images.Items.Count);
+                images.SelectedIndex = images.Items.Cast<ImageListBoxImageHolder>().ToList().FindIndex(h => h.ImageIdentifier.Name == "banner");
+                pictures.GetType().GetMethod("lbImages_MouseClick", Members).Invoke(pictures, new object[] { images, null });
+                Assert.Equal("url('images/banner.jpg')", control.CurrentCssParser.GetElementData(editor.StyleName, "background-image"));
+            });
+        }
     }
 }
