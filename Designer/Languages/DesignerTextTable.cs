@@ -300,6 +300,8 @@ namespace Quaretix.InShop.Designer.Languages
                         "[Normal.NewWebFontPage2.warning.AlternativesListIsEmpty]=Zadejte alespoň jedno náhradní písmo.",
                         "[ProfileSupportedLanguages.Default]=Výchozí jazyk:",
                         "[ProfileSupportedLanguages.DefaultNotOffered]=Výchozí jazyk musí být mezi zaškrtnutými jazyky profilu.",
+                        // codebooks: accounts, products
+                        // wizard and external tools
                     };
     }
 }
