@@ -57,7 +57,10 @@ namespace Quaretix.InShop.Designer
 
             // These open while the window is still hidden, as their Show may need it so.
             foreach (IDesignerModule module in modules.Where(m => m.InstanceType == DesignerModuleInstanceType.OneClientForMainWindow))
-                OpenModule(module, module.ModuleName);
+            {
+                TreeItemInfo item = treeItems.Items.FirstOrDefault(i => i.ModuleUniqueID == module.ModuleUniqueID);
+                OpenModule(module, item == null ? module.ModuleName : item.Caption);
+            }
 
             slInfo.Text = string.Format(GetString("MainForm.Connected"), infrastructure.DbEngine.Database);
         }

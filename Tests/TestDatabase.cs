@@ -34,6 +34,10 @@ namespace Tests
             infrastructure.InterModuleMethodInvoker = new InterModuleMethodInvoker();
             MSRestrictions.Instance.DbEngine = db;
             CategorySelectorHelper.Infrastructure = infrastructure;
+            // The start offers the first-run wizard (a modal dialog) unless the user chose not to
+            // see it again; the tests' main windows start without it (WizardTests check it).
+            infrastructure.SQLConfig.WriteValue("Modules.WizardModule.FirstRunWizard",
+                "DontShowFirstRunWizardAgain." + System.Environment.MachineName + "." + System.Environment.UserName, true);
             return infrastructure;
         }
     }

@@ -85,6 +85,10 @@ CREATE TABLE Products (
   CatalogueNumber VARCHAR(50) NOT NULL,
   Name VARCHAR(200) NOT NULL,
   Price DECIMAL(12,2) NOT NULL DEFAULT 0,
+  IDVATRate INT NULL,
+  Description TEXT NULL,
+  EnhancedDescription TEXT NULL,
+  DateCreated DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
   Version INT NOT NULL DEFAULT 0
 );
 
@@ -356,4 +360,146 @@ CREATE TABLE DSG_Restrictions (
   RestrictionKey VARCHAR(100) NOT NULL PRIMARY KEY,
   Value INT NOT NULL,
   Licence VARCHAR(200) NOT NULL
+);
+
+-- The shop site: countries and the shop's own texts
+-- Countries that the shop delivers to (CountrySelect); Position is the shop's own order.
+DROP TABLE IF EXISTS Countries;
+CREATE TABLE Countries (
+  IDCountry INT AUTO_INCREMENT PRIMARY KEY,
+  Code VARCHAR(10) NOT NULL,
+  Position INT NOT NULL DEFAULT 0,
+  Version INT NOT NULL DEFAULT 0
+);
+
+-- The names of a country per language.
+DROP TABLE IF EXISTS CountryLangAttrs;
+CREATE TABLE CountryLangAttrs (
+  IDCountryLangAttr INT AUTO_INCREMENT PRIMARY KEY,
+  IDCountry INT NOT NULL,
+  IDLanguage INT NOT NULL,
+  Name VARCHAR(200) NOT NULL
+);
+
+-- The shop's own texts per language (GetText): shown where the user's text (UserTexts) is
+-- missing or not used.
+DROP TABLE IF EXISTS ShopTexts;
+CREATE TABLE ShopTexts (
+  IDShopText INT AUTO_INCREMENT PRIMARY KEY,
+  TextID VARCHAR(200) NOT NULL,
+  IDLanguage INT NOT NULL,
+  Text TEXT NULL,
+  KEY IX_ShopTexts_TextID (TextID)
+);
+
+-- Codebooks: accounts and products
+-- Accounts of the shop (the address book): each account is a subject, a person (its contact
+-- address) or a firm (a firm and its contact person's address), in a role (Roles.RoleType is an
+-- EnumRole: 1 customers). ToSend: the account is to be sent to the shop on the server.
+DROP TABLE IF EXISTS Roles;
+CREATE TABLE Roles (
+  IDRole INT AUTO_INCREMENT PRIMARY KEY,
+  RoleType INT NOT NULL,
+  Name VARCHAR(100) NOT NULL,
+  Version INT NOT NULL DEFAULT 0
+);
+
+DROP TABLE IF EXISTS ContactAddresses;
+CREATE TABLE ContactAddresses (
+  IDContactAddress INT AUTO_INCREMENT PRIMARY KEY,
+  FirstName VARCHAR(100) NULL,
+  Surname VARCHAR(100) NULL,
+  Street VARCHAR(200) NULL,
+  City VARCHAR(100) NULL,
+  ZIP VARCHAR(20) NULL,
+  Email VARCHAR(200) NULL,
+  Phone VARCHAR(50) NULL,
+  Version INT NOT NULL DEFAULT 0
+);
+
+-- CompanyID: the firm's registration number (IČ); VATID its VAT number (DIČ).
+DROP TABLE IF EXISTS Firms;
+CREATE TABLE Firms (
+  IDFirm INT AUTO_INCREMENT PRIMARY KEY,
+  CompanyName VARCHAR(200) NOT NULL,
+  CompanyID VARCHAR(20) NULL,
+  VATID VARCHAR(20) NULL,
+  Version INT NOT NULL DEFAULT 0
+);
+
+-- A person (IDFirm NULL) or a firm.
+DROP TABLE IF EXISTS Subjects;
+CREATE TABLE Subjects (
+  IDSubject INT AUTO_INCREMENT PRIMARY KEY,
+  IDContactAddress INT NULL,
+  IDFirm INT NULL,
+  Version INT NOT NULL DEFAULT 0
+);
+
+DROP TABLE IF EXISTS Accounts;
+CREATE TABLE Accounts (
+  IDAccount INT AUTO_INCREMENT PRIMARY KEY,
+  IDSubject INT NULL,
+  IDRole INT NOT NULL,
+  Username VARCHAR(100) NOT NULL,
+  ToSend BOOL NOT NULL DEFAULT 0,
+  DateCreated DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+  Version INT NOT NULL DEFAULT 0,
+  UNIQUE KEY UX_Accounts_Username (Username)
+);
+
+-- VAT rates of the products (Rate in per cent).
+DROP TABLE IF EXISTS VATRates;
+CREATE TABLE VATRates (
+  IDVATRate INT AUTO_INCREMENT PRIMARY KEY,
+  Name VARCHAR(100) NOT NULL,
+  Rate DECIMAL(5,2) NOT NULL DEFAULT 0,
+  Version INT NOT NULL DEFAULT 0
+);
+
+-- Properties of products (e.g. colour) and the texts that a property's values may be.
+DROP TABLE IF EXISTS Properties;
+CREATE TABLE Properties (
+  IDProperty INT AUTO_INCREMENT PRIMARY KEY,
+  Name VARCHAR(200) NOT NULL,
+  Version INT NOT NULL DEFAULT 0
+);
+
+DROP TABLE IF EXISTS PropertyTextValues;
+CREATE TABLE PropertyTextValues (
+  IDPropertyTextValue INT AUTO_INCREMENT PRIMARY KEY,
+  IDProperty INT NOT NULL,
+  Value VARCHAR(200) NOT NULL,
+  Version INT NOT NULL DEFAULT 0
+);
+
+-- The properties of a product: its parameters (with the text values that apply to it,
+-- ProductPropertyTextValueRefinements), the properties by which its variants are refined and
+-- those that the customer selects when ordering.
+DROP TABLE IF EXISTS ProductParameters;
+CREATE TABLE ProductParameters (
+  IDProductParameter INT AUTO_INCREMENT PRIMARY KEY,
+  IDProduct INT NOT NULL,
+  IDProperty INT NOT NULL
+);
+
+DROP TABLE IF EXISTS ProductPropertyTextValueRefinements;
+CREATE TABLE ProductPropertyTextValueRefinements (
+  IDProductPropertyTextValueRefinement INT AUTO_INCREMENT PRIMARY KEY,
+  IDProductParameter INT NOT NULL,
+  IDPropertyTextValue INT NOT NULL
+);
+
+DROP TABLE IF EXISTS ProductPropertyRefinements;
+CREATE TABLE ProductPropertyRefinements (
+  IDProductPropertyRefinement INT AUTO_INCREMENT PRIMARY KEY,
+  IDProduct INT NOT NULL,
+  IDProperty INT NOT NULL
+);
+
+DROP TABLE IF EXISTS ProductSelectableProps;
+CREATE TABLE ProductSelectableProps (
+  IDProductSelectableProp INT AUTO_INCREMENT PRIMARY KEY,
+  IDProduct INT NOT NULL,
+  IDProperty INT NOT NULL
 );

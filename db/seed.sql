@@ -157,3 +157,146 @@ INSERT INTO DSG_GridColumns (Codebook, Position, Name, NameTextID, PropertyFullN
   ('LanguagesCodebook', 1, 'code', 4062, 'Code', 80, 0);
 
 -- No licence and no restriction rows: nothing is granted.
+
+-- The shop site: countries and the shop's own texts
+INSERT INTO Countries (IDCountry, Code, Position) VALUES
+  (1, 'CZ', 1),
+  (2, 'SK', 2),
+  (3, 'DE', 3),
+  (4, 'AT', 4);
+
+INSERT INTO CountryLangAttrs (IDCountry, IDLanguage, Name) VALUES
+  (1, 1, 'Česká republika'), (1, 2, 'Czech Republic'),
+  (2, 1, 'Slovensko'), (2, 2, 'Slovakia'),
+  (3, 1, 'Německo'), (3, 2, 'Germany'),
+  (4, 1, 'Rakousko'), (4, 2, 'Austria');
+
+-- Heureka_CustomerConfirm has user texts that are not used (UseUserText 0): these are shown.
+INSERT INTO ShopTexts (TextID, IDLanguage, Text) VALUES
+  ('Welcome', 1, 'Vítejte v našem obchodě'),
+  ('Welcome', 2, 'Welcome to our shop'),
+  ('PricesNote', 1, 'Ceny jsou uvedeny <b>včetně DPH</b>.'),
+  ('PricesNote', 2, 'Prices <b>include VAT</b>.'),
+  ('Terms', 1, 'Obchodní podmínky & reklamace'),
+  ('Terms', 2, 'Terms & complaints'),
+  ('Heureka_CustomerConfirm', 1, 'Souhlasím s dotazníkem spokojenosti Heureka.cz'),
+  ('Heureka_CustomerConfirm', 2, 'I agree to the Heureka.cz satisfaction survey'),
+  ('ShopName', 1, 'E-shop'),
+  ('OnlyCzech', 1, 'Text jen v češtině');
+
+-- Codebooks: accounts and products
+INSERT INTO Roles (IDRole, RoleType, Name) VALUES
+  (1, 1, 'Zákazník');
+
+-- A person and a firm.
+INSERT INTO ContactAddresses (IDContactAddress, FirstName, Surname, Street, City, ZIP, Email, Phone) VALUES
+  (1, 'Jana', 'Nováková', 'Dlouhá 12', 'Praha', '110 00', 'jana.novakova@example.cz', '+420 601 111 222'),
+  (2, 'Petr', 'Svoboda', 'Náměstí 3', 'Brno', '602 00', 'objednavky@textil-svoboda.example.cz', '+420 541 333 444');
+
+INSERT INTO Firms (IDFirm, CompanyName, CompanyID, VATID) VALUES
+  (1, 'Textil Svoboda s.r.o.', '12345678', 'CZ12345678');
+
+INSERT INTO Subjects (IDSubject, IDContactAddress, IDFirm) VALUES
+  (1, 1, NULL),
+  (2, 2, 1);
+
+INSERT INTO Accounts (IDAccount, IDSubject, IDRole, Username) VALUES
+  (1, 1, 1, 'novakova'),
+  (2, 2, 1, 'textil-svoboda');
+
+INSERT INTO VATRates (IDVATRate, Name, Rate) VALUES
+  (1, 'Základní sazba', 21),
+  (2, 'Snížená sazba', 12);
+
+INSERT INTO Properties (IDProperty, Name) VALUES
+  (1, 'Barva'),
+  (2, 'Materiál'),
+  (3, 'Velikost'),
+  (4, 'Potisk');
+
+INSERT INTO PropertyTextValues (IDPropertyTextValue, IDProperty, Value) VALUES
+  (1, 1, 'bílá'), (2, 1, 'černá'), (3, 1, 'modrá'),
+  (4, 2, 'bavlna'), (5, 2, 'polyester'),
+  (6, 3, 'S'), (7, 3, 'M'), (8, 3, 'L'), (9, 3, 'XL');
+
+INSERT INTO ProductParameters (IDProductParameter, IDProduct, IDProperty) VALUES
+  (1, 1, 1), (2, 1, 2),
+  (3, 2, 1), (4, 2, 2),
+  (5, 4, 2);
+
+INSERT INTO ProductPropertyTextValueRefinements (IDProductParameter, IDPropertyTextValue) VALUES
+  (1, 1), (2, 4),
+  (3, 2), (4, 4),
+  (5, 4), (5, 5);
+
+INSERT INTO ProductPropertyRefinements (IDProduct, IDProperty) VALUES
+  (1, 3), (2, 3), (3, 3), (4, 3), (5, 3);
+
+INSERT INTO ProductSelectableProps (IDProduct, IDProperty) VALUES
+  (3, 4);
+
+-- Products 5 and 6 are new, the others were created three months ago.
+UPDATE Products SET IDVATRate = 1, DateCreated = DATE_SUB(NOW(), INTERVAL 90 DAY)
+  WHERE IDProduct BETWEEN 1 AND 4;
+UPDATE Products SET IDVATRate = 1, DateCreated = DATE_SUB(NOW(), INTERVAL 5 DAY)
+  WHERE IDProduct IN (5, 6);
+UPDATE Products SET Description = '<p>Klasické tričko z české bavlny.</p>' WHERE IDProduct = 1;
+UPDATE Products SET Description = '<p>Tričko s potiskem podle <b>vlastního návrhu</b>.</p>',
+  EnhancedDescription = '<p>Potisk vydrží praní na 40 °C.</p>' WHERE IDProduct = 3;
+
+-- The grids of the codebooks (BaseCodebook: DSG_GridColumns by the codebook's class name).
+DELETE FROM DSG_GridColumns WHERE Codebook IN ('AccountsModuleControl', 'ProductsCodebook');
+INSERT INTO DSG_GridColumns (Codebook, Position, Name, NameTextID, PropertyFullName, Width, MassReplaceDisabled) VALUES
+  ('AccountsModuleControl', 0, 'username', 4120, 'Username', 120, 1),
+  ('AccountsModuleControl', 1, 'companyName', 4121, 'Subject.Firm.CompanyName', 180, 1),
+  ('AccountsModuleControl', 2, 'surname', 4122, 'Subject.ContactAddress.Surname', 120, 1),
+  ('AccountsModuleControl', 3, 'firstName', 4123, 'Subject.ContactAddress.FirstName', 100, 1),
+  ('AccountsModuleControl', 4, 'email', 4124, 'Subject.ContactAddress.Email', 180, 1),
+  ('AccountsModuleControl', 5, 'city', 4125, 'Subject.ContactAddress.City', 100, 1),
+  ('ProductsCodebook', 0, 'catalogueNumber', 4110, 'CatalogueNumber', 100, 1),
+  ('ProductsCodebook', 1, 'name', 4111, 'Name', 240, 1),
+  ('ProductsCodebook', 2, 'price', 4112, 'Price', 90, 0),
+  ('ProductsCodebook', 3, 'vatRate', 4113, 'VATRate', 120, 0);
+
+-- The constraints (Shop/BusinessLayer/BusinessConfig.xml) by which the modules filter: the
+-- accounts module {8E3B4F21-6C2A-4D5E-9A71-3B0C5D2E7F10}, the products module
+-- {2F6A9C1E-7B3D-4E8F-A5C2-9D1E0B4F6A37}.
+DELETE FROM DSG_ModuleConstraints WHERE ModuleID IN ('8e3b4f21-6c2a-4d5e-9a71-3b0c5d2e7f10', '2f6a9c1e-7b3d-4e8f-a5c2-9d1e0b4f6a37');
+INSERT INTO DSG_ModuleConstraints (ModuleID, ConstraintName, DataType) VALUES
+  ('8e3b4f21-6c2a-4d5e-9a71-3b0c5d2e7f10', 'Username', 'System.String'),
+  ('8e3b4f21-6c2a-4d5e-9a71-3b0c5d2e7f10', 'AccountCity', 'System.String'),
+  ('8e3b4f21-6c2a-4d5e-9a71-3b0c5d2e7f10', 'AccountCompanyName', 'System.String'),
+  ('8e3b4f21-6c2a-4d5e-9a71-3b0c5d2e7f10', 'DateCreated', 'System.DateTime'),
+  ('2f6a9c1e-7b3d-4e8f-a5c2-9d1e0b4f6a37', 'Name', 'System.String'),
+  ('2f6a9c1e-7b3d-4e8f-a5c2-9d1e0b4f6a37', 'CatalogueNumber', 'System.String'),
+  ('2f6a9c1e-7b3d-4e8f-a5c2-9d1e0b4f6a37', 'Price', 'System.Decimal'),
+  ('2f6a9c1e-7b3d-4e8f-a5c2-9d1e0b4f6a37', 'DateCreated', 'System.DateTime');
+
+-- Everyone's saved filters and fast filters of both modules; a fast filter's shown name is the
+-- text "Normal.<codebook>.FastFilter.<Name>".
+DELETE FROM DSG_FilterConditions WHERE IDFilterLevel BETWEEN 601 AND 699;
+DELETE FROM DSG_FilterLevels WHERE IDFilter BETWEEN 601 AND 699;
+DELETE FROM DSG_Filters WHERE IDFilter BETWEEN 601 AND 699;
+INSERT INTO DSG_Filters (IDFilter, ModuleID, IDAccount, Name, IsFastFilter) VALUES
+  (601, '2f6a9c1e-7b3d-4e8f-a5c2-9d1e0b4f6a37', 0, 'Trička', 0),
+  (602, '2f6a9c1e-7b3d-4e8f-a5c2-9d1e0b4f6a37', 0, 'Expensive', 1),
+  (603, '2f6a9c1e-7b3d-4e8f-a5c2-9d1e0b4f6a37', 0, 'New', 1),
+  (604, '8e3b4f21-6c2a-4d5e-9a71-3b0c5d2e7f10', 0, 'Pražští zákazníci', 0),
+  (605, '8e3b4f21-6c2a-4d5e-9a71-3b0c5d2e7f10', 0, 'Firms', 1),
+  (606, '8e3b4f21-6c2a-4d5e-9a71-3b0c5d2e7f10', 0, 'Persons', 1);
+
+INSERT INTO DSG_FilterLevels (IDFilterLevel, IDFilter, IDParentLevel, Position, LogicalOperator) VALUES
+  (601, 601, NULL, 0, 'and'),
+  (602, 602, NULL, 0, 'and'),
+  (603, 603, NULL, 0, 'and'),
+  (604, 604, NULL, 0, 'and'),
+  (605, 605, NULL, 0, 'and'),
+  (606, 606, NULL, 0, 'and');
+
+INSERT INTO DSG_FilterConditions (IDFilterLevel, Position, ConstraintName, SearchOperator, Value) VALUES
+  (601, 0, 'CatalogueNumber', 'corresponds', 'TR-'),
+  (602, 0, 'Price', 'greater', '500'),
+  (603, 0, 'DateCreated', 'insideLastXDays', '30'),
+  (604, 0, 'AccountCity', 'equal', 'Praha'),
+  (605, 0, 'AccountCompanyName', 'different', NULL),
+  (606, 0, 'AccountCompanyName', 'equal', NULL);

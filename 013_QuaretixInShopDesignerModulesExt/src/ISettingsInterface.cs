@@ -1,4 +1,3 @@
-using Quaretix.InShop.LayoutModule;
 using Quaretix.InShop.ConfigManager;
 using System.Drawing;
 
@@ -24,7 +23,7 @@ namespace Quaretix.InShop.Designer.Modules.ExternalToolsSupport
         /// <summary>
         /// Layout modul
         /// </summary>
-        LayoutModule.LayoutModule LayoutModule { get; set; }
+        Quaretix.InShop.LayoutModule.LayoutModule LayoutModule { get; set; }
         /// <summary>
         /// Ulození nastavení
         /// </summary>

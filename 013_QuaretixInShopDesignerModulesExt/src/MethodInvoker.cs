@@ -1,9 +1,7 @@
-using Quaretix.InShop.Designer.Modules.Buttons;
 using Quaretix.InShop.Designer.Modules.Menu;
 using System.Windows.Forms;
 using Quaretix.InShop.BusinessLayer;
 using Quaretix.InShop.Designer.Modules.Actions;
-using Quaretix.InShop.SQLFileSystem;
 using Quaretix.InShop.DBEngine;
 using Quaretix.InShop.Logging;
 using Quaretix.InShop.ConfigManager;

@@ -24,12 +24,12 @@ namespace Quaretix.InShop.Designer.GUI.Components {
         /// the contents of this method with the code editor.
         /// </summary>
         private void InitializeComponent() {
-            this.avGradientPanel1 = new Quaretix.InShop.Designer.GUI.AVGradientPanel();
+            this.avGradientPanel1 = new Quaretix.InShop.Designer.GUI.Components.AVGradientPanel();
             this.btnDown = new System.Windows.Forms.Button();
             this.btnUp = new System.Windows.Forms.Button();
             this.btnCloseInfo = new System.Windows.Forms.Button();
             this.pictureBox1 = new System.Windows.Forms.PictureBox();
-            this.avhtmlLabel1 = new Quaretix.InShop.Designer.AVHTMLLabel();
+            this.avhtmlLabel1 = new Quaretix.InShop.Designer.GUI.Components.AVHTMLLabel();
             this.avGradientPanel1.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.pictureBox1)).BeginInit();
             this.SuspendLayout();
@@ -178,8 +178,8 @@ namespace Quaretix.InShop.Designer.GUI.Components {
 
         #endregion
 
-        private Quaretix.InShop.Designer.GUI.AVGradientPanel avGradientPanel1;
-        private Quaretix.InShop.Designer.AVHTMLLabel avhtmlLabel1;
+        private Quaretix.InShop.Designer.GUI.Components.AVGradientPanel avGradientPanel1;
+        private Quaretix.InShop.Designer.GUI.Components.AVHTMLLabel avhtmlLabel1;
         private System.Windows.Forms.PictureBox pictureBox1;
         private System.Windows.Forms.Button btnCloseInfo;
         private System.Windows.Forms.Button btnUp;

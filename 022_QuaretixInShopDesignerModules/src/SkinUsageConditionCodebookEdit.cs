@@ -407,7 +407,7 @@ namespace Quaretix.InShop.Designer.Modules
                     ((Profile)this.infrastructure.BusinessCore.ActiveProfile).AddNewSkinUsageCondition((SkinUsageCondition)actualItem);
                 else
                     ((Profile)this.infrastructure.BusinessCore.ActiveProfile).EditSkinUsageCondition((SkinUsageCondition)actualItem);
-                ((Profile)this.infrastructure.BusinessCore.ActiveProfile).Save(true);
+                ((Profile)this.infrastructure.BusinessCore.ActiveProfile).Save(checkVersion);
                 this.dataChanged = false;
                 return true;
             }

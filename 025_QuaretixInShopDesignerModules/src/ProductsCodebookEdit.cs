@@ -5,23 +5,10 @@ using System.Data;
 using System.Text;
 using System.Windows.Forms;
 
-using Quaretix.InShop.Aukro.UrlReferences;
 using Quaretix.InShop.BusinessLayer;
-using Quaretix.InShop.BusinessLayer.Filters;
-using Quaretix.InShop.BusinessLayer.UrlRefactoring;
-using Quaretix.InShop.Configuration.FilesConfig;
-using Quaretix.InShop.Constants;
 using Quaretix.InShop.Designer.Codebooks;
-using Quaretix.InShop.Designer.Dialogs;
 using Quaretix.InShop.Designer.GUI.Components;
-using Quaretix.InShop.Designer.LanguageManager;
-using Quaretix.InShop.Designer.Modules.Categories;
-using Quaretix.InShop.Format;
 using Quaretix.InShop.Modules;
-using Quaretix.InShop.Settings.CommonSettings;
-using Quaretix.InShop.Utils.Database;
-using Quaretix.InShop.Utils.General;
-using Quaretix.InShop.WaitForm;
 
 namespace Quaretix.InShop.Designer.Modules {
   public partial class ProductsCodebookEdit : UserControl, IMasterEditControl, IChangesListener {
@@ -35,7 +22,7 @@ namespace Quaretix.InShop.Designer.Modules {
       bool isDataChanged = false;
 
       foreach (ChangeItem item in items) {
-        if (item.ActionState == EnumSaveState.STATE_MODIFIED) {
+        if (item.ActionState == EnumSaveState.STModified) {
           // The type is matched by lower-cased class name, so a renamed class silently stops
           // matching.
           switch (item.Type.Name.ToLower()) {

@@ -59,8 +59,9 @@ namespace Quaretix.InShop.Modules {
         [DefaultValue("")]
         [Category("Data")]
         public override string Name {
+            // Without a Name the field posts under its ID (= UniqueID), not under an empty name.
             get {
-                return _name;
+                return string.IsNullOrEmpty(_name) ? this.ID : _name;
             }
             set {
                 _name = value;

@@ -59,8 +59,9 @@ namespace Quaretix.InShop.Modules {
         [Category("Appearance")]
         [DefaultValue("")]
         public override string Name {
+            // Without a Name the box posts under its ID (= UniqueID), not under an empty name.
             get {
-                return _name;
+                return string.IsNullOrEmpty(_name) ? this.ID : _name;
             }
             set {
                 _name = value;
@@ -172,8 +173,7 @@ namespace Quaretix.InShop.Modules {
                     // Any non-empty posted value counts as checked; the actual value text is
                     // ignored.
                     if (lPostValue.ToString() != string.Empty) {
-                        // Returns true only when the box is checked; an unchecked box is cleared
-                        // but that change is never saved.
+                        // A checked box is saved as checked.
                         Checked = true;
                         return true;
                     }
@@ -181,6 +181,9 @@ namespace Quaretix.InShop.Modules {
                 // Reached for a missing or empty post; the box is unchecked whenever view state is
                 // enabled.
                 Checked = false;
+                // An unchecked box posts nothing, but its hfch_ marker is posted with the form:
+                // then the unchecking is saved too.
+                return SM.LoadParamFromPageCache("hfch_" + Name) != null;
             }
             return false;
         }

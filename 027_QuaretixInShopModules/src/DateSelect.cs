@@ -51,9 +51,17 @@ namespace Quaretix.InShop.Modules{
     // mm/dd/yyyy.
     _DatePickedToString = values[this.UniqueID.ToString()];
     _SelDateConvert = values[this.UniqueID.ToString()+"_string"];
-    // Parsed with the server culture, so mm/dd/yyyy matches only cultures that read month first. A
-    // missing field or no script run makes Parse throw.
-    _DatePicked = DateTime.Parse(_SelDateConvert).Date;
+    // mm/dd/yyyy is read as such whatever the server's culture. Where the script did not run (the
+    // hidden fields are empty), the date comes from the three lists; with neither, the date stays.
+    DateTime posted;
+    if (DateTime.TryParseExact(_SelDateConvert, "MM/dd/yyyy", System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.None, out posted))
+     _DatePicked = posted.Date;
+    else {
+     int y, m, d;
+     if (int.TryParse(values[this.UniqueID+"_year"], out y) && int.TryParse(values[this.UniqueID+"_month"], out m) && int.TryParse(values[this.UniqueID+"_day"], out d)
+       && y >= 1 && y <= 9999 && m >= 1 && m <= 12 && d >= 1)
+      _DatePicked = new DateTime(y, m, Math.Min(d, DateTime.DaysInMonth(y, m)));
+    }
     // Returns false, so RaisePostDataChangedEvent is never called.
     return false;  
    }
@@ -264,7 +272,7 @@ namespace Quaretix.InShop.Modules{
     }
     StringBuilder MonthSelect = new StringBuilder();
     StringBuilder DaysSelect = new StringBuilder();
-    MonthSelect.Append("\r\n<select name=\""+UIdVar+"_month\""+SelectEvent+ElLook+">\r\n");
+    MonthSelect.Append("\r\n<select name=\""+UIdVar+"_month\" id=\""+UIdVar+"_month\""+SelectEvent+ElLook+">\r\n");
     DefSelected = CheckSelected(1,_SelMonth);
     MonthSelect.Append("<option value=1"+DefSelected+">1</option>\r\n");
     DefSelected = CheckSelected(2,_SelMonth);
@@ -290,7 +298,7 @@ namespace Quaretix.InShop.Modules{
     DefSelected = CheckSelected(12,_SelMonth);
     MonthSelect.Append("<option value=12"+DefSelected+">12</option>\r\n");
     MonthSelect.Append("</select>\r\n");
-    DaysSelect.Append("\r\n<select name=\""+UIdVar+"_day\""+SelectEvent+ElLook+">\r\n");
+    DaysSelect.Append("\r\n<select name=\""+UIdVar+"_day\" id=\""+UIdVar+"_day\""+SelectEvent+ElLook+">\r\n");
     // Only days of the picked month are listed; the script adjusts them when month or year
     // changes.
     for (int a=1; a < (numDays+1); a++) {
@@ -310,7 +318,7 @@ namespace Quaretix.InShop.Modules{
      FinalHtml.Append(MonthSelect);
      FinalHtml.Append(DaysSelect);
     }
-    FinalHtml.Append("\r\n<select name=\""+UIdVar+"_year\""+SelectEvent+ElLook+">\r\n");
+    FinalHtml.Append("\r\n<select name=\""+UIdVar+"_year\" id=\""+UIdVar+"_year\""+SelectEvent+ElLook+">\r\n");
     // A picked year outside BeginYear..EndYear gets no selected option, so the browser shows the
     // first year.
     for (int b=_BeginYear; b <= _EndYear; b++) {
@@ -319,10 +327,10 @@ namespace Quaretix.InShop.Modules{
      FinalHtml.Append("<option value="+b.ToString()+DefSelected+">"+b.ToString()+"</option>\r\n");
     }
     FinalHtml.Append("</select>\r\n");
-    // Both hidden fields have names only; the script finds them by id through getElementById,
-    // which some browsers resolve by name.
-    FinalHtml.Append("\r\n<input type=hidden name=\""+UIdVar+"\">\r\n");
-    FinalHtml.Append("\r\n<input type=hidden name=\""+UIdVar+"_string\">\r\n");
+    // The lists and both hidden fields carry their names as ids too, since the script finds them
+    // through getElementById.
+    FinalHtml.Append("\r\n<input type=hidden name=\""+UIdVar+"\" id=\""+UIdVar+"\">\r\n");
+    FinalHtml.Append("\r\n<input type=hidden name=\""+UIdVar+"_string\" id=\""+UIdVar+"_string\">\r\n");
     if (ElClass != "") {
      FinalHtml.Append("</div>");
     }

@@ -11,9 +11,10 @@ using Quaretix.InShop.ShopManager;
 namespace Quaretix.InShop.Modules
 {
     /// <summary>
-    /// The toolbox tag name differs from the class name; templates use the GetLevelPageUrl tag.
+    /// The address of a level's product list; the tag is the class name, GetProductListPageUrl
+    /// (the file keeps its older name GetLevelPageUrl).
     /// </summary>
-    [ToolboxData("<{0}:GetLevelPageUrl runat=server></{0}:GetLevelPageUrl>")]
+    [ToolboxData("<{0}:GetProductListPageUrl runat=server></{0}:GetProductListPageUrl>")]
     public class GetProductListPageUrl : InShopBaseTagProvider
     {
     }

@@ -75,9 +75,9 @@ namespace Quaretix.InShop.Modules
         {
             get
             {
-                // Name is kept in a field, separate from the rendered name attribute of the base
-                // control.
-                return this._Name;
+                // Name is kept in a field; it is the rendered name attribute, the ID when no Name
+                // is given (an empty name would post nothing).
+                return string.IsNullOrEmpty(this._Name) ? this.ID : this._Name;
             }
             set
             {

@@ -14,7 +14,7 @@ namespace Quaretix.InShop.Modules
     /// </summary>
     #endregion
 
-    [ToolboxData("<{0}:Evaluate runat=server></{0}:Evaluate>")]
+    [ToolboxData("<{0}:If runat=server></{0}:If>")]
     public class If : Evaluate
     {
         /// <summary>

@@ -78,8 +78,9 @@ namespace Quaretix.InShop.Modules
         {
             get
             {
-                // Name lives in a field, separate from the base control's name attribute.
-                return this._Name;
+                // Name lives in a field; it is the rendered name attribute, the ID when no Name is
+                // given (an empty name would post nothing).
+                return string.IsNullOrEmpty(this._Name) ? this.ID : this._Name;
             }
             set
             {

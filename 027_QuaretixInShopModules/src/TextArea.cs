@@ -60,8 +60,9 @@ namespace Quaretix.InShop.Modules {
         [DefaultValue("")]
         [Category("Data")]
         public override string Name {
+            // Without a Name the field posts under its ID (= UniqueID), not under an empty name.
             get {
-                return _name;
+                return string.IsNullOrEmpty(_name) ? this.ID : _name;
             }
             set {
                 _name = value;
@@ -119,9 +120,11 @@ namespace Quaretix.InShop.Modules {
             object lPostValue;
             if ((lPostValue = SM.LoadParamFromPageCache(this.ID)) != null) {
                 string newVal = lPostValue.ToString();
-                // Returns true only when the posted text differs, which is the only time
-                // SaveProperties runs.
-                if (this.Value != newVal) {
+                // Returns true only when the posted text differs from the visitor's stored one,
+                // which is the only time SaveProperties runs (the area's own LoadPostData has
+                // already put the posted text into Value before Load).
+                object lStored;
+                if (!SM.TryLoadViewState(this.ID + "_Value", typeof(string), out lStored) || (string)lStored != newVal) {
                     Value = newVal;
                     return true;
                 }

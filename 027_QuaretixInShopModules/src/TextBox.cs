@@ -36,8 +36,8 @@ namespace Quaretix.InShop.Modules {
         }
 
         protected override void OnLoad(EventArgs e) {
-            // Only saves when the posted value differs, so an unchanged field writes nothing back
-            // to the stored state.
+            // Only saves when the posted value differs from the stored one, so an unchanged field
+            // writes nothing back to the stored state.
             if (Page.IsPostBack && LoadPostedData())
                 SaveProperties();
             base.OnLoad(e);
@@ -75,7 +75,10 @@ namespace Quaretix.InShop.Modules {
                 // A null result means the field was not posted; the value is then left unchanged.
                 if ((lPostValue = SM.LoadParamFromPageCache(this.ID)) != null) {
                     string newVal = lPostValue.ToString();
-                    if (this.Value != newVal) {
+                    // The box's own LoadPostData has put the posted text into Value before Load,
+                    // so the posted text is compared with the visitor's stored one.
+                    object lStored;
+                    if (!SM.TryLoadViewState(this.ID + "_Value", typeof(string), out lStored) || (string)lStored != newVal) {
                         Value = newVal;
                         return true;
                     }

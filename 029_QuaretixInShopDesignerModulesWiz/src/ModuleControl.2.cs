@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 
 using Quaretix.InShop.Designer.Codebooks;
-using Quaretix.InShop.Designer.Interfaces;
 
 using Quaretix.InShop.Designer.GUI.Dialogs;
 

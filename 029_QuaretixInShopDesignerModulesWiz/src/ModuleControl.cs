@@ -83,7 +83,7 @@ namespace Quaretix.InShop.Designer.Modules.WizardModule
             get { return true; }
         }
 
-        public void InitInfrastructure(Codebooks.DesignerInfrastructure infrastructure, Actions.IDesignerModule moduleInstance, Codebooks.InterModuleMethodInvoker invoker)
+        public void InitInfrastructure(Modules.DesignerInfrastructure infrastructure, Modules.IDesignerModule moduleInstance, Modules.InterModuleMethodInvoker invoker)
         {
             InstanceInfo.Infrastructure = infrastructure;
             InstanceInfo.Invoker = invoker;
@@ -290,9 +290,9 @@ namespace Quaretix.InShop.Designer.Modules.WizardModule
             }
         }
 
-        private LayoutModule.LayoutModule layoutModule = null;
-        private LayoutModule.ProfileCollection profiles = null;
-        private LayoutModule.UserText shopText = null;
+        private Quaretix.InShop.LayoutModule.LayoutModule layoutModule = null;
+        private Quaretix.InShop.LayoutModule.ProfileCollection profiles = null;
+        private Quaretix.InShop.LayoutModule.UserText shopText = null;
 
         /// <summary>
         /// ovìøí jestli je vyplnìno jméno obchodu, defaultní jazyk + email pøíjemce a odesílatele

@@ -22,7 +22,7 @@ namespace Quaretix.InShop.Designer.Modules.WizardModule {
     #region Fields
 
     private LayoutModuleProfiles profiles = null;
-    private LayoutModule.LayoutModule layoutModule = null;
+    private Quaretix.InShop.LayoutModule.LayoutModule layoutModule = null;
     private LayoutModuleTemplateSets templateSets = null;
     private LayoutModuleSchemas schemata = null;
     private LayoutModuleTemplateSet selectedTemplateSet = null;
@@ -71,7 +71,7 @@ namespace Quaretix.InShop.Designer.Modules.WizardModule {
 
         // Projdu všechny barevná schémata
         
-        LayoutModule.SchemaForTemplateSetCollection prefferedSchemas = ((LayoutModuleTemplateSet)cbTemplateSets.SelectedItem).Schemata;
+        Quaretix.InShop.LayoutModule.SchemaForTemplateSetCollection prefferedSchemas = ((LayoutModuleTemplateSet)cbTemplateSets.SelectedItem).Schemata;
 
         // Items are added in the same order as schemata. Every schema first gets Tag 0 and is then
         // raised to 1 if the selected template set recommends it. cbSchemata_NeedBitmap casts Tag
@@ -253,7 +253,7 @@ namespace Quaretix.InShop.Designer.Modules.WizardModule {
         tpScheme.Text = " " + InstanceInfo.Infrastructure.LanguageManager.GetString(LanguageItems.I_SCHEMA);
 
         // Each load creates its own LayoutModule from the shared infrastructure services.
-        layoutModule = new LayoutModule.LayoutModule(InstanceInfo.Infrastructure.DbEngine, InstanceInfo.Infrastructure.LogObject,
+        layoutModule = new Quaretix.InShop.LayoutModule.LayoutModule(InstanceInfo.Infrastructure.DbEngine, InstanceInfo.Infrastructure.LogObject,
             InstanceInfo.Infrastructure.CacheManager, InstanceInfo.Infrastructure.BusinessCore);
 
         profiles = layoutModule.GetProfiles();
@@ -276,6 +276,7 @@ namespace Quaretix.InShop.Designer.Modules.WizardModule {
         selectedTemplateSet = (LayoutModuleTemplateSet)templateSets[cbTemplateSets.SelectedIndex];
 
         LayoutWizard.Instance.templateSet = selectedTemplateSet;
+        ShowPrefferedSchemata();
       } catch (Exception exc) {
         Codebooks.ProtocolSender.Instance.LogException(exc, InstanceInfo.Infrastructure);
       }
@@ -305,7 +306,7 @@ namespace Quaretix.InShop.Designer.Modules.WizardModule {
         
         // The skin's default template set gets the same image that cbSchemata_NeedBitmap uses for
         // the default schema.
-        if(LayoutWizard.Instance.templateSet.PrimaryKey == LayoutWizard.Instance.skin.DefaultTemplateSet.PrimaryKey)
+        if(((LayoutModuleTemplateSet)listItem).PrimaryKey == LayoutWizard.Instance.skin.DefaultTemplateSet.PrimaryKey)
           image = LayoutWizard.Instance.ilImages.Images[5];
         else
           image = LayoutWizard.Instance.ilImages.Images[1];          
@@ -316,7 +317,7 @@ namespace Quaretix.InShop.Designer.Modules.WizardModule {
     
     private void cbTemplateSets_NeedColor(object sender, DrawItemEventArgs e, int index, object listItem, ref Brush foreColorBrush, ref Brush backColorBrush) {
       try {
-        if (LayoutWizard.Instance.templateSet != null && LayoutWizard.Instance.templateSet.PrimaryKey == LayoutWizard.Instance.skin.DefaultTemplateSet.PrimaryKey) {
+        if (LayoutWizard.Instance.skin != null && ((LayoutModuleTemplateSet)listItem).PrimaryKey == LayoutWizard.Instance.skin.DefaultTemplateSet.PrimaryKey) {
           foreColorBrush = new SolidBrush(SystemColors.ControlText);
           // The default item is drawn with a horizontal gradient over its bounds. All other items
           // get a plain window background.

@@ -93,7 +93,7 @@ namespace Quaretix.InShop.Designer.Modules.WizardModule
 
             // The file is saved once, after all values are written, to
             // ApplicationRoot\Config\config.xml.
-            InstanceInfo.Infrastructure.ConfigManager.SaveConfig(Path.Combine(InstanceInfo.Infrastructure.DesignerPaths.ApplicationRoot, "Config\\config.xml"));
+            InstanceInfo.Infrastructure.ConfigManager.SaveConfig(Path.Combine(InstanceInfo.Infrastructure.DesignerPaths.ApplicationRoot, "Config", "config.xml"));
 
             InstanceInfo.Infrastructure.InterModuleMethodInvoker.InvokeModuleMethod(new Guid("7EFB0106-BCE1-4b41-B918-4DE4D9D6FAA0"), "RefreshData");
 

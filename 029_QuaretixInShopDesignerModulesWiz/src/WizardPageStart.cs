@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 using Quaretix.InShop.Designer.Modules;
-using Quaretix.InShop.Utils.Wizards;
 using Quaretix.InShop.Designer.Codebooks;
 
 namespace Quaretix.InShop.Designer.Modules.WizardModule

@@ -116,6 +116,14 @@ namespace Quaretix.InShop.Designer.Codebooks
         }
 
         /// <summary>
+        /// The codebook's tool bar, to which a subclass may add buttons of its own.
+        /// </summary>
+        protected ToolStrip ToolStrip
+        {
+            get { return tsToolStrip; }
+        }
+
+        /// <summary>
         /// The heading above the codebook.
         /// </summary>
         public string HeaderText

@@ -32,6 +32,11 @@ namespace Quaretix.InShop.Designer.Modules
 
         public BusinessCore BusinessCore { get; set; }
 
+        /// <summary>
+        /// The shop's root currency, as the first-run wizard set it last; null until then.
+        /// </summary>
+        public Currency DefaultCurrency { get; set; }
+
         public InterModuleMethodInvoker InterModuleMethodInvoker { get; set; }
 
         /// <summary>

@@ -1,0 +1,245 @@
+using System;
+using System.Data;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Quaretix.InShop.BusinessLayer;
+using Quaretix.InShop.Designer;
+using Quaretix.InShop.Designer.Codebooks;
+using Quaretix.InShop.Designer.GUI;
+using Quaretix.InShop.Designer.GUI.Components;
+using Quaretix.InShop.Designer.Modules;
+using Quaretix.InShop.Designer.Modules.Menu;
+using Quaretix.InShop.LayoutModule;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>
+    /// The codebooks of products, accounts and skin usage conditions on the seeded shop with
+    /// db/parts/codebooks6.sql.
+    /// </summary>
+    public class CodebookTests
+    {
+        static readonly BindingFlags Members = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;
+
+        static T Field<T>(object owner, Type type, string name)
+        {
+            return (T)type.GetField(name, Members).GetValue(owner);
+        }
+
+        static object Call(object owner, Type type, string name, params object[] args)
+        {
+            return type.GetMethods(Members).First(m => m.Name == name && m.GetParameters().Length == args.Length).Invoke(owner, args);
+        }
+
+        static T Find<T>(Control parent, string name) where T : Control
+        {
+            return (T)parent.Controls.Find(name, true).Single();
+        }
+
+        /// <summary>
+        /// The agenda of the tree item opened in the main window.
+        /// </summary>
+        static void WithAgenda<T>(int treeItemID, Action<DesignerInfrastructure, MainForm, T> test) where T : BaseCodebook
+        {
+            DesignerInfrastructure infrastructure = TestDatabase.CreateInfrastructure();
+            using (MainForm form = new MainForm(infrastructure))
+            {
+                form.OpenItem(form.AgendaTree.Nodes.Cast<TreeNode>().First(n => ((TreeItemInfo)n.Tag).ItemID == treeItemID));
+                IDesignerModule module = form.Modules.First(m => m.ClientInstance is T);
+                try
+                {
+                    test(infrastructure, form, (T)module.ClientInstance);
+                }
+                finally
+                {
+                    module.DisposingInstance();
+                }
+            }
+        }
+
+        static int Rows(BaseCodebook codebook)
+        {
+            return codebook.DataCollection.Count;
+        }
+
+        [Fact]
+        public void SavedAndFastFiltersLimitTheProductsAndTheStatusBarCountsThem()
+        {
+            WithAgenda<ProductsCodebook>(300100100, (infrastructure, form, products) =>
+            {
+                FilterToolbarControl filterBar = Field<FilterToolbarControl>(products, typeof(BaseCodebook), "ftcFilter");
+                Assert.True(filterBar.ConstraintExists);
+                Assert.Equal(6, Rows(products));
+
+                ToolStripDropDownButton fastFilters = Field<ToolStripDropDownButton>(filterBar, typeof(FilterToolbarControl), "ddFastFilters");
+                ToolStripItem expensive = fastFilters.DropDownItems.Cast<ToolStripItem>().Single(i => i.Text == "Dražší než 500 Kč");
+                Call(filterBar, typeof(FilterToolbarControl), "fastFilter_Click", expensive, EventArgs.Empty);
+                Assert.Equal(new[] { 899m, 999m }, products.DataCollection.BasicCollection.Cast<Product>().Select(p => p.Price).OrderBy(p => p));
+                ToolStripItem recent = fastFilters.DropDownItems.Cast<ToolStripItem>().Single(i => i.Text == "Nové za posledních 30 dní");
+                Call(filterBar, typeof(FilterToolbarControl), "fastFilter_Click", recent, EventArgs.Empty);
+                Assert.Equal(new[] { "DP-001", "MK-002" }, products.DataCollection.BasicCollection.Cast<Product>().Select(p => p.CatalogueNumber));
+
+                Call(filterBar, typeof(FilterToolbarControl), "fastFilter_Click", recent, EventArgs.Empty);
+                Assert.Equal("Trička", filterBar.Filters[0]);
+                ToolStripButton activate = Field<ToolStripButton>(filterBar, typeof(FilterToolbarControl), "btnActivate");
+                activate.Checked = true;
+                Call(filterBar, typeof(FilterToolbarControl), "btnActivate_Click", activate, EventArgs.Empty);
+                Assert.Equal(new[] { "TR-001", "TR-002", "TR-003" }, products.DataCollection.BasicCollection.Cast<Product>().Select(p => p.CatalogueNumber));
+
+                Call(products, typeof(BaseCodebook), "DoGridSelectionChanged");
+                Assert.Equal(string.Format(infrastructure.LanguageManager.GetString("MainForm.RecordsCount"), 3, products.DataGrid.SelectedRows.Count), form.RecordsText);
+                Assert.Equal(infrastructure.LanguageManager.GetString(728), form.StatusText);
+            });
+        }
+
+        [Fact]
+        public void SkinConditionsAreAddedOnlyAsTheLicenceAllows()
+        {
+            DesignerInfrastructure infrastructure = TestDatabase.CreateInfrastructure();
+            Profile profile = (Profile)infrastructure.BusinessCore.ActiveProfile;
+            Skin skin = new BasicCollection(infrastructure.BusinessCore, "Skin").Cast<Skin>().First(s => s.PrimaryKey == 1);
+            using (Form host = new Form())
+            using (SkinUsageConditionCodebook conditions = new SkinUsageConditionCodebook())
+            {
+                conditions.LayoutModule = new Quaretix.InShop.LayoutModule.LayoutModule(infrastructure.DbEngine, null, null, infrastructure.BusinessCore);
+                CodebookHelper.InstantiateCodebook(host, false, conditions, infrastructure, infrastructure.InterModuleMethodInvoker);
+                conditions.Skin = skin;
+                conditions.Profile = profile;
+                conditions.PrepareData();
+                Assert.Equal(1, Rows(conditions));
+                var opened = Field<System.Collections.Generic.List<MasterEditForm>>(conditions, typeof(BaseCodebook), "openedForms");
+
+                // the seed grants nothing: no restriction is loaded, nothing is added
+                conditions.AddItem();
+                Assert.Empty(opened);
+
+                infrastructure.DbEngine.ExecuteNonQuery(CommandType.Text, "INSERT INTO DSG_Restrictions (RestrictionKey, Value, Licence) VALUES ('skinconditions_count', 2, 'Test')");
+                try
+                {
+                    conditions.AddItem();
+                    MasterEditForm form = opened.Single();
+                    SkinUsageConditionCodebookEdit editor = (SkinUsageConditionCodebookEdit)form.ClientUserControl;
+                    editor.ActualItemObject.Manufacturer = new BasicCollection(infrastructure.BusinessCore, "Manufacturer").Cast<Manufacturer>().First();
+                    Find<CheckBox>(editor, "cbManufacturer").Checked = true;
+                    Assert.True(editor.UpdateObject(false, true));
+                    form.ForceClose();
+                    conditions.PrepareData();
+                    Assert.Equal(2, Rows(conditions));
+                }
+                finally
+                {
+                    infrastructure.DbEngine.ExecuteNonQuery(CommandType.Text, "DELETE FROM DSG_Restrictions");
+                    infrastructure.DbEngine.ExecuteNonQuery(CommandType.Text, "DELETE FROM SkinUsageConditions WHERE IsDefault = 0");
+                }
+            }
+        }
+
+        [Fact]
+        public void AccountEditCreatesAPersonAndAFirmAndEditsThem()
+        {
+            WithAgenda<AccountsModuleControl>(200100100, (infrastructure, form, accounts) =>
+            {
+                string tag = Guid.NewGuid().ToString("N").Substring(0, 8);
+                var opened = Field<System.Collections.Generic.List<MasterEditForm>>(accounts, typeof(BaseCodebook), "openedForms");
+
+                accounts.AddItem();
+                MasterEditForm personForm = opened.Last();
+                Assert.Equal("Nový účet", personForm.Text);
+                Find<TextBox>(personForm, "tbUsername").Text = "osoba-" + tag;
+                Find<TextBox>(personForm, "tbFirstName").Text = "Eva";
+                Find<TextBox>(personForm, "tbSurname").Text = "Malá";
+                Find<TextBox>(personForm, "tbCity").Text = "Praha";
+                Call(personForm, typeof(MasterEditForm), "btnSave_Click", null, EventArgs.Empty);
+                Assert.Equal(string.Format(personForm.TaskBarTextFormat, "Malá Eva", "Úprava účtu"), personForm.Text);
+
+                Field<ToolStrip>(accounts, typeof(BaseCodebook), "tsToolStrip").Items["tsbAddFirm"].PerformClick();
+                MasterEditForm firmForm = opened.Last();
+                Find<TextBox>(firmForm, "tbUsername").Text = "firma-" + tag;
+                Find<TextBox>(firmForm, "tbCompanyName").Text = "Firma " + tag;
+                Find<TextBox>(firmForm, "tbCompanyID").Text = "87654321";
+                Find<TextBox>(firmForm, "tbSurname").Text = "Veselý";
+                Call(firmForm, typeof(MasterEditForm), "btnSave_Click", null, EventArgs.Empty);
+                Find<TextBox>(firmForm, "tbCompanyName").Text = "Firma " + tag + " a.s.";
+                Call(firmForm, typeof(MasterEditForm), "btnSave_Click", null, EventArgs.Empty);
+                Assert.Equal(string.Format(firmForm.TaskBarTextFormat, "Firma " + tag + " a.s.", "Úprava účtu"), firmForm.Text);
+
+                BusinessCore core = new BusinessCore(infrastructure.DbEngine);
+                Account[] saved = new BasicCollection(core, "Account").Cast<Account>().Where(a => a.Username.EndsWith(tag)).OrderBy(a => a.Username).ToArray();
+                try
+                {
+                    Assert.Equal(2, saved.Length);
+                    Assert.Equal("87654321", saved[0].Subject.Firm.CompanyID);
+                    Assert.Equal("Firma " + tag + " a.s.", saved[0].Subject.Firm.CompanyName);
+                    Assert.Equal("Veselý", saved[0].Subject.ContactAddress.Surname);
+                    Assert.Null(saved[1].Subject.Firm);
+                    Assert.Equal("Praha", saved[1].Subject.ContactAddress.City);
+                    Assert.All(saved, a => Assert.Equal(EnumRole.Customers, a.AccountRole.RoleType));
+                    Assert.All(saved, a => Assert.True(Convert.ToBoolean(a.GetValue("ToSend"))));
+                    Assert.Equal(4, Rows(accounts));
+                }
+                finally
+                {
+                    foreach (Account account in saved)
+                    {
+                        account.SignedAsDeleted(false);
+                        account.Save();
+                    }
+                }
+                Assert.Equal(0, Convert.ToInt32(infrastructure.DbEngine.ExecuteScalar(CommandType.Text,
+                    "SELECT COUNT(*) FROM Subjects WHERE IDSubject NOT IN (SELECT IDSubject FROM Accounts)")));
+            });
+        }
+
+        [Fact]
+        public void OpenProductIsRefreshedBySavesElsewhereAndWarnsAboutItsDescription()
+        {
+            WithAgenda<ProductsCodebook>(300100100, (infrastructure, form, products) =>
+            {
+                int index = Enumerable.Range(0, Rows(products)).First(i => products.DataCollection[i].PrimaryKey == 1);
+                MasterEditForm productForm = products.GetMasterEditFormForEdit(EditorModes.Edit, index);
+                productForm.Show();
+                ProductsCodebookEdit editor = (ProductsCodebookEdit)productForm.ClientUserControl;
+                ListView properties = Find<ListView>(editor, "lvProperties");
+                Func<string> shown = () => string.Join("; ", properties.Items.Cast<ListViewItem>()
+                    .Select(i => string.Join("|", i.SubItems.Cast<ListViewItem.ListViewSubItem>().Select(s => s.Text).ToArray())).ToArray());
+                Assert.Equal("Parametr|Barva|bílá; Parametr|Materiál|bavlna; Varianty podle|Velikost|", shown());
+
+                BusinessCore elsewhere = new BusinessCore(infrastructure.DbEngine);
+                Property colour = new BasicCollection(elsewhere, "Property").Cast<Property>().First(p => p.PrimaryKey == 1);
+                PropertyTextValue white = new BasicCollection(elsewhere, "PropertyTextValue").Cast<PropertyTextValue>().First(v => v.PrimaryKey == 1);
+                VATRate basic = new BasicCollection(elsewhere, "VATRate").Cast<VATRate>().First(v => v.PrimaryKey == 1);
+                try
+                {
+                    colour.Name = "Barva trička";
+                    colour.Save();
+                    white.Value = "sněhově bílá";
+                    white.Save();
+                    Assert.Equal("Parametr|Barva trička|sněhově bílá; Parametr|Materiál|bavlna; Varianty podle|Velikost|", shown());
+                    basic.Rate = 20m;
+                    basic.Save();
+                    Assert.Equal(basic.ToString(), Find<ComboBox>(editor, "cbVATRate").SelectedItem.ToString());
+                }
+                finally
+                {
+                    colour.Name = "Barva";
+                    colour.Save();
+                    white.Value = "bílá";
+                    white.Save();
+                    basic.Rate = 21m;
+                    basic.Save();
+                }
+
+                WarningPanel warnings = Find<WarningPanel>(editor, "descWarningPanel");
+                Assert.Empty(warnings.Items);
+                Find<WYSIWYGEditor>(editor, "weDescription").Html = "<p>Tričko <b>tučně</p>";
+                Find<WYSIWYGEditor>(editor, "weEnhancedDescription").Html = "<p style=\"color: red\">Rudé</p>";
+                Assert.Equal(new[] { WarningPanelStyle.StrongWarning, WarningPanelStyle.LightWarning }, warnings.Items.Select(i => i.Style).ToArray());
+                Assert.Equal(infrastructure.LanguageManager.GetString("ProductsCodebookEdit.DescriptionWarning.STRONG_WARNING"), warnings.Items[0].Text);
+                Assert.Equal(infrastructure.LanguageManager.GetString("ProductsCodebookEdit.EnhDescriptionWarning.WARNING"), warnings.Items[1].Text);
+                productForm.ForceClose();
+            });
+        }
+    }
+}
