@@ -416,6 +416,8 @@ namespace Quaretix.InShop.Designer.Languages
                         "[LayoutWizard.TemplateSet]=Vybraná sada šablon",
                         "[LayoutWizard.Schema]=Vybrané barevné schéma",
                         "[LayoutWizard.Default]=(výchozí)",
+                        // data exchange, newsletter, scheduler
+                        // slider, Heureka, URL references
                     };
     }
 }
