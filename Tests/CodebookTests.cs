@@ -71,7 +71,7 @@ namespace Tests
             {
                 FilterToolbarControl filterBar = Field<FilterToolbarControl>(products, typeof(BaseCodebook), "ftcFilter");
                 Assert.True(filterBar.ConstraintExists);
-                Assert.Equal(6, Rows(products));
+                Assert.Equal(11, Rows(products));
 
                 ToolStripDropDownButton fastFilters = Field<ToolStripDropDownButton>(filterBar, typeof(FilterToolbarControl), "ddFastFilters");
                 ToolStripItem expensive = fastFilters.DropDownItems.Cast<ToolStripItem>().Single(i => i.Text == "Dražší než 500 Kč");
@@ -86,10 +86,10 @@ namespace Tests
                 ToolStripButton activate = Field<ToolStripButton>(filterBar, typeof(FilterToolbarControl), "btnActivate");
                 activate.Checked = true;
                 Call(filterBar, typeof(FilterToolbarControl), "btnActivate_Click", activate, EventArgs.Empty);
-                Assert.Equal(new[] { "TR-001", "TR-002", "TR-003" }, products.DataCollection.BasicCollection.Cast<Product>().Select(p => p.CatalogueNumber));
+                Assert.Equal(new[] { "TR-001", "TR-002", "TR-003", "TR-004", "TR-005", "TR-006", "TR-007" }, products.DataCollection.BasicCollection.Cast<Product>().Select(p => p.CatalogueNumber));
 
                 Call(products, typeof(BaseCodebook), "DoGridSelectionChanged");
-                Assert.Equal(string.Format(infrastructure.LanguageManager.GetString("MainForm.RecordsCount"), 3, products.DataGrid.SelectedRows.Count), form.RecordsText);
+                Assert.Equal(string.Format(infrastructure.LanguageManager.GetString("MainForm.RecordsCount"), 7, products.DataGrid.SelectedRows.Count), form.RecordsText);
                 Assert.Equal(infrastructure.LanguageManager.GetString(728), form.StatusText);
             });
         }

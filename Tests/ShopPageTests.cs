@@ -18,7 +18,7 @@ namespace Tests
 	/// (shop_server): alone into an HtmlTextWriter, or on a shop page run through ASP.NET's page
 	/// cycle (GET, then POST of the form) in this process.
 	/// </summary>
-	public class ShopPageTests
+	public partial class ShopPageTests
 	{
 		const string ServerConnectionString = "Server=127.0.0.1;Port=3306;Database=shop_server;User ID=shop;Password=shop;Character Set=utf8mb4";
 
@@ -131,6 +131,8 @@ namespace Tests
 			{
 				TestPage page = new TestPage(NewManager(visitor), controls);
 				context.Handler = page;
+				// The page becomes the current handler, as the host makes it (the Pager finds it there).
+				typeof(HttpContext).GetMethod("PushHandler", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(context, new object[] { page });
 				((IHttpHandler)page).ProcessRequest(context);
 				context.Response.Flush();
 				return output.ToString();

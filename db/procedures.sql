@@ -24,3 +24,41 @@ BEGIN
       WHERE ModuleID = LOWER(TRIM(BOTH '{' FROM TRIM(BOTH '}' FROM moduleID)))) THEN 1 ELSE 0 END AS ConstraintsExists;
 END //
 DELIMITER ;
+
+-- Shop listing: product couplings and counts
+DROP FUNCTION IF EXISTS SHOP_fn_ProductCountInLevel;
+DELIMITER //
+-- The products of the level itself (constraint ProductCountInLevels).
+CREATE FUNCTION SHOP_fn_ProductCountInLevel(idLevel INT) RETURNS INT
+  READS SQL DATA
+BEGIN
+  RETURN (SELECT COUNT(*) FROM Products p WHERE p.IDLevel = idLevel);
+END //
+DELIMITER ;
+
+DROP FUNCTION IF EXISTS SHOP_fn_ProductsAllCountInLevel;
+DELIMITER //
+-- The products of the level and of all levels under it (constraint ProductsAllICountInLevel).
+CREATE FUNCTION SHOP_fn_ProductsAllCountInLevel(idLevel INT) RETURNS INT
+  READS SQL DATA
+BEGIN
+  RETURN (WITH RECURSIVE sublevels (IDLevel) AS (
+      SELECT idLevel
+      UNION ALL
+      SELECT l.IDLevel FROM Levels l JOIN sublevels s ON l.IDParentLevel = s.IDLevel)
+    SELECT COUNT(*) FROM Products p JOIN sublevels s ON p.IDLevel = s.IDLevel);
+END //
+DELIMITER ;
+
+-- Data exchange, orders, newsletter, scheduler
+DROP PROCEDURE IF EXISTS EXCH_sp_read_last_Mailing;
+DELIMITER //
+-- The last mailing: its id, message, date, state, number of recipients and number of recipients
+-- not yet sent to (the newsletter agenda shows total - column 5 as sent, column 5 as not sent).
+CREATE PROCEDURE EXCH_sp_read_last_Mailing()
+BEGIN
+  SELECT IDMailing, COALESCE(Message, '') AS Message, DateCreated, State, TotalCount,
+      GREATEST(TotalCount - SentCount, 0) AS UnsentCount
+    FROM EXCH_Mailings ORDER BY DateCreated DESC, IDMailing DESC LIMIT 1;
+END //
+DELIMITER ;

@@ -300,3 +300,111 @@ INSERT INTO DSG_FilterConditions (IDFilterLevel, Position, ConstraintName, Searc
   (604, 0, 'AccountCity', 'equal', 'Praha'),
   (605, 0, 'AccountCompanyName', 'different', NULL),
   (606, 0, 'AccountCompanyName', 'equal', NULL);
+
+-- Shop listing: product couplings and counts
+-- Four more T-shirts and a scarf, so that the T-shirts' list (page size 4, web.config) has two
+-- pages; with their parameters, sizes among them, and the products coupled with the white
+-- T-shirt.
+DELETE FROM ProductCouplings;
+DELETE FROM ProductPropertyTextValueRefinements WHERE IDProductParameter BETWEEN 101 AND 110;
+DELETE FROM ProductParameters WHERE IDProductParameter BETWEEN 101 AND 110;
+DELETE FROM Products WHERE IDProduct BETWEEN 7 AND 11;
+INSERT INTO Products (IDProduct, IDLevel, IDManufacturer, CatalogueNumber, Name, Price, IDVATRate, Description)
+  SELECT t.* FROM (
+    SELECT 7 AS IDProduct, 2 AS IDLevel, 1 AS IDManufacturer, 'TR-004' AS CatalogueNumber, 'Tričko modré' AS Name, 249 AS Price, 1 AS IDVATRate, '<p>Tričko v barvě oblohy.</p>' AS Description UNION ALL
+    SELECT 8, 2, 1, 'TR-005', 'Tričko s dlouhým rukávem', 349, 1, '<p>Na chladnější dny.</p>' UNION ALL
+    SELECT 9, 2, 2, 'TR-006', 'Tričko dětské', 199, 1, '<p>Pro malé i větší děti.</p>' UNION ALL
+    SELECT 10, 2, 2, 'TR-007', 'Polo tričko', 449, 1, '<p>Tričko s límečkem.</p>' UNION ALL
+    SELECT 11, 4, 1, 'DP-002', 'Šála', 329, 1, '<p>Hřejivá šála.</p>') t;
+UPDATE Products SET DateCreated = DATE_SUB(NOW(), INTERVAL 60 DAY) WHERE IDProduct BETWEEN 7 AND 11;
+
+INSERT INTO ProductParameters (IDProductParameter, IDProduct, IDProperty)
+  SELECT t.* FROM (
+    SELECT 101 AS IDProductParameter, 7 AS IDProduct, 1 AS IDProperty UNION ALL SELECT 102, 7, 2 UNION ALL
+    SELECT 103, 8, 1 UNION ALL SELECT 104, 8, 2 UNION ALL
+    SELECT 105, 9, 1 UNION ALL SELECT 106, 9, 3 UNION ALL
+    SELECT 107, 10, 1 UNION ALL SELECT 108, 10, 2 UNION ALL SELECT 109, 10, 3 UNION ALL
+    SELECT 110, 11, 1) t;
+
+INSERT INTO ProductPropertyTextValueRefinements (IDProductParameter, IDPropertyTextValue)
+  SELECT t.* FROM (
+    SELECT 101 AS IDProductParameter, 3 AS IDPropertyTextValue UNION ALL SELECT 102, 4 UNION ALL
+    SELECT 103, 1 UNION ALL SELECT 104, 4 UNION ALL
+    SELECT 105, 3 UNION ALL SELECT 106, 6 UNION ALL SELECT 106, 7 UNION ALL
+    SELECT 107, 2 UNION ALL SELECT 108, 5 UNION ALL SELECT 109, 8 UNION ALL SELECT 109, 9 UNION ALL
+    SELECT 110, 2) t;
+
+INSERT INTO ProductCouplings (IDProduct, IDCoupledProduct, CouplingType)
+  SELECT t.* FROM (
+    SELECT 1 AS IDProduct, 2 AS IDCoupledProduct, 'alternative' AS CouplingType UNION ALL SELECT 1, 7, 'alternative' UNION ALL SELECT 1, 8, 'alternative' UNION ALL
+    SELECT 1, 6, 'accessory' UNION ALL SELECT 1, 11, 'accessory') t;
+
+-- URL references, slider, Heureka
+SET NAMES utf8mb4;
+
+-- The home-page slider: two slides. Slide n (its slot, 0-4) is the image of ExternalID
+-- SLIDER_SRC_n, whose TextID is its place in the order (slot 1 is shown first), and the user
+-- texts Slider_Title_n and Slider_Url_n; its file is in DSG_SQLFiles at level 5 (slUser),
+-- LevelID 100.
+INSERT INTO DSG_SQLFiles (ID, Level, LevelID, OriginalFileName, OriginalExtension, OriginalPath, FileDescription, Data, Thumbnail, DataWidth, DataHeight, Size, ImageType) VALUES
+  ('slide-jaro', 5, 100, 'jaro', '.png', 'obrazky/slider', 'Soubor PNG', X'89504e470d0a1a0a0000000d4948445200000190000000c80802000000497720b5000002134944415478daedd4310d00300c04b1027b74011174055310591ac99211dc70271d80158e04806101181660580086056058806101181680610186056058008605181680610118166058008605605880610118168061018605605800860518168061011816605800860518960a806101181660580086056058806101181680610186056058008605181680610118166058008605605880610118168061018605605800860518168061011816605800860518960a8061011816605800860560588061017c39acba05b082610186056058806101181680610186056058008605181680610118166058008605605880610118168061018605605800860518168061011816605800860560588061011816605812008605605880610118168061018605605800860518168061011816605800860560588061011816806101860560580086051816806101181660580086056058806101181660582a008605605880610118168061018605605800a361a503b082610186056058806101181680610186056058008605181680610118166058008605605880610118168061018605605800860518168061011816605800860560588061011816605812008605605880610118168061018605605800860518168061011816605800860560588061011816806101860560580086051816806101181660580086056058806101181660582a008605605880610118168061018605605800130f32a98fb2b45fac820000000049454e44ae426082', X'89504e470d0a1a0a0000000d4948445200000050000000280802000000e602ea560000004e4944415478daedd7310d004008c04084a10e11afeec5608089954b6ae0c646be3c550003030303030303030303efc0f5eb54c0c0c0c0c0c0c0c0c0c0c04bb03d0406060606060606060606061e6ab2cd85114aae59fc0000000049454e44ae426082', 400, 200, 588, 0),
+  ('slide-leto', 5, 100, 'leto', '.png', 'obrazky/slider', 'Soubor PNG', X'89504e470d0a1a0a0000000d4948445200000190000000c80802000000497720b5000002154944415478daedd4410d00200c0031944c1d4aa60e11f30222f66149932ab8c7adca0018614900181680610186056058008605181680610118166058008605605880610118168061018605605800860518168061011816605800860560588061011816806101860560588061a900181680610186056058008605181680610118166058008605605880610118168061018605605800860518168061011816605800860560588061011816806101860560588061a9001816806101860560580086051816c097c3ba67038c60588061011816605800860560588061011816806101860560580086051816806101181660580086056058806101181680610186056058008605181680610118166058008605189604806101181660580086056058806101181680610186056058008605181680610118166058008605605880610118168061018605605800860518168061011816605800860518960a8061011816605800860560588061011816406b5895013082610186056058806101181680610186056058008605181680610118166058008605605880610118168061018605605800860518168061011816605800860560588061011816605812008605605880610118168061018605605800860518168061011816605800860560588061011816806101860560580086051816806101181660580086056058806101181660582a0086056058806101181680610186056058001d0ff0168daa38af35580000000049454e44ae426082', X'89504e470d0a1a0a0000000d4948445200000050000000280802000000e602ea56000000514944415478daedd7311100200c00b12a411d4aaaae22f0020698ba36776f20e3c7c935aa0006060606060606060606ee816fed51010303030303030303030337c1f6101818181818181818181818f8d303573e562c304695c70000000049454e44ae426082', 400, 200, 590, 0);
+
+INSERT INTO LayoutImages (IDImage, TextID, BuiltIn, ExternalID, Guid, Path) VALUES
+  (1101, '1', 0, 'SLIDER_SRC_0', 'slide-jaro', 'jaro.png'),
+  (1102, '0', 0, 'SLIDER_SRC_1', 'slide-leto', 'leto.png');
+
+INSERT INTO UserTexts (IDUserText, IDTextGroup, TextID, BuiltIn, ExternalID) VALUES
+  (1101, NULL, 'Slider_Title_0', 0, 'Slider_Title_0'),
+  (1102, NULL, 'Slider_Url_0', 0, 'Slider_Url_0'),
+  (1103, NULL, 'Slider_Title_1', 0, 'Slider_Title_1'),
+  (1104, NULL, 'Slider_Url_1', 0, 'Slider_Url_1');
+
+INSERT INTO UserLanguageTexts (IDUserText, IDProfile, IDLanguage, Text, UseUserText) VALUES
+  (1101, 1, 1, 'Jarní kolekce', 1),
+  (1102, 1, 1, '/scripts/shop.aspx?level=1', 1),
+  (1103, 1, 1, 'Letní výprodej', 1),
+  (1104, 1, 1, '/scripts/shop.aspx?level=4', 1);
+
+-- The Heureka cart's default values (HeurekaCartSettings: CartKey, CartEnabled).
+INSERT INTO TagValues (IDTag, Name, Value, ValueType)
+  SELECT IDTag, 'CartKey', '', 'System.String' FROM Tags WHERE TextID = 'Heureka';
+INSERT INTO TagValues (IDTag, Name, Value, ValueType)
+  SELECT IDTag, 'CartEnabled', 'False', 'System.Boolean' FROM Tags WHERE TextID = 'Heureka';
+
+-- Data exchange, orders, newsletter, scheduler
+-- The newsletter's settings (tag NewsletterBasic of the group Newsletter).
+DELETE FROM TagValues WHERE IDTag IN (SELECT IDTag FROM Tags WHERE TextID = 'NewsletterBasic');
+DELETE FROM Tags WHERE TextID = 'NewsletterBasic';
+INSERT INTO Tags (IDTagGroup, TextID)
+  SELECT IDTagGroup, 'NewsletterBasic' FROM TagGroups WHERE TextID = 'Newsletter';
+INSERT INTO TagValues (IDTag, Name, Value, ValueType)
+  SELECT IDTag, 'ProductsCount', '10', 'System.Int32' FROM Tags WHERE TextID = 'NewsletterBasic'
+  UNION ALL
+  SELECT IDTag, 'SendToUnregistered', 'True', 'System.Boolean' FROM Tags WHERE TextID = 'NewsletterBasic';
+
+-- The customer Jana Nováková wants the newsletter, and two people without an account.
+UPDATE Accounts SET Newsletter = 1 WHERE IDAccount = 1;
+INSERT INTO NewsletterSubscribers (IDNewsletterSubscriber, Email) VALUES
+  (1, 'karel.dvorak@example.cz'),
+  (2, 'eva.mala@example.cz');
+
+-- An order placed in the shop.
+INSERT INTO Orders (IDOrder, OrderNumber, IDAccount, DateCreated, Total) VALUES
+  (1, '2024-0001', 1, '2024-02-20 10:15:00', 498);
+INSERT INTO OrderItems (IDOrderItem, IDOrder, IDProduct, Name, Quantity, Price) VALUES
+  (1, 1, 1, 'Tričko bílé', 2, 249);
+
+-- A mailing that was interrupted: one of its three recipients has it.
+INSERT INTO EXCH_Mailings (IDMailing, Message, DateCreated, State, TotalCount, SentCount) VALUES
+  (1, 'Novinky z našeho obchodu\n\nMikina na zip (MK-002) 999,00 Kč', '2024-03-01 09:00:00', 1, 3, 1);
+INSERT INTO EXCH_MailingRecipients (IDMailing, Email, IDAccount, Sent) VALUES
+  (1, 'jana.novakova@example.cz', 1, 1),
+  (1, 'karel.dvorak@example.cz', NULL, 0),
+  (1, 'eva.mala@example.cz', NULL, 0);
+
+-- Past runs of the scheduler's tasks.
+INSERT INTO DSG_ScheduledTaskRuns (IDRunTask, TaskIdent, Str1, Str2, Num1, Num2, Num3, RunDate, ResultContext) VALUES
+  (1, 'MoneyS5Exchange', 'MoneyS5Exchange', 'ORDERS_CUSTOMERS', NULL, 1, NULL, '2024-03-05 14:30:00', '05-03-2024-14-30-00'),
+  (2, 'RefreshOrders', NULL, NULL, NULL, NULL, NULL, '2024-03-06 08:00:00', 'protokol-06-03-2024.xml'),
+  (3, 'ESReport', 'PohodaExchange', NULL, 0, NULL, NULL, '2024-03-07 07:00:00', NULL);

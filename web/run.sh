@@ -41,7 +41,7 @@ http {
     listen 127.0.0.1:$port;
     root $web;
     location ~ ^/(bin|App_Data|App_Code)/ { deny all; }
-    location ~ (\.config|\.cs|\.sh)\$ { deny all; }
+    location ~ (\.config|\.cs|\.sh|\.ascx)\$ { deny all; }
     location ~ \.(aspx|ashx|asmx|axd)\$ {
       include /etc/nginx/fastcgi_params;
       fastcgi_param SCRIPT_FILENAME \$document_root\$fastcgi_script_name;

@@ -8,12 +8,10 @@ using System.Data;
 using System.Data.SqlClient;
 using System.IO;
 
-using Quaretix.InShop.Designer.Interfaces;
 using Quaretix.InShop.DataExchange;
 using Quaretix.InShop.Designer.Languages;
 using Quaretix.InShop.Designer.GUI.Dialogs;
 using Quaretix.InShop.Designer.GUI.Components;
-using Quaretix.InShop.Designer.Infrastructure;
 using Quaretix.InShop.Designer.Codebooks;
 
 namespace Quaretix.InShop.Designer.Modules.Mailing
@@ -161,7 +159,7 @@ namespace Quaretix.InShop.Designer.Modules.Mailing
                 this.emailNews.UpdateGuiData();
                 groupControl.LoadTags();
                 //nacti informaci o poslednim vyslani
-                using (SqlDataReader drResult = InstanceInfo.Infrastructure.DbEngine.ExecuteReader(CommandType.StoredProcedure, "EXCH_sp_read_last_Mailing"))
+                using (System.Data.Common.DbDataReader drResult = InstanceInfo.Infrastructure.DbEngine.ExecuteReader(CommandType.StoredProcedure, "EXCH_sp_read_last_Mailing"))
                 {
                     // When the procedure returns no row, the labels and the complete button stay
                     // as they were.

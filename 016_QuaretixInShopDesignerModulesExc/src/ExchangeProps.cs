@@ -4,12 +4,10 @@ using System.ComponentModel;
 using System.Windows.Forms;
 
 using Quaretix.InShop.Designer.Codebooks;
-using Quaretix.InShop.Designer.Codebooks.Accounting;
 
 using ConfigManager = Quaretix.InShop.ConfigManager.ConfigManager;
 using Quaretix.InShop.Designer.Modules;
 
-using Quaretix.InShop.Global;
 
 
 namespace Quaretix.InShop.Designer.Modules.Exchange

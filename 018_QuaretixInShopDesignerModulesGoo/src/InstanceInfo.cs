@@ -1,5 +1,4 @@
 using Quaretix.InShop.BusinessLayer;
-using DBEngine;
 
 namespace Quaretix.InShop.Designer.Modules.GoogleAnalytics
 {

@@ -49,13 +49,13 @@ namespace Quaretix.InShop.Designer.Modules.Heureka
         public override void AssignFromCertificat(HeurekaCertificat defaultCertificate, Language forLanguage)
         {
             base.AssignFromCertificat(defaultCertificate, forLanguage);
-            // Copies all language versions of the confirm text, then also sets the single-language
-            // text.
+            // Copies all language versions of the confirm text, then also sets the text of the
+            // given language in AllConfirmText (this class's own ConfirmText throws).
             if (defaultCertificate is DefaultHeurekaCertificat)
                 ((defaultCertificate as DefaultHeurekaCertificat).AllConfirmText).CopyTo(this.AllConfirmText);
 
             if (forLanguage != null && defaultCertificate is DefaultHeurekaCertificat)                
-                ConfirmText = (defaultCertificate as DefaultHeurekaCertificat).AllConfirmText.GetTextValue(forLanguage.IDLanguage);                
+                AllConfirmText.SetTextValue((defaultCertificate as DefaultHeurekaCertificat).AllConfirmText.GetTextValue(forLanguage.IDLanguage), forLanguage);                
         }
 
         public override void CopyTo(HeurekaCertificat target, Language forLanguage)

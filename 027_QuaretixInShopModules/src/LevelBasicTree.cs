@@ -288,9 +288,13 @@ namespace Quaretix.InShop.Modules
         private object GetConfigValue(string Property, System.Type Type, object DefaultValue)
         {
             object temp = SM.GetConfigValue(CONFIG_LABEL, Property);
-            // Returns the stored value as is when it already has the requested type; otherwise
-            // tries a conversion and falls back to DefaultValue if that throws.
-            if (temp != null && temp.GetType() == Type)
+            // A missing setting gives DefaultValue (converting null gives null for a text setting,
+            // and a missing TreeOutputStyle then threw). Returns the stored value as is when it
+            // already has the requested type; otherwise tries a conversion and falls back to
+            // DefaultValue if that throws.
+            if (temp == null)
+                return DefaultValue;
+            if (temp.GetType() == Type)
                 return temp;
             try
             {
@@ -347,21 +351,22 @@ namespace Quaretix.InShop.Modules
                 this.IDRootLevel = (int)this.GetConfigValue("IDRootLevel", typeof(int), 0);
             if (base.GetShowChildLevelsCount() == null)
                 base.ShowChildLevelsCount = (bool)this.GetConfigValue("ShowChildLevelsCount", typeof(bool), false);
-            //Image files
+            //Image files: the schema's, else the site's in ~/layout/Img (with the node icons; the
+            // site's paths are case-sensitive and it need not be at the server's root)
             if (CollapsedImage == string.Empty)
             {
                 CollapsedImage = SM.GetSchemaExistsFilePath("images/tp.gif");
-                if (CollapsedImage == string.Empty) CollapsedImage = "/layout/img/tp.gif";
+                if (CollapsedImage == string.Empty) CollapsedImage = UrlPath.MakeVirtualPathAppAbsolute("~/layout/Img/tp.gif");
             }
             if (ExpandedImage == string.Empty)
             {
                 ExpandedImage = SM.GetSchemaExistsFilePath("images/tm.gif");
-                if (ExpandedImage == string.Empty) ExpandedImage = "/layout/img/tm.gif";
+                if (ExpandedImage == string.Empty) ExpandedImage = UrlPath.MakeVirtualPathAppAbsolute("~/layout/Img/tm.gif");
             }
             if (NonFolderImage == string.Empty)
             {
                 NonFolderImage = SM.GetSchemaExistsFilePath("images/ctv.gif");
-                if (NonFolderImage == string.Empty) NonFolderImage = "/layout/img/ctv.gif";
+                if (NonFolderImage == string.Empty) NonFolderImage = UrlPath.MakeVirtualPathAppAbsolute("~/layout/Img/ctv.gif");
             }
         }
 

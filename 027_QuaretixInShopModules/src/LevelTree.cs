@@ -77,9 +77,13 @@ namespace Quaretix.InShop.Modules
         }
         #endregion Properties
 
+        /// <summary>
+        /// The level's name in the visitor's language: kept in its LevelLangAttrs (Level.Name),
+        /// not in a column of the level.
+        /// </summary>
         protected override string GetTreeNodeName(TreeItem treeItem)
         {
-            return (string)treeItem.Dataobject.GetValue("Name");
+            return ((Quaretix.InShop.BusinessLayer.Level)treeItem.Dataobject).Name;
         }
 
         /// <summary>

@@ -243,8 +243,9 @@ namespace Quaretix.InShop.Modules
         }
         #endregion
         /// <summary>
-        /// Tries a friendly URL for the level first and falls back to a plain action URL,
-        /// URL-encoded, when no manager exists, creation fails or the result is empty.
+        /// Tries a friendly URL for the level first and falls back to a plain action URL of the
+        /// shop page, which names the level, when no manager exists, creation fails or the result
+        /// is empty.
         /// </summary>
         public static string CreateFriendlyUrl(ShopManager SM, Level level, string action, Hashtable parameters)
         {
@@ -263,8 +264,11 @@ namespace Quaretix.InShop.Modules
 
             if (string.IsNullOrEmpty(s))
             {
+                // The shop page's link names the level in its query (a friendly URL in its path).
+                if (level != null)
+                    parameters["level"] = level.PrimaryKey;
                 UrlBuilder u = new UrlBuilder(action, parameters, true);
-                s = HttpUtility.UrlEncode(u.Url);
+                s = u.Url;
             }
 
             return s;
@@ -295,7 +299,7 @@ namespace Quaretix.InShop.Modules
             if (string.IsNullOrEmpty(s))
             {
                 UrlBuilder u = new UrlBuilder(action, parameters, true);
-                s = HttpUtility.UrlEncode(u.Url);
+                s = u.Url;
             }
 
             return s;
@@ -348,6 +352,12 @@ namespace Quaretix.InShop.Modules
             // Shared table: every link below writes into it, so keys set for one link, such as
             // itemIdx or ordering, are still present for the later ones.
             Hashtable parametersTable = SM.BasicSearchQueryForListing; //Do not need clone, because CreateFriendlyUrl makes a clone if it needs. 
+            // A product detail's links keep the list's ordering too: the item index counts in the
+            // ordered list.
+            if (isDoViewProductDetail)
+                foreach (Hashtable ordering in new Hashtable[] { SM.OrderingQueryString, SM.OrderingTypeQueryString })
+                    foreach (object key in ordering.Keys)
+                        parametersTable[key] = ordering[key];
 
             if (First != null)
             {

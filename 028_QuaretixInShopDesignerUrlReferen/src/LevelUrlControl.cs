@@ -1,6 +1,5 @@
 using System;
 using Quaretix.InShop.BusinessLayer;
-using Quaretix.InShop.SQLFileSystem.FileData;
 using Quaretix.InShop.Designer.Modules;
 
 namespace Quaretix.InShop.Designer.UrlReferences

@@ -20,6 +20,7 @@ namespace Quaretix.InShop.Designer.SQLFS
         Level2 = 2,
         Level3 = 3,
         Level4 = 4,
+        slUser = 5,
         SchemaImage = Level3,
         Background = Level3
     }

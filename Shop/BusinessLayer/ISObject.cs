@@ -39,5 +39,13 @@ namespace Quaretix.InShop.BusinessLayer
 			get { return (string)owner.GetValue("ExternalID"); }
 			set { owner.SetValue("ExternalID", value); }
 		}
+
+		/// <summary>
+		/// A new URL reference of the object (which is saved already), stored by its own Save.
+		/// </summary>
+		public URLReference AddNewUrlReference()
+		{
+			return new URLReference(owner);
+		}
 	}
 }

@@ -7,9 +7,9 @@ namespace Quaretix.InShop.BusinessLayer
 	/// <summary>
 	/// A product of the catalogue: its category, price and VAT rate, its descriptions (HTML) and
 	/// its properties: parameters, the properties its variants are refined by and those the
-	/// customer selects.
+	/// customer selects. Its common identity (ISObject) is what the shop's links are made for.
 	/// </summary>
-	public class Product : BaseBusinessObject
+	public class Product : BaseBusinessObject, ISObjectBase
 	{
 		VATRate _VATRate;
 		Level _Level;
@@ -18,6 +18,11 @@ namespace Quaretix.InShop.BusinessLayer
 		SelectablePropCollection _SelectableProps;
 
 		public Product(BusinessCore core) : base(core, "Product") { }
+
+		public ISObject ISObject
+		{
+			get { return new ISObject(this); }
+		}
 
 		public string CatalogueNumber
 		{

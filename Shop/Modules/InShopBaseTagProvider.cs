@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.Collections.Specialized;
 using System.Globalization;
 using System.Reflection;
@@ -125,8 +126,13 @@ namespace Quaretix.InShop.Modules
 
 	/// <summary>
 	/// A tag that lists a collection; CollectionItem names the tag that shows one item,
-	/// CollectionAction the action of the items' links, ParentCollectionAction the action of the
-	/// list this one belongs to (empty: none). Restrictions limit the items.
+	/// CollectionAction the action that shows the collection (its pages, or its items' links),
+	/// ParentCollectionAction the action of the list this one belongs to (empty: none).
+	/// Restrictions limit the items. The ShopManager gives the collection (ProcessTag under the
+	/// tag's class name); the items that the request shows (GetCollectionPage, e.g. a page of it)
+	/// are written each by ItemTemplate, whose item tags show the item, or without one by the
+	/// CollectionItem tag in a list (&lt;ul&gt;). HeaderTemplate and FooterTemplate (e.g. with a
+	/// Pager) are written before and after them.
 	/// </summary>
 	public class InShopBaseCollectionTagProvider : InShopBaseTagProvider
 	{
@@ -149,13 +155,114 @@ namespace Quaretix.InShop.Modules
 		}
 
 		public string Restrictions { get; set; }
+
+		[PersistenceMode(PersistenceMode.InnerProperty), TemplateContainer(typeof(CollectionItemContainer))]
+		public ITemplate HeaderTemplate { get; set; }
+
+		[PersistenceMode(PersistenceMode.InnerProperty), TemplateContainer(typeof(CollectionItemContainer))]
+		public ITemplate ItemTemplate { get; set; }
+
+		[PersistenceMode(PersistenceMode.InnerProperty), TemplateContainer(typeof(CollectionItemContainer))]
+		public ITemplate FooterTemplate { get; set; }
+
+		protected override void CreateChildControls()
+		{
+			Controls.Clear();
+			ReadConfig();
+			InShopModuleParametersTable parameters = SM.GetTagParams(this);
+			int first;
+			IList items = SM.GetCollectionPage(DoProcessTag(GetType().Name, parameters), out first);
+			AddTemplate(HeaderTemplate, parameters);
+			string cssClass = string.IsNullOrEmpty(CssClass) ? GetType().Name.ToLowerInvariant() : CssClass;
+			if (ItemTemplate == null && items.Count > 0) Controls.Add(new LiteralControl("<ul class=\"" + HttpUtility.HtmlAttributeEncode(cssClass) + "\">"));
+			for (int i = 0; i < items.Count; i++)
+			{
+				CollectionItemContainer container = new CollectionItemContainer(this, parameters, items[i], first + i);
+				Controls.Add(container);
+				if (ItemTemplate != null) ItemTemplate.InstantiateIn(container);
+				else
+				{
+					Type itemTag = typeof(InShopBaseCollectionTagProvider).Assembly.GetType(typeof(InShopBaseCollectionTagProvider).Namespace + "." + CollectionItem);
+					container.Controls.Add(new LiteralControl("<li>"));
+					if (itemTag != null && typeof(Control).IsAssignableFrom(itemTag)) container.Controls.Add((Control)Activator.CreateInstance(itemTag));
+					container.Controls.Add(new LiteralControl("</li>"));
+				}
+			}
+			if (ItemTemplate == null && items.Count > 0) Controls.Add(new LiteralControl("</ul>"));
+			AddTemplate(FooterTemplate, parameters);
+		}
+
+		void AddTemplate(ITemplate template, InShopModuleParametersTable parameters)
+		{
+			if (template == null) return;
+			CollectionItemContainer container = new CollectionItemContainer(this, parameters, null, -1);
+			Controls.Add(container);
+			template.InstantiateIn(container);
+		}
+
+		protected override void Render(HtmlTextWriter writer)
+		{
+			EnsureChildControls();
+			RenderChildren(writer);
+		}
 	}
 
 	/// <summary>
-	/// A tag that shows one item of the collection of the collection tag it stands in.
+	/// An item of a collection tag's list (DataItem, at ItemIndex of the collection), or its header
+	/// or footer (no item): the container of a template.
+	/// </summary>
+	public class CollectionItemContainer : Control, INamingContainer
+	{
+		readonly InShopModuleParametersTable collectionParameters;
+
+		public CollectionItemContainer(InShopBaseCollectionTagProvider collection, InShopModuleParametersTable collectionParameters, object dataItem, int itemIndex)
+		{
+			Collection = collection;
+			this.collectionParameters = collectionParameters;
+			DataItem = dataItem;
+			ItemIndex = itemIndex;
+		}
+
+		public InShopBaseCollectionTagProvider Collection { get; private set; }
+
+		public object DataItem { get; private set; }
+
+		public int ItemIndex { get; private set; }
+
+		/// <summary>
+		/// Adds to an item tag's parameters its item (Item, ItemIndex), the collection's action
+		/// (CollectionAction) and the collection tag's parameters that the item tag has not.
+		/// </summary>
+		public void AddItemParameters(InShopModuleParametersTable parameters)
+		{
+			foreach (DictionaryEntry parameter in collectionParameters)
+				if (!parameters.ContainsKey(parameter.Key)) parameters[parameter.Key] = parameter.Value;
+			parameters["Item"] = DataItem;
+			parameters["ItemIndex"] = ItemIndex;
+			parameters["CollectionAction"] = Collection.CollectionAction;
+		}
+	}
+
+	/// <summary>
+	/// A tag that shows one item of the collection of the collection tag it stands in (in its
+	/// ItemTemplate): ShopManager.ProcessTag under the tag's class name, with the item in the
+	/// parameters (CollectionItemContainer.AddItemParameters).
 	/// </summary>
 	public class InshopBaseCollectionItemProvider : InShopBaseTagProvider
 	{
+		protected override object DoProcessTag(string tagName, InShopModuleParametersTable parameters)
+		{
+			for (Control control = Parent; control != null; control = control.Parent)
+			{
+				CollectionItemContainer container = control as CollectionItemContainer;
+				if (container != null && container.DataItem != null)
+				{
+					container.AddItemParameters(parameters);
+					break;
+				}
+			}
+			return base.DoProcessTag(tagName, parameters);
+		}
 	}
 
 	/// <summary>

@@ -5,7 +5,9 @@ namespace Quaretix.InShop.Modules
 {
 	/// <summary>
 	/// An image that links to NavigateUrl (e.g. a pager's Next); SuccImg is its image while it
-	/// works, AltImg while it is disabled (UseAlt). Disabled: the image without the link.
+	/// works, AltImg while it is disabled (UseAlt), unless ImageUrl is set ("~/…" is the site's
+	/// path). Disabled: the image without the link. Neither disabled nor with a link (e.g. a
+	/// pager's Up where the list has no parent): nothing.
 	/// </summary>
 	public class IncludeLinkedImage : Control
 	{
@@ -25,8 +27,9 @@ namespace Quaretix.InShop.Modules
 
 		protected override void Render(HtmlTextWriter writer)
 		{
-			string image = ImageUrl ?? (UseAlt ? AltImg : SuccImg);
+			string image = Quaretix.InShop.ShopManager.UrlPath.MakeVirtualPathAppAbsolute(string.IsNullOrEmpty(ImageUrl) ? (UseAlt ? AltImg : SuccImg) : ImageUrl);
 			bool link = !Disabled && !string.IsNullOrEmpty(NavigateUrl);
+			if (!link && !Disabled) return;
 			if (link) writer.Write("<a href=\"" + HttpUtility.HtmlAttributeEncode(NavigateUrl) + "\">");
 			if (!string.IsNullOrEmpty(image))
 				writer.Write("<img src=\"" + HttpUtility.HtmlAttributeEncode(image) + "\" alt=\"" + HttpUtility.HtmlAttributeEncode(AlternateText ?? ID ?? string.Empty) + "\" />");

@@ -26,7 +26,7 @@ namespace Quaretix.InShop.ShopManager
 	/// the actions of the request (query "action", or a postback's "Action=X;k=v"), the site's
 	/// settings (web.config sections), the paging and the shop's texts.
 	/// </summary>
-	public class ShopManager : IBaseShopManager
+	public partial class ShopManager : IBaseShopManager
 	{
 		/// <summary>
 		/// The name of the site's connection string (web.config) to the shop's database.
@@ -45,7 +45,6 @@ namespace Quaretix.InShop.ShopManager
 		readonly Dictionary<string, object> _Collections = new Dictionary<string, object>(StringComparer.OrdinalIgnoreCase);
 		string _ActualAction = string.Empty;
 		bool _ActionsProcessed;
-		object _ActiveCollection;
 
 		/// <summary>
 		/// Over the site's database (connection string "Shop" of web.config); the visitor's state
@@ -75,8 +74,8 @@ namespace Quaretix.InShop.ShopManager
 				{ "GetProductListPageUrl", ProductListPageUrl },
 				{ "If", Evaluate },
 				{ "Evaluate", Evaluate },
-				{ "LevelTree", LevelTree },
 			};
+			AddListingTags();
 			_Actions = new Dictionary<string, Func<Hashtable, bool>>(StringComparer.OrdinalIgnoreCase)
 			{
 				{ "DoChangeLanguage", DoChangeLanguage },
@@ -258,9 +257,9 @@ namespace Quaretix.InShop.ShopManager
 		}
 
 		/// <summary>
-		/// The tag's output: text for the page, or (LevelTree) the data a control renders. A
-		/// collection that a tag gives is kept for the request under GetCollectionIdentity(tag).
-		/// Null for a tag the shop does not know.
+		/// The tag's output: text for the page, or (LevelTree, the collection tags) the data a
+		/// control renders. A collection that a tag gives is kept for the request under
+		/// GetCollectionIdentity(tag). Null for a tag the shop does not know.
 		/// </summary>
 		public object ProcessTag(string tagName, InShopModuleParametersTable parameters)
 		{
@@ -270,7 +269,6 @@ namespace Quaretix.InShop.ShopManager
 			if (result is ICollection && !(result is string))
 			{
 				_Collections[GetCollectionIdentity(tagName)] = result;
-				_ActiveCollection = result;
 			}
 			return result;
 		}
@@ -493,29 +491,6 @@ namespace Quaretix.InShop.ShopManager
 			return null;
 		}
 
-		/// <summary>
-		/// The levels under IDRootLevel (all top levels for 0) down to DepthLevel levels (0: all),
-		/// as a Tree whose Dataobject is the root level (for 0 an unsaved level with key 0).
-		/// </summary>
-		object LevelTree(InShopModuleParametersTable parameters)
-		{
-			int idRoot, depth;
-			int.TryParse(parameters.GetString("IDRootLevel", "0"), out idRoot);
-			if (!int.TryParse(parameters.GetString("DepthLevel", null) ?? parameters.GetString("LevelDepth", "0"), out depth)) depth = 0;
-			List<Level> levels = new BasicCollection(BusinessCore, "Level").Cast<Level>().ToList();
-			Level root = levels.FirstOrDefault(l => l.PrimaryKey == idRoot && idRoot > 0) ?? new Level(BusinessCore);
-			Tree tree = new Tree(root);
-			AddLevels(tree, levels, root.PrimaryKey == 0 ? (int?)null : root.PrimaryKey, depth, 1);
-			return tree;
-		}
-
-		static void AddLevels(TreeItem item, List<Level> levels, int? idParent, int depth, int level)
-		{
-			if (depth > 0 && level > depth) return;
-			foreach (Level child in levels.Where(l => l.IDParentLevel == idParent))
-				AddLevels(item.AddSubItem(child), levels, child.PrimaryKey, depth, level + 1);
-		}
-
 		#endregion
 
 		#region Actions
@@ -618,10 +593,13 @@ namespace Quaretix.InShop.ShopManager
 			return true;
 		}
 
+		/// <summary>
+		/// level (or LevelID, the key of LevelMenu's links): the level's id.
+		/// </summary>
 		bool DoChangeLevel(Hashtable parameters)
 		{
 			int id;
-			if (!int.TryParse(Parameter(parameters, "level"), out id) || FindLevel(id) == null) return false;
+			if (!int.TryParse(Parameter(parameters, "level") ?? Parameter(parameters, "LevelID"), out id) || FindLevel(id) == null) return false;
 			SaveViewState(StateLevel, id);
 			return true;
 		}
@@ -694,15 +672,15 @@ namespace Quaretix.InShop.ShopManager
 		}
 
 		/// <summary>
-		/// The level of the request (query "level"), else the visitor's last (DoChangeLevel), else
-		/// the profile's default level; 0 for none.
+		/// The level of the request (query "level", or "LevelID" of LevelMenu's links), else the
+		/// visitor's last (DoChangeLevel), else the profile's default level; 0 for none.
 		/// </summary>
 		public int ActualLevelID
 		{
 			get
 			{
 				int id;
-				if (int.TryParse(QueryString["level"], out id)) return id;
+				if (int.TryParse(QueryString["level"] ?? QueryString["LevelID"], out id)) return id;
 				object stored;
 				if (TryLoadViewState(StateLevel, typeof(int), out stored)) return (int)stored;
 				Profile profile = BusinessCore.ActiveProfile as Profile;
@@ -849,26 +827,32 @@ namespace Quaretix.InShop.ShopManager
 		}
 
 		/// <summary>
-		/// Items on a page of a list: the setting Paging/PageSize, 10 by default.
+		/// Items on a page of a list: the PageSize of the request's product list tag, else the
+		/// setting Paging/PageSize, 10 by default.
 		/// </summary>
 		public int ActualCollectionPageSize
 		{
 			get
 			{
 				int size;
+				if (_TagPageSize > 0) return _TagPageSize;
 				return int.TryParse(Convert.ToString(GetConfigValue("Paging", "PageSize")), out size) && size > 0 ? size : 10;
 			}
 		}
 
 		/// <summary>
-		/// The page of the list the request shows (query "pageindex"), from 1.
+		/// The page of the list the request shows (query "pageindex"), from 1, at most the last;
+		/// on a product detail, whose pages are the products of its list, the item's
+		/// (ActualCollectionItemIndex + 1).
 		/// </summary>
 		public int ActualCollectionPageIndex
 		{
 			get
 			{
+				if (_PagedByItem) return ActualCollectionItemIndex + 1;
 				int index;
-				return int.TryParse(QueryString["pageindex"], out index) && index > 0 ? index : 1;
+				if (!int.TryParse(QueryString["pageindex"], out index) || index < 1) return 1;
+				return _PagedCollection == null ? index : Math.Min(index, ActualCollectionPageCount);
 			}
 		}
 
@@ -885,14 +869,16 @@ namespace Quaretix.InShop.ShopManager
 		}
 
 		/// <summary>
-		/// The pages of the request's last collection; 0 without one.
+		/// The pages of the request's paged collection (one for an empty list; a product detail's
+		/// are its items); 0 without one.
 		/// </summary>
 		public int ActualCollectionPageCount
 		{
 			get
 			{
-				ICollection collection = _ActiveCollection as ICollection;
-				return collection == null ? 0 : (collection.Count + ActualCollectionPageSize - 1) / ActualCollectionPageSize;
+				ICollection collection = _PagedCollection as ICollection;
+				if (collection == null) return 0;
+				return _PagedByItem ? collection.Count : Math.Max(1, (collection.Count + ActualCollectionPageSize - 1) / ActualCollectionPageSize);
 			}
 		}
 
@@ -915,11 +901,19 @@ namespace Quaretix.InShop.ShopManager
 
 		/// <summary>
 		/// The query values that select the request's list (level, search, manufacturer,
-		/// param&lt;id&gt;); a new table each time.
+		/// param&lt;id&gt;); a level's list (no search) names its level (ActualLevelID) even when
+		/// the query does not. A new table each time.
 		/// </summary>
 		public Hashtable BasicSearchQueryForListing
 		{
-			get { return QueryValues("level", ShopFilters.SearchKey, ShopFilters.ManufacturerKey, ShopFilters.ParamPrefix + "*"); }
+			get
+			{
+				Hashtable values = QueryValues("level", ShopFilters.SearchKey, ShopFilters.ManufacturerKey, ShopFilters.ParamPrefix + "*");
+				ShopFilters filters = SearchFilters;
+				if (!values.ContainsKey("level") && (QueryString["LevelID"] != null || !filters.HasConstraints && !filters.HasParamsConstraints) && ActualLevelID > 0)
+					values["level"] = ActualLevelID;
+				return values;
+			}
 		}
 
 		/// <summary>

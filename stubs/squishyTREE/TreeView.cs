@@ -1,8 +1,9 @@
 // Stand-in for the squishyTREE ASP.NET tree control (namespace
 // squishyWARE.WebComponents.squishyTREE), outside code that no package registry serves. Only the
 // members that 027's LevelBasicTree calls, written anew: the tree renders as nested <ul> lists
-// whose items link to their nodes' addresses; a node's sub-list is shown while it is expanded.
-// Compiled into the Shop project.
+// whose items link to their nodes' addresses; a node's sub-list is shown while it is expanded
+// (its item has class "expanded"), the selected node's item has class "selected". Compiled into
+// the Shop project.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -14,8 +15,8 @@ namespace squishyWARE.WebComponents.squishyTREE
 {
 	/// <summary>
 	/// How the tree is written: UnList nested &lt;ul&gt; lists; UnListWithChildrenCount the same
-	/// with each node's count of sub-levels (ChildLevelsCount) after its text. UnDefined: not set
-	/// yet (written as UnList).
+	/// with each node's count of sub-levels (ChildLevelsCount) after its text, when
+	/// ShowChildLevelsCount. UnDefined: not set yet (written as UnList).
 	/// </summary>
 	public enum TreeOutputStyle { UnDefined, UnList, UnListWithChildrenCount }
 
@@ -142,7 +143,8 @@ namespace squishyWARE.WebComponents.squishyTREE
 		public TreeOutputStyle TreeOutputStyle { get; set; }
 
 		/// <summary>
-		/// The selected node is written without a link.
+		/// Whether the selected node should be written without a link: the subclass reads it and
+		/// sets that node's LinkDisabled where it applies.
 		/// </summary>
 		public bool SelectedItemLinkDisabled
 		{
@@ -213,9 +215,9 @@ namespace squishyWARE.WebComponents.squishyTREE
 			foreach (TreeNode node in list)
 			{
 				bool selected = node.IsSelected || node == SelectedNode;
-				string cssClasses = ((node.Class ?? string.Empty) + (selected ? " selected" : string.Empty)).Trim();
-				writer.Write(cssClasses.Length == 0 ? "<li>" : "<li class=\"" + HttpUtility.HtmlAttributeEncode(cssClasses) + "\">");
 				bool deeper = node.Nodes.Count > 0 && node.IsExpanded && (LevelDepth <= 0 || depth < LevelDepth);
+				string cssClasses = ((node.Class ?? string.Empty) + (selected ? " selected" : string.Empty) + (deeper ? " expanded" : string.Empty)).Trim();
+				writer.Write(cssClasses.Length == 0 ? "<li>" : "<li class=\"" + HttpUtility.HtmlAttributeEncode(cssClasses) + "\">");
 				string image = node.Nodes.Count == 0 ? NonFolderImage : node.IsExpanded ? ExpandedImage : CollapsedImage;
 				if (!string.IsNullOrEmpty(image))
 				{
@@ -223,12 +225,12 @@ namespace squishyWARE.WebComponents.squishyTREE
 					writer.Write("<img src=\"" + HttpUtility.HtmlAttributeEncode(image) + "\" alt=\"\" /> ");
 				}
 				string text = HttpUtility.HtmlEncode(node.Text ?? string.Empty);
-				if (TreeOutputStyle == TreeOutputStyle.UnListWithChildrenCount && ShowChildLevelsCount)
-					text += " (" + node.ChildLevelsCount.ToString(CultureInfo.InvariantCulture) + ")";
-				bool link = !node.LinkDisabled && !(selected && SelectedItemLinkDisabled) && !string.IsNullOrEmpty(node.Url);
+				bool link = !node.LinkDisabled && !string.IsNullOrEmpty(node.Url);
 				if (link)
 					writer.Write("<a href=\"" + string.Format(string.IsNullOrEmpty(NavigateUrlMask) ? "{0}" : NavigateUrlMask, node.Url) + "\">" + text + "</a>");
 				else writer.Write("<span>" + text + "</span>");
+				if (TreeOutputStyle == TreeOutputStyle.UnListWithChildrenCount && ShowChildLevelsCount)
+					writer.Write(" <span class=\"childlevelscount\">[" + node.ChildLevelsCount.ToString(CultureInfo.InvariantCulture) + "]</span>");
 				if (deeper) RenderNodes(writer, node.Nodes, depth + 1, null);
 				writer.Write("</li>");
 			}

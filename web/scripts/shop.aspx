@@ -1,4 +1,14 @@
 <%@ Page Language="C#" Inherits="Quaretix.InShop.ShopManager.ShopBasePage" %>
+<script runat="server">
+  // A product detail (action doviewproductdetail) shows its product in place of the list.
+  protected override void OnLoad(EventArgs e)
+  {
+    bool detail = string.Equals(ShopManager.ActualAction, "doviewproductdetail", StringComparison.OrdinalIgnoreCase);
+    productlist.Visible = !detail;
+    productdetail.Visible = detail;
+    base.OnLoad(e);
+  }
+</script>
 <!DOCTYPE html>
 <html>
 <head>
@@ -18,6 +28,28 @@
       <p><shop:GetText runat="server" TextID="Terms" /></p>
       <p><shop:Label runat="server">Nákup bez registrace</shop:Label></p>
       <p><a href="<shop:GetProductListPageUrl runat="server" Level="2" />">Trika</a>, položek na stránce: <shop:GetPageSize runat="server" /></p>
+    </div>
+    <div id="catalogue">
+      <div id="categories"><shop:LevelBasicTree runat="server" /></div>
+      <div id="products">
+        <shop:GetProductList runat="server" ID="productlist">
+          <ItemTemplate><div class="product"><shop:GetProductItem runat="server" /></div></ItemTemplate>
+          <FooterTemplate><shop:Pager runat="server" /></FooterTemplate>
+        </shop:GetProductList>
+        <shop:GetProduct runat="server" ID="productdetail">
+          <ItemTemplate>
+            <div class="productdetail"><shop:GetProductItem runat="server" /></div>
+            <div>Podobné produkty v barvách: <shop:GetParamSearchValuesForCoupledProducts runat="server" ParamID="1" Type="alternative" /></div>
+          </ItemTemplate>
+          <FooterTemplate><shop:Pager runat="server" /></FooterTemplate>
+        </shop:GetProduct>
+      </div>
+      <div id="parameters">
+        <div>Barva: <shop:GetParamSearchValues runat="server" ParamID="1" /></div>
+        <div>Materiál v této kategorii: <shop:GetParamSearchValues runat="server" ParamID="2" ParamSearchEnabled="true" /></div>
+        <div>Velikost: <shop:GetParamSearchValues runat="server" ParamID="3" /> podle abecedy: <shop:GetParamSearchValues runat="server" ParamID="3" Ordering="Name" /></div>
+        <p><a href="catalogue.aspx">Kategorie a soubory ke stažení</a></p>
+      </div>
     </div>
     <fieldset id="customer">
       <p>Země: <shop:CountrySelect runat="server" /> Měna: <shop:CurrencySelect runat="server" /></p>

@@ -86,6 +86,7 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule.WebComponents
             this.toolStripButton2.Name = "toolStripButton2";
             this.toolStripButton2.Size = new System.Drawing.Size(103, 22);
             this.toolStripButton2.Text = "Odstranit slide";
+            this.toolStripButton2.Click += new System.EventHandler(this.toolStripButton2_Click);
             // 
             // Slider
             // 

@@ -10,7 +10,6 @@ using Quaretix.InShop.BusinessLayer;
 using Quaretix.InShop.Designer.GUI.Components;
 using Quaretix.InShop.Designer.Modules.LayoutModule.WebComponent.Properties;
 using Quaretix.InShop.Designer.SQLFS;
-using Quaretix.InShop.LanguageManager;
 
 namespace Quaretix.InShop.Designer.Modules.LayoutModule.WebComponents
 {
@@ -251,6 +250,21 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule.WebComponents
                 pSliderList.DataSource = list.List;
             }
 
+        }
+
+        /// <summary>
+        /// Removes the selected slide. It is kept in the list's RemovedItems, and its stored
+        /// objects and file are deleted by the next Save.
+        /// </summary>
+        private void toolStripButton2_Click(object sender, EventArgs e)
+        {
+            if (pSliderList.SelectedIndex < 0) return;
+
+            list.DeleteNewSlide(pSliderList.SelectedIndex);
+
+            // The list tells nobody of its change, so its binding is refreshed; binding it anew
+            // would keep the old position, past the end when the last slide went.
+            ((CurrencyManager)pSliderList.BindingContext[list.List]).Refresh();
         }
     }
 }

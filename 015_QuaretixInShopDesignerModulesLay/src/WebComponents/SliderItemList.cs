@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using Quaretix.InShop.BusinessLayer;
 using Quaretix.InShop.Designer.ImageSelector;
 using Quaretix.InShop.Designer.SQLFS;
-using Quaretix.InShop.LanguageManager;
 using Quaretix.InShop.LayoutModule;
 
 namespace Quaretix.InShop.Designer.Modules.LayoutModule.WebComponents
@@ -161,7 +160,7 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule.WebComponents
         static SliderItem()
         {
             sqlFileSystem = new SQLFileSystem(InstanceInfo.Infrastructure);
-            sqlFileSystem.LoadFilesFromLevel(SQLLevels.slUser, 200);
+            sqlFileSystem.LoadFilesFromLevel(SQLLevels.slUser, 100);
 
         }
 
@@ -235,8 +234,8 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule.WebComponents
         }
 
         /// <summary>
-        /// Each item is saved before the file store commits, including deletions queued by
-        /// DeleteNewSlide and AssignImageFromFile.
+        /// Each item, and each removed one, is saved before the file store commits, including
+        /// deletions queued by DeleteNewSlide and AssignImageFromFile.
         /// </summary>
         public void Save()
         {
@@ -244,6 +243,15 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule.WebComponents
             {
                 item.SaveData();
             }
+
+            // Removed slides are deleted now. A slide added since into the same slot took over
+            // the slot's stored objects, so those stay.
+            foreach (SliderItem item in RemovedItems)
+            {
+                if (!list.Exists(i => i.Index == item.Index))
+                    item.SaveData();
+            }
+            RemovedItems.Clear();
 
             if (SliderItem.SqlFileSystem != null)
                 SliderItem.SqlFileSystem.ApplyChanges();

@@ -1,6 +1,8 @@
 using System;
 using System.Windows.Forms;
+using Quaretix.InShop.DataExchange;
 using Quaretix.InShop.Designer.Modules;
+using Quaretix.InShop.Designer.Modules.Exchange;
 
 namespace Quaretix.InShop.Designer.GUI.Components
 {
@@ -8,7 +10,9 @@ namespace Quaretix.InShop.Designer.GUI.Components
     /// The drop-down of an agenda's tool strip whose buttons exchange its data with the shop on
     /// the server: synchronise, upload all or the changes, download all or the changes, as
     /// SyncStructure offers. Each button raises BeforeAction (with the button as sender) before it
-    /// acts, so the agenda can save first.
+    /// acts, so the agenda can save first, then moves the data of SyncType in the exchange's
+    /// window: "all" makes the other side's rows of the agenda a copy of this side's, "changes"
+    /// moves the rows changed since the agenda's last exchange, sync moves the changes both ways.
     /// </summary>
     public class DataExchangeStrip : ToolStripDropDownButton
     {
@@ -67,8 +71,21 @@ namespace Quaretix.InShop.Designer.GUI.Components
             button.Click += (s, e) =>
             {
                 if (BeforeAction != null) BeforeAction(s, EventArgs.Empty);
+                Transfer(name);
             };
             DropDownItems.Add(button);
+        }
+
+        private void Transfer(string name)
+        {
+            PreExchange settings = new PreExchange();
+            settings.SyncAgend = AgendaTransfer.FromSyncType(structure.SyncType);
+            settings.ExchangeMode = name.EndsWith("All") ? 0 : 1;
+            settings.RewriteAllOnServer = name == "tsUploadAll";
+            settings.RewriteAllOnClient = name == "tsDownloadAll";
+            EnumExchangeMethod method = name == "tsSync" ? EnumExchangeMethod.SYNC
+                : name.StartsWith("tsUpload") ? EnumExchangeMethod.UPLOAD : EnumExchangeMethod.DOWNLOAD;
+            ExchangeForm.Run(Owner == null ? null : Owner.FindForm(), method, settings);
         }
     }
 }
