@@ -13,6 +13,8 @@ using Quaretix.InShop.Designer.Modules.Menu;
 using Quaretix.InShop.LayoutModule;
 using Xunit;
 
+using static Tests.Private;
+
 namespace Tests
 {
     /// <summary>
@@ -21,17 +23,8 @@ namespace Tests
     /// </summary>
     public class CodebookTests
     {
-        static readonly BindingFlags Members = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;
 
-        static T Field<T>(object owner, Type type, string name)
-        {
-            return (T)type.GetField(name, Members).GetValue(owner);
-        }
 
-        static object Call(object owner, Type type, string name, params object[] args)
-        {
-            return type.GetMethods(Members).First(m => m.Name == name && m.GetParameters().Length == args.Length).Invoke(owner, args);
-        }
 
         static T Find<T>(Control parent, string name) where T : Control
         {

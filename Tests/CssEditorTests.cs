@@ -9,6 +9,8 @@ using Quaretix.InShop.Designer.Modules.CssSettingsClientComponents;
 using Quaretix.InShop.Designer.Modules.LayoutModule;
 using Xunit;
 
+using static Tests.Private;
+
 namespace Tests
 {
     /// <summary>
@@ -17,12 +19,7 @@ namespace Tests
     /// </summary>
     public class CssEditorTests
     {
-        static readonly BindingFlags Members = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;
 
-        static T Field<T>(object control, string name)
-        {
-            return (T)control.GetType().GetField(name, Members).GetValue(control);
-        }
 
         static void WithAllElements(Action<ModuleControl, Func<string, ICssSettingsClientComponent>> test)
         {
@@ -40,7 +37,7 @@ namespace Tests
                     test(control, element =>
                     {
                         tree.SelectedNode = All(tree.Nodes).First(n => ((CssXmlElement)n.Tag).ElementName == element);
-                        control.GetType().GetMethod("ShowSelectedSettings", Members).Invoke(control, null);
+                        Call(control, "ShowSelectedSettings");
                         return Field<CssClientComponentInstance>(control, "activeCssInstance").Instance;
                     });
                 }
@@ -77,7 +74,7 @@ namespace Tests
                 }
 
                 ICssSettingsClientComponent height = select("height");
-                control.GetType().GetMethod("btnSetDefaultCss_Click", Members).Invoke(control, new object[] { null, EventArgs.Empty });
+                Call(control, "btnSetDefaultCss_Click", null, EventArgs.Empty);
                 Assert.Equal("120px", control.CurrentCssParser.GetElementData(height.StyleName, "height"));
             });
         }
@@ -124,7 +121,7 @@ namespace Tests
                     control.OwnFontFamilies.Add(wizard.WebFontFamily);
                 }
                 control.OwnFontFamilies.HasChanges = true;
-                control.GetType().GetMethod("SaveData", Members).Invoke(control, null);
+                Call(control, "SaveData");
             });
             WithAllElements((control, select) =>
             {
@@ -141,14 +138,14 @@ namespace Tests
             WithAllElements((control, select) =>
             {
                 ICssSettingsClientComponent editor = select("background-image");
-                editor.GetType().GetMethod("showPictureList", Members).Invoke(editor, null);
+                Call(editor, "showPictureList");
                 PictureList pictures = Field<PictureList>(editor, "pictureList");
                 ListBox images = Field<ListBox>(pictures, "lbImages");
                 Assert.Equal(1, images.Items.Count);
                 Field<ToolStripComboBox>(pictures, "tsPictureSel").SelectedIndex = 4;
                 Assert.Equal(3, images.Items.Count);
                 images.SelectedIndex = images.Items.Cast<ImageListBoxImageHolder>().ToList().FindIndex(h => h.ImageIdentifier.Name == "banner");
-                pictures.GetType().GetMethod("lbImages_MouseClick", Members).Invoke(pictures, new object[] { images, null });
+                Call(pictures, "lbImages_MouseClick", images, null);
                 Assert.Equal("url('images/banner.jpg')", control.CurrentCssParser.GetElementData(editor.StyleName, "background-image"));
             });
         }

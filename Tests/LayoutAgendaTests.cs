@@ -10,6 +10,8 @@ using Quaretix.InShop.Designer.SQLFS;
 using Quaretix.InShop.LayoutModule;
 using Xunit;
 
+using static Tests.Private;
+
 namespace Tests
 {
     /// <summary>
@@ -18,17 +20,8 @@ namespace Tests
     /// </summary>
     public class LayoutAgendaTests
     {
-        static readonly BindingFlags Members = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;
 
-        static T Field<T>(object control, string name)
-        {
-            return (T)control.GetType().GetField(name, Members).GetValue(control);
-        }
 
-        static object Call(object control, string name, params object[] args)
-        {
-            return control.GetType().GetMethods(Members).First(m => m.Name == name && m.GetParameters().Length == args.Length).Invoke(control, args);
-        }
 
         static void WithOwnSkin(Action<DesignerInfrastructure, ModuleControl> test)
         {

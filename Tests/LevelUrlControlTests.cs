@@ -8,6 +8,8 @@ using Quaretix.InShop.Designer.Modules;
 using Quaretix.InShop.Designer.UrlReferences;
 using Xunit;
 
+using static Tests.Private;
+
 namespace Tests
 {
     /// <summary>
@@ -16,12 +18,7 @@ namespace Tests
     /// </summary>
     public class LevelUrlControlTests
     {
-        static readonly BindingFlags Members = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;
 
-        static T Field<T>(object owner, string name)
-        {
-            return (T)typeof(UrlReferenceControl).GetField(name, Members).GetValue(owner);
-        }
 
         class TagControlForms : Quaretix.InShop.Designer.Modules.Actions.ModuleMethodInvoker
         {
@@ -92,7 +89,7 @@ namespace Tests
                 // the two buttons open the catalogue's tag settings in their module
                 Field<Button>(control, "btnOwnPageSetting").PerformClick();
                 Assert.Equal(new object[] { "Catalogue", "LevelStartPage", "Nastavení stránky kategorie" }, forms.Shown);
-                MethodInfo linkClicked = typeof(LinkLabel).GetMethod("OnLinkClicked", Members);
+                MethodInfo linkClicked = typeof(LinkLabel).GetMethod("OnLinkClicked", BindingFlags.Instance | BindingFlags.NonPublic);
                 LinkLabel welcome = Field<LinkLabel>(control, "llWelcomePage");
                 linkClicked.Invoke(welcome, new object[] { new LinkLabelLinkClickedEventArgs(welcome.Links[0]) });
                 Assert.Equal(new[] { "LevelStandardStartPage", "LevelStartPage" }, forms.Shown[3]);

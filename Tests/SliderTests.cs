@@ -13,6 +13,8 @@ using Quaretix.InShop.Designer.Modules.Menu;
 using Quaretix.InShop.Designer.SQLFS;
 using Xunit;
 
+using static Tests.Private;
+
 namespace Tests
 {
     /// <summary>
@@ -22,12 +24,7 @@ namespace Tests
     /// </summary>
     public class SliderTests
     {
-        static readonly BindingFlags Members = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;
 
-        static T Field<T>(object owner, string name)
-        {
-            return (T)owner.GetType().GetField(name, Members).GetValue(owner);
-        }
 
         /// <summary>
         /// Starts the designer anew, opens the slider's tree item and hands its module control on.
@@ -94,7 +91,7 @@ namespace Tests
                 using (Bitmap row = new Bitmap(list.Width, list.ItemHeight))
                 using (Graphics g = Graphics.FromImage(row))
                 {
-                    MethodInfo draw = typeof(Slider).GetMethod("pSliderList_DrawItem", Members);
+                    MethodInfo draw = typeof(Slider).GetMethod("pSliderList_DrawItem", BindingFlags.Instance | BindingFlags.NonPublic);
                     draw.Invoke(slider, new object[] { list, new DrawItemEventArgs(g, list.Font, new Rectangle(0, 0, row.Width, row.Height), 0, DrawItemState.None) });
                     Assert.Equal(Color.FromArgb(220, 130, 30).ToArgb(), row.GetPixel(5 + 13 + 5, 22 + 15 + 12).ToArgb());
                 }
