@@ -82,22 +82,7 @@ namespace Quaretix.InShop.Designer.Codebooks
         /// </summary>
         public override MasterEditForm GetMasterEditFormForEdit(EditorModes editorMode, int index)
         {
-            if (editorMode == EditorModes.Edit)
-            {
-                MasterEditForm opened = GetOpenedMasterForm(DataCollection[index].PrimaryKey);
-                if (opened != null)
-                {
-                    if (opened.WindowState == FormWindowState.Minimized) opened.WindowState = FormWindowState.Normal;
-                    opened.Activate();
-                    return null;
-                }
-            }
-            MasterEditForm form = new MasterEditForm(GetType().Name, Infrastructure, Infrastructure.InterModuleMethodInvoker, editorMode);
-            form.Codebook = this;
-            form.DataCollection = DataCollection;
-            if (editorMode != EditorModes.New) form.Index = index;
-            form.ClientUserControl = new AccountEdit();
-            return form;
+            return CreateMasterEditForm(editorMode, index, new AccountEdit());
         }
 
         public bool SupportPrinting

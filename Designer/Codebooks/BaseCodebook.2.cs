@@ -203,6 +203,30 @@ namespace Quaretix.InShop.Designer.Codebooks
         }
 
         /// <summary>
+        /// The edit form of the item of the index (none for a new item) with the editor; when the
+        /// item's form is open already it is brought to the front instead, and null is returned.
+        /// </summary>
+        protected MasterEditForm CreateMasterEditForm(EditorModes editorMode, int index, UserControl editor)
+        {
+            if (editorMode == EditorModes.Edit)
+            {
+                MasterEditForm opened = GetOpenedMasterForm(DataCollection[index].PrimaryKey);
+                if (opened != null)
+                {
+                    if (opened.WindowState == FormWindowState.Minimized) opened.WindowState = FormWindowState.Normal;
+                    opened.Activate();
+                    return null;
+                }
+            }
+            MasterEditForm form = new MasterEditForm(GetType().Name, Infrastructure, Infrastructure.InterModuleMethodInvoker, editorMode);
+            form.Codebook = this;
+            form.DataCollection = DataCollection;
+            if (editorMode != EditorModes.New) form.Index = index;
+            form.ClientUserControl = editor;
+            return form;
+        }
+
+        /// <summary>
         /// Sets syncStructure.
         /// </summary>
         protected virtual void SetSyncStructure()
