@@ -87,22 +87,31 @@ namespace Tests
             });
         }
 
-        [Fact]
-        public void SkinConditionsAreAddedOnlyAsTheLicenceAllows()
+        /// <summary>
+        /// The conditions of the seeded skin 1 in the seeded profile, as the layout agenda's tab
+        /// shows them.
+        /// </summary>
+        static void WithConditions(Action<DesignerInfrastructure, SkinUsageConditionCodebook, System.Collections.Generic.List<MasterEditForm>> test)
         {
             DesignerInfrastructure infrastructure = TestDatabase.CreateInfrastructure();
-            Profile profile = (Profile)infrastructure.BusinessCore.ActiveProfile;
-            Skin skin = new BasicCollection(infrastructure.BusinessCore, "Skin").Cast<Skin>().First(s => s.PrimaryKey == 1);
             using (Form host = new Form())
             using (SkinUsageConditionCodebook conditions = new SkinUsageConditionCodebook())
             {
                 conditions.LayoutModule = new Quaretix.InShop.LayoutModule.LayoutModule(infrastructure.DbEngine, null, null, infrastructure.BusinessCore);
                 CodebookHelper.InstantiateCodebook(host, false, conditions, infrastructure, infrastructure.InterModuleMethodInvoker);
-                conditions.Skin = skin;
-                conditions.Profile = profile;
+                conditions.Skin = new BasicCollection(infrastructure.BusinessCore, "Skin").Cast<Skin>().First(s => s.PrimaryKey == 1);
+                conditions.Profile = (Profile)infrastructure.BusinessCore.ActiveProfile;
                 conditions.PrepareData();
+                test(infrastructure, conditions, Field<System.Collections.Generic.List<MasterEditForm>>(conditions, typeof(BaseCodebook), "openedForms"));
+            }
+        }
+
+        [Fact]
+        public void SkinConditionsAreAddedOnlyAsTheLicenceAllows()
+        {
+            WithConditions((infrastructure, conditions, opened) =>
+            {
                 Assert.Equal(1, Rows(conditions));
-                var opened = Field<System.Collections.Generic.List<MasterEditForm>>(conditions, typeof(BaseCodebook), "openedForms");
 
                 // the seed grants nothing: no restriction is loaded, nothing is added
                 conditions.AddItem();
@@ -126,7 +135,32 @@ namespace Tests
                     infrastructure.DbEngine.ExecuteNonQuery(CommandType.Text, "DELETE FROM DSG_Restrictions");
                     infrastructure.DbEngine.ExecuteNonQuery(CommandType.Text, "DELETE FROM SkinUsageConditions WHERE IsDefault = 0");
                 }
-            }
+            });
+        }
+
+        [Fact]
+        public void DeletingAConditionWhoseFormIsOpenClosesTheFormAndDeletesTheRow()
+        {
+            TestDatabase.CreateInfrastructure().DbEngine.ExecuteNonQuery(CommandType.Text,
+                "INSERT INTO SkinUsageConditions (IDProfile, IDSkin, IsDefault, IDManufacturer) VALUES (1, 1, 0, 1)");
+            WithConditions((infrastructure, conditions, opened) =>
+            {
+                int index = Enumerable.Range(0, Rows(conditions)).Single(i => !((SkinUsageCondition)conditions.DataCollection[i]).IsDefault);
+                conditions.DataGrid.ClearSelection();
+                conditions.DataGrid.Rows[index].Selected = true;
+                Call(conditions, typeof(BaseCodebook), "EditItem");
+                MasterEditForm form = opened.Single();
+                using (Timer yes = new Timer { Interval = 200 })
+                {
+                    yes.Tick += (s, e) => Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList().ForEach(f => f.DialogResult = DialogResult.Yes);
+                    yes.Start();
+                    conditions.DeleteItem();
+                }
+                Assert.Empty(opened);
+                Assert.False(form.Visible);
+                Assert.Equal(1, Rows(conditions));
+                Assert.Equal(0, Convert.ToInt32(infrastructure.DbEngine.ExecuteScalar(CommandType.Text, "SELECT COUNT(*) FROM SkinUsageConditions WHERE IsDefault = 0")));
+            });
         }
 
         [Fact]
@@ -146,6 +180,10 @@ namespace Tests
                 Find<TextBox>(personForm, "tbCity").Text = "Praha";
                 Call(personForm, typeof(MasterEditForm), "btnSave_Click", null, EventArgs.Empty);
                 Assert.Equal(string.Format(personForm.TaskBarTextFormat, "Malá Eva", "Úprava účtu"), personForm.Text);
+                // the form edits the saved row of the list, selected and counted in the status bar
+                BaseBusinessObject person = ((IMasterEditControl)personForm.ClientUserControl).ActualItem;
+                Assert.Same(accounts.DataCollection[accounts.DataGrid.SelectedRows[0].Index], person);
+                Assert.Equal(string.Format(infrastructure.LanguageManager.GetString("MainForm.RecordsCount"), 3, 1), form.RecordsText);
 
                 Field<ToolStrip>(accounts, typeof(BaseCodebook), "tsToolStrip").Items["tsbAddFirm"].PerformClick();
                 MasterEditForm firmForm = opened.Last();

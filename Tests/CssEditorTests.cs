@@ -73,6 +73,9 @@ namespace Tests
                     Assert.Equal(value.Value, control.CurrentCssParser.GetElementData(editor.StyleName, value.Key));
                 }
 
+                // an opaque colour is written once, without a fallback declaration
+                Assert.Single(System.Text.RegularExpressions.Regex.Matches(control.CurrentCssParser.DifCss, "#ff0000"));
+
                 ICssSettingsClientComponent height = select("height");
                 Call(control, "btnSetDefaultCss_Click", null, EventArgs.Empty);
                 Assert.Equal("120px", control.CurrentCssParser.GetElementData(height.StyleName, "height"));
@@ -128,6 +131,18 @@ namespace Tests
                 WebFontFamilyList roboto = control.OwnFontFamilies.Single(f => f.Families[0].Name == "Roboto");
                 Assert.Equal(url, roboto.Families[0].Url);
                 Assert.Equal("Roboto, Arial, sans-serif", roboto.Names);
+
+                // the own sheet's first rule (body) is changed and saved again
+                ICssSettingsClientComponent color = select("color");
+                Assert.Equal("body", color.StyleName);
+                color.Value = "#aa3300";
+                control.SaveCssValue();
+                Call(control, "SaveData");
+            });
+            WithAllElements((control, select) =>
+            {
+                Assert.Equal(url, control.OwnFontFamilies.Single(f => f.Families[0].Name == "Roboto").Families[0].Url);
+                Assert.Contains("#aa3300", control.CurrentCssParser.OwnCss);
             });
         }
     

@@ -3,6 +3,7 @@ using System.Linq;
 using System.Reflection;
 using System.Text;
 using System.Windows.Forms;
+using Quaretix.InShop.DBEngine;
 using Quaretix.InShop.Designer;
 using Quaretix.InShop.Designer.Modules;
 using Quaretix.InShop.Designer.Modules.LayoutModule;
@@ -78,6 +79,37 @@ namespace Tests
                 Assert.Contains("font-size: " + size, StoredCss(infrastructure, "moje_zelena/layout_a.css"));
                 Assert.DoesNotContain("font-size", StoredCss(infrastructure, "modra/layout_a.css"));
             });
+        }
+
+        [Fact]
+        public void PickingAProfileWithoutADefaultSkinWritesTheFirstSkinsDefaultOnceAndShowsIt()
+        {
+            DbEngine db = TestDatabase.CreateInfrastructure().DbEngine;
+            int id = Convert.ToInt32(db.ExecuteScalar(System.Data.CommandType.Text,
+                "INSERT INTO Profiles (IDDefaultLevel, TextID, BuiltIn) VALUES (1, 'Bez výchozího vzhledu', 0); SELECT LAST_INSERT_ID()"));
+            Func<int> defaults = () => Convert.ToInt32(db.ExecuteScalar(System.Data.CommandType.Text,
+                "SELECT COUNT(*) FROM SkinUsageConditions WHERE IsDefault = 1 AND IDProfile = @p0", id));
+            try
+            {
+                WithOwnSkin((infrastructure, control) =>
+                {
+                    ComboBox profiles = Field<ComboBox>(control, "cbProfiles");
+                    int index = profiles.Items.IndexOf("Bez výchozího vzhledu");
+                    profiles.SelectedIndex = index;
+                    profiles.SelectedIndex = 0;
+                    profiles.SelectedIndex = index;
+                    Assert.Equal(1, defaults());
+                    ListBox skins = Field<ListBox>(control, "lbSkins");
+                    Assert.Equal(2, ((Skin)skins.Items[0]).Tag);
+                    skins.SelectedIndex = 0;
+                    Assert.False(Field<ToolStripButton>(control, "tsbSetDefaultSkin").Enabled);
+                });
+            }
+            finally
+            {
+                db.ExecuteNonQuery(System.Data.CommandType.Text, "DELETE FROM SkinUsageConditions WHERE IDProfile = @p0", id);
+                db.ExecuteNonQuery(System.Data.CommandType.Text, "DELETE FROM Profiles WHERE IDProfile = @p0", id);
+            }
         }
 
         [Fact]

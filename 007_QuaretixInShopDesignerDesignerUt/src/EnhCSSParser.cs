@@ -825,8 +825,10 @@ namespace Quaretix.InShop.Designer.DesignerUtilities {
                     foundInOriginal = false;
                     foreach( BaseStyle tuStyle in styles ) {
                         // Own styles match base styles by name ignoring case and by type. This
-                        // means own comments merge into equal-named base comments.
-                        if( tuStyle.Name.ToLower() == _OwnCSSParser.Styles[i].Name.ToLower() && tuStyle.ElementType == _OwnCSSParser.Styles[i].ElementType ) {
+                        // means own comments merge into equal-named base comments, all but the
+                        // options comment, which only the own sheet holds.
+                        if( tuStyle.Name.ToLower() == _OwnCSSParser.Styles[i].Name.ToLower() && tuStyle.ElementType == _OwnCSSParser.Styles[i].ElementType
+                            && !sourceStyle.RawData.Contains( "<OPTIONS>" ) ) {
                             AppendToStyle( sourceStyle, tuStyle, false );
                             foundInOriginal = true;
                             break;

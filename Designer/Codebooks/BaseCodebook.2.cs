@@ -388,6 +388,21 @@ namespace Quaretix.InShop.Designer.Codebooks
         }
 
         /// <summary>
+        /// An edit form saved the item of the index (-1: none of the rows): the grid shows it,
+        /// selected, and the status bar counts the rows.
+        /// </summary>
+        public void ShowSavedItem(int index)
+        {
+            RefreshGrid();
+            if (index >= 0 && index < dgGrid.RowCount)
+            {
+                dgGrid.ClearSelection();
+                dgGrid.Rows[index].Selected = true;
+            }
+            DoGridSelectionChanged();
+        }
+
+        /// <summary>
         /// The saved filter applied, the fast filter checked and the period of creation dates.
         /// </summary>
         private List<Filter> GetActiveFilters()

@@ -42,7 +42,7 @@ namespace Quaretix.InShop.Designer.Codebooks
             this.pnlButtons.Controls.Add(this.btnOK);
             this.pnlButtons.Controls.Add(this.btnCancel);
             this.pnlButtons.Dock = DockStyle.Bottom;
-            this.pnlButtons.Height = 44;
+            this.pnlButtons.Size = new Size(640, 44);
             this.pnlButtons.Name = "pnlButtons";
             // 
             // btnOK

@@ -285,8 +285,8 @@ namespace Quaretix.InShop.Designer.Modules
         }
 
         /// <summary>
-        /// The codebook shows the saved item. A new item is looked up in the codebook's data anew;
-        /// found there, the form edits it from then on.
+        /// The codebook shows the saved item, selected, and counts its rows. A new item is looked
+        /// up in the codebook's data anew; found there, the form edits that item from then on.
         /// </summary>
         private void ItemSaved()
         {
@@ -306,12 +306,12 @@ namespace Quaretix.InShop.Designer.Modules
                             editorMode = EditorModes.Edit;
                             editControl.EditorMode = editorMode;
                             editControl.UpdateGUI();
+                            ShowItem();
                             break;
                         }
                     }
                 }
-                else
-                    codebook.RefreshGrid();
+                codebook.ShowSavedItem(editorMode == EditorModes.Edit ? index : -1);
             }
             UpdateCaption();
         }
@@ -373,7 +373,7 @@ namespace Quaretix.InShop.Designer.Modules
             this.pnlButtons.Controls.Add(this.btnSave);
             this.pnlButtons.Controls.Add(this.btnClose);
             this.pnlButtons.Dock = DockStyle.Bottom;
-            this.pnlButtons.Height = 44;
+            this.pnlButtons.Size = new Size(460, 44);
             this.pnlButtons.Name = "pnlButtons";
             // 
             // btnFirst, btnPrevious, btnNext, btnLast

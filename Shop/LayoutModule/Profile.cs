@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using Quaretix.InShop.BusinessLayer;
 
@@ -12,6 +13,7 @@ namespace Quaretix.InShop.LayoutModule
 		ProfileLanguageCollection _ProfileLanguages;
 		SkinUsageConditionCollection _AllSkinUsageConditions;
 		SkinUsageConditionCollection _SelectedSkinUsageConditions;
+		readonly List<SkinUsageCondition> deletedConditions = new List<SkinUsageCondition>();
 
 		public Profile(BusinessCore core) : base(core, "Profile") { }
 
@@ -58,11 +60,19 @@ namespace Quaretix.InShop.LayoutModule
 		}
 
 		/// <summary>
-		/// The condition is deleted by the profile's next save.
+		/// The condition is deleted by the profile's next save; till then it stays in the
+		/// profile's conditions, so that rows and open forms keep their items.
 		/// </summary>
 		public void DeleteSkinUsageCondition(SkinUsageCondition condition)
 		{
-			condition.SignedAsDeleted(false);
+			deletedConditions.Add(condition);
+		}
+
+		public override void Save(bool checkVersion)
+		{
+			foreach (SkinUsageCondition condition in deletedConditions) condition.SignedAsDeleted(false);
+			deletedConditions.Clear();
+			base.Save(checkVersion);
 		}
 
 		/// <summary>
@@ -178,6 +188,15 @@ namespace Quaretix.InShop.LayoutModule
 		{
 			get { return GetBool("IsDefault"); }
 			set { SetValue("IsDefault", value); }
+		}
+
+		/// <summary>
+		/// The saved condition is among the conditions of the profile object it was given.
+		/// </summary>
+		internal void JoinProfile()
+		{
+			if (_Profile != null && !_Profile.AllSkinUsageConditions.AllItems.Any(c => c.PrimaryKey == PrimaryKey))
+				_Profile.AllSkinUsageConditions.Add(this);
 		}
 
 		/// <summary>

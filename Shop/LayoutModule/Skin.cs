@@ -87,6 +87,17 @@ namespace Quaretix.InShop.LayoutModule
 		{
 			get { return ChildCollection(ref _AllSkinUsageConditions, () => new SkinUsageConditionCollection(_BusinessCore, this)); }
 		}
+
+		/// <summary>
+		/// Saves the skin; a condition saved with it is taken into the conditions of its profile,
+		/// also where they were read before.
+		/// </summary>
+		public override void Save(bool checkVersion)
+		{
+			base.Save(checkVersion);
+			if (_AllSkinUsageConditions != null && _AllSkinUsageConditions.IsLoaded)
+				foreach (SkinUsageCondition condition in _AllSkinUsageConditions) condition.JoinProfile();
+		}
 	}
 
 	public class SkinCollection : BasicCollection

@@ -88,16 +88,17 @@ namespace Quaretix.InShop.Designer.Modules.CssSettingsClientComponents
         }
 
         /// <summary>
-        /// The colour without its transparency, written first for browsers without rgba.
+        /// For a colour with transparency the colour without it, written first for browsers
+        /// without rgba; empty for any other value, which is written once.
         /// </summary>
         public string FallBackValue
         {
             get
             {
                 string value = Value;
-                if (!ColorCssValue.isColor(value)) return value;
+                if (!ColorCssValue.isColor(value)) return string.Empty;
                 ColorCssValue color = new ColorCssValue(value);
-                return color.Color.A < 255 ? ColorCssValue.getHexaRgb(color.Color) : value;
+                return color.Color.A < 255 ? ColorCssValue.getHexaRgb(color.Color) : string.Empty;
             }
         }
 
