@@ -6,9 +6,11 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
+using Quaretix.InShop.BusinessLayer;
 using Quaretix.InShop.DataExchange;
 using Quaretix.InShop.DBEngine;
 using Quaretix.InShop.Designer;
+using Quaretix.InShop.Designer.GUI.Components;
 using Quaretix.InShop.Designer.Modules;
 using Quaretix.InShop.Designer.Modules.Exchange;
 using Xunit;
@@ -166,13 +168,19 @@ namespace Tests
         {
             DesignerInfrastructure infrastructure;
             using (Start(out infrastructure))
-            using (ExchangeProps props = new ExchangeProps())
             using (Timer timer = new Timer())
             {
+                // Nothing is granted: one user works with the shop, more than the licence allows.
+                List<string> dialogs = CloseDialogs(null, timer);
+                Func<ExchangeProps, Button> start = p => (Button)typeof(ExchangeProps).GetField("button2", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(p);
+                using (ExchangeProps unlicensed = new ExchangeProps())
+                    Assert.False(start(unlicensed).Enabled);
+                Assert.Equal(new[] { "MessageBoxForm" }, dialogs);
+                dialogs.Clear();
+                using (ExchangeProps props = new ExchangeProps())
                 try
                 {
                     props.Show();
-                    List<string> dialogs = CloseDialogs(props, timer);
                     CheckedListBox agendas = (CheckedListBox)typeof(ExchangeProps).GetField("cblExchAgends", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(props);
                     ComboBox type = (ComboBox)typeof(ExchangeProps).GetField("cbExchType", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(props);
                     Func<bool> ok = () => { props.DialogResult = DialogResult.OK; props.Close(); Application.DoEvents(); return !props.Visible; };
@@ -186,8 +194,9 @@ namespace Tests
                     Assert.False(ok());
                     Assert.Contains("MSRestrictionListBox", dialogs);
 
-                    infrastructure.DbEngine.ExecuteNonQuery(CommandType.Text, "INSERT INTO DSG_Licence (Licence, IsDemo) VALUES ('Test', 0)");
-                    infrastructure.DbEngine.ExecuteNonQuery(CommandType.Text, "INSERT INTO DSG_Restrictions (RestrictionKey, Value, Licence) VALUES ('products_count', 100, 'Test'), ('languages_count', 5, 'Test'), ('skinconditions_count', 5, 'Test')");
+                    License(infrastructure.DbEngine);
+                    using (ExchangeProps licensed = new ExchangeProps())
+                        Assert.True(start(licensed).Enabled);
                     Assert.True(ok());
                     PreExchange settings = (PreExchange)typeof(ExchangeProps).GetMethod("SaveSettings", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(props, null);
                     Assert.Equal(EnumExchangeMethod.UPLOAD, settings.ExchangeMethod);
@@ -200,6 +209,70 @@ namespace Tests
                 }
             }
         }
+
+        /// <summary>
+        /// A licence that grants the seeded shop and two users what they hold.
+        /// </summary>
+        static void License(DbEngine db)
+        {
+            db.ExecuteNonQuery(CommandType.Text, "INSERT INTO DSG_Licence (Licence, IsDemo) VALUES ('Test', 0)");
+            db.ExecuteNonQuery(CommandType.Text, "INSERT INTO DSG_Restrictions (RestrictionKey, Value, Licence) VALUES ('products_count', 100, 'Test'), ('languages_count', 5, 'Test'), ('skinconditions_count', 5, 'Test'), ('currentmanager_count', 2, 'Test')");
+        }
+
+        [Fact]
+        public void LayoutStripRefusesUnlicensedUploadAndChangesBeforeADownloadAreUploaded()
+        {
+            DesignerInfrastructure infrastructure;
+            using (MainForm form = Start(out infrastructure))
+            using (Timer timer = new Timer())
+            {
+                Account account = infrastructure.BusinessCore.CreateAccount();
+                form.Show();
+                form.OpenItem(Find(form.AgendaTree.Nodes, 600100100));
+                IDesignerModule module = form.Modules.First(m => m.ModuleName == "LayoutModuleConfigSkins");
+                try
+                {
+                    Control layout = (Control)module.ClientInstance;
+                    DataExchangeStrip strip = Private.Field<ToolStrip>(layout, "toolStrip2").Items.OfType<DataExchangeStrip>().Single();
+                    List<string> dialogs = CloseDialogs(form, timer);
+                    Func<object> exchanges = () => infrastructure.DbEngine.ExecuteScalar(CommandType.Text, "SELECT COUNT(*) FROM EXCH_Exchanges");
+                    object before = exchanges();
+                    strip.DropDownItems["tsUploadChanges"].PerformClick();
+                    Assert.Equal(new[] { "MSRestrictionListBox" }, dialogs);
+                    Assert.Equal(before, exchanges());
+
+                    License(infrastructure.DbEngine);
+                    PreExchange changes = new PreExchange { SyncAgend = AgendaCustomers, ExchangeMode = 1 };
+                    Assert.Equal(EnumFinishState.Success, Run(EnumExchangeMethod.UPLOAD, changes).Result);
+                    account.CreateNewSubject();
+                    account.Subject.CreateNewContactAddress();
+                    account.Username = "vymena-" + Guid.NewGuid().ToString("N").Substring(0, 8);
+                    account.Subject.ContactAddress.Surname = "Výměnová";
+                    account.AccountRole = infrastructure.BusinessCore.GetRole(EnumRole.Customers);
+                    account.Save();
+                    Assert.Equal(EnumFinishState.Success, Run(EnumExchangeMethod.DOWNLOAD, changes).Result);
+                    Assert.Equal(EnumFinishState.Success, Run(EnumExchangeMethod.UPLOAD, changes).Result);
+                    Assert.Equal("Výměnová", Server.ExecuteScalar(CommandType.Text,
+                        "SELECT c.Surname FROM Accounts a JOIN Subjects s ON s.IDSubject = a.IDSubject JOIN ContactAddresses c ON c.IDContactAddress = s.IDContactAddress WHERE a.Username = @p0", account.Username));
+                }
+                finally
+                {
+                    module.DisposingInstance();
+                    infrastructure.DbEngine.ExecuteNonQuery(CommandType.Text, "DELETE FROM DSG_Restrictions WHERE Licence = 'Test'");
+                    infrastructure.DbEngine.ExecuteNonQuery(CommandType.Text, "DELETE FROM DSG_Licence WHERE Licence = 'Test'");
+                    if (account.PrimaryKey != 0)
+                    {
+                        Server.ExecuteNonQuery(CommandType.Text, "DELETE FROM Accounts WHERE IDAccount = @p0", account.PrimaryKey);
+                        Server.ExecuteNonQuery(CommandType.Text, "DELETE FROM Subjects WHERE IDSubject = @p0", account.Subject.PrimaryKey);
+                        Server.ExecuteNonQuery(CommandType.Text, "DELETE FROM ContactAddresses WHERE IDContactAddress = @p0", account.Subject.ContactAddress.PrimaryKey);
+                        account.SignedAsDeleted(false);
+                        account.Save();
+                    }
+                }
+            }
+        }
+
+        const int AgendaCustomers = 2;
 
         static TreeNode Find(TreeNodeCollection nodes, int itemID)
         {

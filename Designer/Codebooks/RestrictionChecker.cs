@@ -45,7 +45,10 @@ namespace Quaretix.InShop.Designer.Codebooks
         {
             new[] { "products_count", "SELECT COUNT(*) FROM Products" },
             new[] { "languages_count", "SELECT COUNT(*) FROM Languages" },
-            new[] { "skinconditions_count", "SELECT COUNT(*) FROM SkinUsageConditions" }
+            new[] { "skinconditions_count", "SELECT COUNT(*) FROM SkinUsageConditions" },
+            // The users working with the shop's database now: the machines and users of the
+            // database server's sessions on it, at least the one asking.
+            new[] { "currentmanager_count", "SELECT GREATEST(1, COUNT(DISTINCT USER, SUBSTRING_INDEX(HOST, ':', 1))) FROM information_schema.PROCESSLIST WHERE DB = DATABASE()" }
         };
 
         public static RestrictionsInfo CheckRestrictions(DbEngine dbEngine)

@@ -58,11 +58,13 @@ namespace Quaretix.InShop.DataExchange
         }
 
         /// <summary>
-        /// The start of the last exchange that moved the agenda; null when none did.
+        /// The start of the last exchange that moved the agenda by a sync or in the direction
+        /// (UPLOAD: the designer's changes, DOWNLOAD: the server's); null when none did.
         /// </summary>
-        private DateTime? LastExchange(int agenda)
+        private DateTime? LastExchange(int agenda, EnumExchangeMethod direction)
         {
-            object last = local.ExecuteScalar(CommandType.Text, "SELECT MAX(StartTime) FROM EXCH_Exchanges WHERE (Agendas & @p0) <> 0", agenda);
+            object last = local.ExecuteScalar(CommandType.Text, "SELECT MAX(StartTime) FROM EXCH_Exchanges WHERE (Agendas & @p0) <> 0 AND Method IN (@p1, @p2)",
+                agenda, EnumExchangeMethod.SYNC.ToString(), direction.ToString());
             return last == null || last == DBNull.Value ? (DateTime?)null : Convert.ToDateTime(last);
         }
 
@@ -88,10 +90,10 @@ namespace Quaretix.InShop.DataExchange
                         state = done == 0 ? EnumFinishState.ExchangeCancel : EnumFinishState.PartiallyCompleted;
                         break;
                     }
-                    DateTime? since = settings.ExchangeMode == 0 ? (DateTime?)null
-                        : settings.ExchangeMode == 2 ? settings.DateFrom : LastExchange(agenda.Key);
+                    Func<EnumExchangeMethod, DateTime?> since = direction => settings.ExchangeMode == 0 ? (DateTime?)null
+                        : settings.ExchangeMode == 2 ? settings.DateFrom : LastExchange(agenda.Key, direction);
                     bool keepExisting = settings.CheckImportCustAndOrders != 0 && (agenda.Key == AgendaTransfer.Customers || agenda.Key == AgendaTransfer.Orders);
-                    MoveAgenda(method, agenda.Value, since, settings.ExchangeMode == 0 && settings.RewriteAllOnClient,
+                    MoveAgenda(method, agenda.Value, since(EnumExchangeMethod.UPLOAD), since(EnumExchangeMethod.DOWNLOAD), settings.ExchangeMode == 0 && settings.RewriteAllOnClient,
                         settings.ExchangeMode == 0 && settings.RewriteAllOnServer, keepExisting);
                     done |= agenda.Key;
                     WorkDone = true;
@@ -113,7 +115,7 @@ namespace Quaretix.InShop.DataExchange
         /// <summary>
         /// One agenda, in one transaction on each side: all its tables move, or none.
         /// </summary>
-        private void MoveAgenda(EnumExchangeMethod method, string[][] tables, DateTime? since, bool rewriteClient, bool rewriteServer, bool keepExisting)
+        private void MoveAgenda(EnumExchangeMethod method, string[][] tables, DateTime? mineSince, DateTime? theirsSince, bool rewriteClient, bool rewriteServer, bool keepExisting)
         {
             DbEngine remote = Server;
             remote.BeginTransaction();
@@ -123,8 +125,8 @@ namespace Quaretix.InShop.DataExchange
                 foreach (string[] table in tables)
                 {
                     Report(string.Format(Text(4404), table[0]));
-                    DataTable mine = method == EnumExchangeMethod.DOWNLOAD ? null : AgendaTransfer.Read(local, table[0], since);
-                    DataTable theirs = method == EnumExchangeMethod.UPLOAD ? null : AgendaTransfer.Read(remote, table[0], since);
+                    DataTable mine = method == EnumExchangeMethod.DOWNLOAD ? null : AgendaTransfer.Read(local, table[0], mineSince);
+                    DataTable theirs = method == EnumExchangeMethod.UPLOAD ? null : AgendaTransfer.Read(remote, table[0], theirsSince);
                     if (method == EnumExchangeMethod.UPLOAD)
                         uploaded += AgendaTransfer.Write(remote, table[0], mine.Rows.Cast<DataRow>(), mine.Columns, rewriteServer, false);
                     else if (method == EnumExchangeMethod.DOWNLOAD)

@@ -527,6 +527,7 @@ namespace Quaretix.InShop.Designer.Languages
                         "[Restrictions.products_count]=Počet zboží",
                         "[Restrictions.languages_count]=Počet jazyků",
                         "[Restrictions.skinconditions_count]=Počet podmínek použití vzhledu",
+                        "[Restrictions.currentmanager_count]=Počet současně pracujících uživatelů",
                         "[ScheduledTasks.ExchangeTasks.Test.name]=Testovací úloha",
                         "[ScheduledTasks.ExchangeTasks.Test.description]=Úloha pro vyzkoušení plánovače",
                         "[ScheduledTasks.ExchangeTasks.RefreshOrders.name]=Aktualizace objednávek",

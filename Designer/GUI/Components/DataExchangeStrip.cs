@@ -1,6 +1,8 @@
 using System;
 using System.Windows.Forms;
 using Quaretix.InShop.DataExchange;
+using Quaretix.InShop.Designer.Codebooks;
+using Quaretix.InShop.Designer.GUI.Dialogs;
 using Quaretix.InShop.Designer.Modules;
 using Quaretix.InShop.Designer.Modules.Exchange;
 
@@ -70,10 +72,38 @@ namespace Quaretix.InShop.Designer.GUI.Components
             button.Name = name;
             button.Click += (s, e) =>
             {
+                if (!LicenceAllows(name)) return;
                 if (BeforeAction != null) BeforeAction(s, EventArgs.Empty);
                 Transfer(name);
             };
             DropDownItems.Add(button);
+        }
+
+        /// <summary>
+        /// The licence checks of the exchange dialog (ExchangeProps): a sync or upload only with a
+        /// demo licence or with no restriction broken, else the restrictions are listed; and no
+        /// exchange while more users work with the shop than the licence grants.
+        /// </summary>
+        private bool LicenceAllows(string name)
+        {
+            RestrictionsInfo info = RestrictionChecker.CheckRestrictions(Infrastructure.DbEngine);
+            MSRestrictions.Instance.TryLoadData();
+            if (!name.StartsWith("tsDownload") && !MSRestrictions.Instance.IsDemo && info.InvalidRestrictions.Count > 0)
+            {
+                using (MSRestrictionListBox restrictions = new MSRestrictionListBox(Infrastructure))
+                {
+                    restrictions.StartPosition = FormStartPosition.CenterParent;
+                    restrictions.ShowDialog(Owner == null ? null : Owner.FindForm());
+                }
+                return false;
+            }
+            if (info.InvalidRestrictions.Exists(r => r.Key == "currentmanager_count"))
+            {
+                StandardHTMLDialog.Show(Infrastructure.LanguageManager.GetString(0), Infrastructure.LanguageManager.GetString(3512),
+                    MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                return false;
+            }
+            return true;
         }
 
         private void Transfer(string name)
