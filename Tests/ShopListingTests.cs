@@ -86,6 +86,36 @@ namespace Tests
 		}
 
 		[Fact]
+		public void ADetailLinkPastTheEndOfItsListShowsTheLastItemAndAnEmptyListNone()
+		{
+			string past = Run(new Dictionary<string, object>(), () => Products(true), "action=doviewproductdetail&level=2&ordering=Price&itemIdx=99");
+			Assert.Equal(new[] { "TR-007" }, Numbers(past));
+			Assert.Contains("<img src=\"/layout/Img/Next_off.png\" alt=\"Next\" />", past);
+			string empty = Run(new Dictionary<string, object>(), () => Products(true), "action=doviewproductdetail&level=999&itemIdx=0");
+			Assert.Empty(Numbers(empty));
+			Assert.Contains("<img src=\"/layout/Img/Next_off.png\" alt=\"Next\" />", empty);
+		}
+
+		[Fact]
+		public void PricesShowInTheVisitorsCurrency()
+		{
+			Quaretix.InShop.DBEngine.DbEngine server = new Quaretix.InShop.DBEngine.DbEngine(ServerConnectionString);
+			server.ExecuteNonQuery(System.Data.CommandType.Text, "INSERT INTO Currencies (IDCurrency, Name, RootCurrencyExchangeRate, IsRoot) VALUES (2, 'EUR', 25, 0)");
+			try
+			{
+				Dictionary<string, object> visitor = new Dictionary<string, object>();
+				Assert.Contains("<span class=\"price\">449,00 Kč</span>", Run(visitor, () => Products(false), "action=DoChangeLevel&level=2&ordering=Price&orderingtype=desc"));
+				NewManager(visitor).RunAction("DoChangeCurrency", new Hashtable { { "currency", "2" } });
+				Assert.Contains("<span class=\"price\">17,96 EUR</span>", Run(visitor, () => Products(false), "action=DoChangeLevel&level=2&ordering=Price&orderingtype=desc"));
+				Assert.Contains("<span class=\"price\">13,96 EUR</span>", Run(visitor, () => Products(true), "action=doviewproductdetail&level=2&ordering=Price&itemIdx=4"));
+			}
+			finally
+			{
+				server.ExecuteNonQuery(System.Data.CommandType.Text, "DELETE FROM Currencies WHERE IDCurrency = 2");
+			}
+		}
+
+		[Fact]
 		public void ParameterValuesLinkToTheSearchAndFileListShowsTheFolder()
 		{
 			string folder = Path.Combine(Path.GetTempPath(), "shop-files-test");

@@ -857,14 +857,17 @@ namespace Quaretix.InShop.ShopManager
 		}
 
 		/// <summary>
-		/// The item of the list that a detail page shows (query "itemIdx"), from 0.
+		/// The item of the list that a detail page shows (query "itemIdx"), from 0, at most the
+		/// last of the request's paged collection.
 		/// </summary>
 		public int ActualCollectionItemIndex
 		{
 			get
 			{
 				int index;
-				return int.TryParse(QueryString["itemIdx"], out index) && index >= 0 ? index : 0;
+				if (!int.TryParse(QueryString["itemIdx"], out index) || index < 0) return 0;
+				ICollection collection = _PagedCollection as ICollection;
+				return collection == null ? index : Math.Max(0, Math.Min(index, collection.Count - 1));
 			}
 		}
 
@@ -878,7 +881,7 @@ namespace Quaretix.InShop.ShopManager
 			{
 				ICollection collection = _PagedCollection as ICollection;
 				if (collection == null) return 0;
-				return _PagedByItem ? collection.Count : Math.Max(1, (collection.Count + ActualCollectionPageSize - 1) / ActualCollectionPageSize);
+				return Math.Max(1, _PagedByItem ? collection.Count : (collection.Count + ActualCollectionPageSize - 1) / ActualCollectionPageSize);
 			}
 		}
 

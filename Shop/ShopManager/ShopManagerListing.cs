@@ -210,9 +210,17 @@ namespace Quaretix.InShop.ShopManager
 			return query;
 		}
 
+		/// <summary>
+		/// The price (in the root currency) in the visitor's currency (ActualCurrencyID), by its
+		/// RootCurrencyExchangeRate (root currency units for one), with its name; in the root
+		/// currency where the visitor's has no rate.
+		/// </summary>
 		string FormatPrice(decimal price)
 		{
-			Currency currency = BusinessCore.GetCurrencies().FirstOrDefault(c => c.IsRoot);
+			List<Currency> currencies = BusinessCore.GetCurrencies().ToList();
+			Currency currency = currencies.FirstOrDefault(c => c.IDCurrency == ActualCurrencyID && c.RootCurrencyExchangeRate > 0)
+				?? currencies.FirstOrDefault(c => c.IsRoot);
+			if (currency != null && !currency.IsRoot) price /= (decimal)currency.RootCurrencyExchangeRate;
 			return price.ToString("N2", ActualCulture) + (currency == null ? string.Empty : " " + currency.Name);
 		}
 
