@@ -227,7 +227,6 @@ namespace Tests
             using (Timer timer = new Timer())
             {
                 Account account = infrastructure.BusinessCore.CreateAccount();
-                form.Show();
                 form.OpenItem(Find(form.AgendaTree.Nodes, 600100100));
                 IDesignerModule module = form.Modules.First(m => m.ModuleName == "LayoutModuleConfigSkins");
                 try
