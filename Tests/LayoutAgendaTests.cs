@@ -71,7 +71,8 @@ namespace Tests
                 TreeNode fontSize = tree.Nodes[0].Nodes.Cast<TreeNode>().First(n => ((CssXmlElement)n.Tag).ElementName == "font-size");
                 tree.SelectedNode = fontSize;
                 Call(control, "ShowSelectedSettings");
-                string size = new Random().Next(10, 30) + "px";
+                // a size other than the base sheet's 13px, which the own sheet does not repeat
+                string size = new Random().Next(14, 30) + "px";
                 Field<CssClientComponentInstance>(control, "activeCssInstance").Instance.Value = size;
                 control.SaveCssValue();
                 Call(control, "SaveData");
