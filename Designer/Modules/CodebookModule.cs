@@ -13,40 +13,18 @@ namespace Quaretix.InShop.Designer.Modules
     /// page of the main window. The module answers the calls ActiveLanguageChanged(Language) and
     /// DefaultCurrencyChanged(Currency), which the codebook hands to its open edit forms.
     /// </summary>
-    public abstract class CodebookModule : IDesignerModule
+    public abstract class CodebookModule : DesignerModule
     {
         private DesignerInfrastructure infrastructure;
         private InterModuleMethodInvoker invoker;
         private BaseCodebook codebook;
 
-        public abstract Guid ModuleUniqueID { get; }
-
-        public string ModuleName
-        {
-            get { return GetType().Name; }
-        }
-
-        public DesignerModuleInstanceType InstanceType
-        {
-            get { return DesignerModuleInstanceType.Single; }
-        }
-
-        public DesignerModuleLayoutType LayoutType
-        {
-            get { return DesignerModuleLayoutType.Normal; }
-        }
-
         /// <summary>
         /// The codebook; null until CreatingInstance and after DisposingInstance.
         /// </summary>
-        public UserControl ClientInstance
+        public override UserControl ClientInstance
         {
             get { return codebook; }
-        }
-
-        public bool CanDispose
-        {
-            get { return true; }
         }
 
         protected DesignerInfrastructure Infrastructure
@@ -61,33 +39,25 @@ namespace Quaretix.InShop.Designer.Modules
 
         protected abstract BaseCodebook CreateCodebook();
 
-        public void InitInfrastructure(DesignerInfrastructure infrastructure, IDesignerModule moduleInstance, InterModuleMethodInvoker invoker)
+        public override void InitInfrastructure(DesignerInfrastructure infrastructure, IDesignerModule moduleInstance, InterModuleMethodInvoker invoker)
         {
             this.infrastructure = infrastructure;
             this.invoker = invoker;
             InstanceInfo.Infrastructure = infrastructure;
         }
 
-        public void CreateMenuItems(MenuItems menuItems)
-        {
-        }
-
-        public void CreateTreeItems(TreeItems treeItems)
+        public override void CreateTreeItems(TreeItems treeItems)
         {
             treeItems.Items.Add(CreateTreeItem());
         }
 
-        public void CreateToolBars(ToolBars toolBars)
-        {
-        }
-
-        public virtual bool CreatingInstance()
+        public override bool CreatingInstance()
         {
             if (codebook == null) codebook = CreateCodebook();
             return true;
         }
 
-        public bool Show(ScrollableControl clientArea)
+        public override bool Show(ScrollableControl clientArea)
         {
             CodebookHelper.InstantiateCodebook(clientArea, true, codebook, infrastructure, invoker);
             codebook.DoPrepareData();
@@ -97,7 +67,7 @@ namespace Quaretix.InShop.Designer.Modules
         /// <summary>
         /// The codebook keeps its settings and closes its edit forms.
         /// </summary>
-        public virtual bool DisposingInstance()
+        public override bool DisposingInstance()
         {
             if (codebook != null)
             {
@@ -108,7 +78,7 @@ namespace Quaretix.InShop.Designer.Modules
             return true;
         }
 
-        public object InvokeMethod(string methodName, params object[] parameters)
+        public override object InvokeMethod(string methodName, params object[] parameters)
         {
             return new MethodInvoker(this).InvokeMethod(methodName, parameters);
         }

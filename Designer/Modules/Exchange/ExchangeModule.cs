@@ -11,66 +11,32 @@ namespace Quaretix.InShop.Designer.Modules.Exchange
     /// parameters (ExchangeProps) and runs the exchange chosen there in ExchangeForm. Answers
     /// RefreshData, by which the server's connection settings are taken up after a change.
     /// </summary>
-    public class ExchangeModule : IDesignerModule
+    public class ExchangeModule : DesignerModule
     {
         public const int TREE_ITEM_ID = 900200;
 
-        public Guid ModuleUniqueID
+        public override Guid ModuleUniqueID
         {
             get { return new Guid("{7EFB0106-BCE1-4b41-B918-4DE4D9D6FAA0}"); }
         }
 
-        public string ModuleName
-        {
-            get { return GetType().Name; }
-        }
-
-        public DesignerModuleInstanceType InstanceType
-        {
-            get { return DesignerModuleInstanceType.Single; }
-        }
-
-        public DesignerModuleLayoutType LayoutType
-        {
-            get { return DesignerModuleLayoutType.Normal; }
-        }
-
-        /// <summary>
-        /// The exchange opens no page: it runs in its own windows.
-        /// </summary>
-        public UserControl ClientInstance
-        {
-            get { return null; }
-        }
-
-        public bool CanDispose
-        {
-            get { return true; }
-        }
-
-        public void InitInfrastructure(DesignerInfrastructure infrastructure, IDesignerModule moduleInstance, InterModuleMethodInvoker invoker)
+        public override void InitInfrastructure(DesignerInfrastructure infrastructure, IDesignerModule moduleInstance, InterModuleMethodInvoker invoker)
         {
             InstanceInfo.Infrastructure = infrastructure;
             InstanceInfo.ModuleInstance = moduleInstance;
             InstanceInfo.Invoker = invoker;
         }
 
-        public void CreateMenuItems(MenuItems menuItems)
-        { }
-
-        public void CreateTreeItems(TreeItems treeItems)
+        public override void CreateTreeItems(TreeItems treeItems)
         {
             treeItems.Items.Add(new TreeItemInfo(ModuleUniqueID, TREE_ITEM_ID, -1, 100,
                 InstanceInfo.Infrastructure.LanguageManager.GetString(4437), InstanceInfo.Infrastructure.LanguageManager.GetString(4438), null));
         }
 
-        public void CreateToolBars(ToolBars toolBars)
-        { }
-
         /// <summary>
         /// Asks for the exchange's parameters and runs it; no page is opened, so this gives false.
         /// </summary>
-        public bool CreatingInstance()
+        public override bool CreatingInstance()
         {
             try
             {
@@ -90,17 +56,7 @@ namespace Quaretix.InShop.Designer.Modules.Exchange
             return false;
         }
 
-        public bool Show(ScrollableControl clientArea)
-        {
-            return true;
-        }
-
-        public bool DisposingInstance()
-        {
-            return true;
-        }
-
-        public object InvokeMethod(string methodName, params object[] parameters)
+        public override object InvokeMethod(string methodName, params object[] parameters)
         {
             try
             {

@@ -12,70 +12,21 @@ namespace Quaretix.InShop.Designer.Modules.Exchange
     /// (the first-run wizard's connection test): CheckCommunicationSettings,
     /// TestConnectionToServer. It has no agenda of its own.
     /// </summary>
-    public class ServerConnectionModule : IDesignerModule
+    public class ServerConnectionModule : DesignerModule
     {
         private DesignerInfrastructure infrastructure;
 
-        public Guid ModuleUniqueID
+        public override Guid ModuleUniqueID
         {
             get { return new Guid("{7A95AC5A-FF04-47c9-87EE-EC47F435BBCF}"); }
         }
 
-        public string ModuleName
-        {
-            get { return GetType().Name; }
-        }
-
-        public DesignerModuleInstanceType InstanceType
-        {
-            get { return DesignerModuleInstanceType.Single; }
-        }
-
-        public DesignerModuleLayoutType LayoutType
-        {
-            get { return DesignerModuleLayoutType.Normal; }
-        }
-
-        public UserControl ClientInstance
-        {
-            get { return null; }
-        }
-
-        public bool CanDispose
-        {
-            get { return true; }
-        }
-
-        public void InitInfrastructure(DesignerInfrastructure infrastructure, IDesignerModule moduleInstance, InterModuleMethodInvoker invoker)
+        public override void InitInfrastructure(DesignerInfrastructure infrastructure, IDesignerModule moduleInstance, InterModuleMethodInvoker invoker)
         {
             this.infrastructure = infrastructure;
         }
 
-        public void CreateMenuItems(MenuItems menuItems)
-        { }
-
-        public void CreateTreeItems(TreeItems treeItems)
-        { }
-
-        public void CreateToolBars(ToolBars toolBars)
-        { }
-
-        public bool CreatingInstance()
-        {
-            return false;
-        }
-
-        public bool Show(ScrollableControl clientArea)
-        {
-            return true;
-        }
-
-        public bool DisposingInstance()
-        {
-            return true;
-        }
-
-        public object InvokeMethod(string methodName, params object[] parameters)
+        public override object InvokeMethod(string methodName, params object[] parameters)
         {
             try
             {

@@ -9,57 +9,34 @@ namespace Quaretix.InShop.Designer.Modules.ExternalToolsSupport
     /// The module of the settings pages (ISettingsInterface controls marked with a TabID): one
     /// agenda tree item for each page, under the id of its TabID; opening an item shows its page.
     /// </summary>
-    public class ExternalToolsModule : IDesignerModule
+    public class ExternalToolsModule : DesignerModule
     {
         /// <summary>
         /// The tree items hang under this id, which no item has: at the root.
         /// </summary>
         private const int TREE_PARENT_ID = 900;
 
-        public Guid ModuleUniqueID
+        public override Guid ModuleUniqueID
         {
             get { return new Guid("{F7E71A69-2A76-47DA-B2AA-5F6567564EC1}"); }
         }
 
-        public string ModuleName
-        {
-            get { return GetType().Name; }
-        }
-
-        public DesignerModuleInstanceType InstanceType
-        {
-            get { return DesignerModuleInstanceType.Single; }
-        }
-
-        public DesignerModuleLayoutType LayoutType
-        {
-            get { return DesignerModuleLayoutType.Normal; }
-        }
-
-        public UserControl ClientInstance
+        public override UserControl ClientInstance
         {
             get { return InstanceInfo.Instance; }
         }
 
-        public bool CanDispose
-        {
-            get { return true; }
-        }
-
-        public void InitInfrastructure(DesignerInfrastructure infrastructure, IDesignerModule moduleInstance, InterModuleMethodInvoker invoker)
+        public override void InitInfrastructure(DesignerInfrastructure infrastructure, IDesignerModule moduleInstance, InterModuleMethodInvoker invoker)
         {
             InstanceInfo.Infrastructure = infrastructure;
             InstanceInfo.ModuleInstance = moduleInstance;
             InstanceInfo.Invoker = invoker;
         }
 
-        public void CreateMenuItems(MenuItems menuItems)
-        { }
-
         /// <summary>
         /// The caption, tooltip and image of each item are the page's own.
         /// </summary>
-        public void CreateTreeItems(TreeItems treeItems)
+        public override void CreateTreeItems(TreeItems treeItems)
         {
             foreach (System.Collections.Generic.KeyValuePair<int, Type> page in ModuleControl.SettingsPages)
             {
@@ -79,18 +56,10 @@ namespace Quaretix.InShop.Designer.Modules.ExternalToolsSupport
             }
         }
 
-        public void CreateToolBars(ToolBars toolBars)
-        { }
-
-        public bool CreatingInstance()
+        public override bool CreatingInstance()
         {
             if (InstanceInfo.Instance == null)
                 InstanceInfo.Instance = new ModuleControl();
-            return true;
-        }
-
-        public bool Show(ScrollableControl clientArea)
-        {
             return true;
         }
 
@@ -98,7 +67,7 @@ namespace Quaretix.InShop.Designer.Modules.ExternalToolsSupport
         /// Changes of the shown page are saved first if the user wants; cancelling keeps the
         /// agenda open.
         /// </summary>
-        public bool DisposingInstance()
+        public override bool DisposingInstance()
         {
             if (InstanceInfo.Instance != null)
             {
@@ -110,7 +79,7 @@ namespace Quaretix.InShop.Designer.Modules.ExternalToolsSupport
             return true;
         }
 
-        public object InvokeMethod(string methodName, params object[] parameters)
+        public override object InvokeMethod(string methodName, params object[] parameters)
         {
             try
             {

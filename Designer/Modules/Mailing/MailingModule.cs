@@ -11,74 +11,48 @@ namespace Quaretix.InShop.Designer.Modules.Mailing
     /// sending a new one or completing an interrupted one, the newsletter's settings and texts
     /// and its subscribers without an account.
     /// </summary>
-    public class MailingModule : IDesignerModule
+    public class MailingModule : DesignerModule
     {
-        public Guid ModuleUniqueID
+        public override Guid ModuleUniqueID
         {
             get { return new Guid("{3D6B1E58-92A4-4C07-8F1D-5A2E7C94B013}"); }
         }
 
-        public string ModuleName
-        {
-            get { return GetType().Name; }
-        }
-
-        public DesignerModuleInstanceType InstanceType
-        {
-            get { return DesignerModuleInstanceType.Single; }
-        }
-
-        public DesignerModuleLayoutType LayoutType
-        {
-            get { return DesignerModuleLayoutType.Normal; }
-        }
-
-        public UserControl ClientInstance
+        public override UserControl ClientInstance
         {
             get { return InstanceInfo.Instance; }
         }
 
-        public bool CanDispose
+        public override bool CanDispose
         {
             get { return InstanceInfo.Instance == null || !InstanceInfo.Instance.ExchangeRunning; }
         }
 
-        public void InitInfrastructure(DesignerInfrastructure infrastructure, IDesignerModule moduleInstance, InterModuleMethodInvoker invoker)
+        public override void InitInfrastructure(DesignerInfrastructure infrastructure, IDesignerModule moduleInstance, InterModuleMethodInvoker invoker)
         {
             InstanceInfo.Infrastructure = infrastructure;
             InstanceInfo.ModuleInstance = moduleInstance;
             InstanceInfo.Invoker = invoker;
         }
 
-        public void CreateMenuItems(MenuItems menuItems)
-        { }
-
-        public void CreateTreeItems(TreeItems treeItems)
+        public override void CreateTreeItems(TreeItems treeItems)
         {
             treeItems.Items.Add(new TreeItemInfo(ModuleUniqueID, 900210, Exchange.ExchangeModule.TREE_ITEM_ID, 100,
                 InstanceInfo.Infrastructure.LanguageManager.GetString((int)XMLL10N.PLUGIN_EMAILING_ModuleNameIncl),
                 InstanceInfo.Infrastructure.LanguageManager.GetString(4446), Properties.Resources.email_edit));
         }
 
-        public void CreateToolBars(ToolBars toolBars)
-        { }
-
-        public bool CreatingInstance()
+        public override bool CreatingInstance()
         {
             if (InstanceInfo.Instance == null)
                 InstanceInfo.Instance = new ModuleControl();
             return true;
         }
 
-        public bool Show(ScrollableControl clientArea)
-        {
-            return true;
-        }
-
         /// <summary>
         /// While its exchange runs, the agenda stays open.
         /// </summary>
-        public bool DisposingInstance()
+        public override bool DisposingInstance()
         {
             if (!CanDispose) return false;
             if (InstanceInfo.Instance != null) InstanceInfo.Instance.Dispose();
@@ -86,9 +60,5 @@ namespace Quaretix.InShop.Designer.Modules.Mailing
             return true;
         }
 
-        public object InvokeMethod(string methodName, params object[] parameters)
-        {
-            return null;
-        }
     }
 }

@@ -14,80 +14,45 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler
     /// The scheduler's agenda (tree item under the data exchange): the tasks of the exchange
     /// plug-in and the past runs of tasks, whose result it shows.
     /// </summary>
-    public class SchedulerModule : IDesignerModule
+    public class SchedulerModule : DesignerModule
     {
         private DesignerInfrastructure infrastructure;
         private ModuleControl control;
 
-        public Guid ModuleUniqueID
+        public override Guid ModuleUniqueID
         {
             get { return new Guid("{A1C4E7F2-3B58-4D9A-86E0-7F2B1C5D9E34}"); }
         }
 
-        public string ModuleName
-        {
-            get { return GetType().Name; }
-        }
-
-        public DesignerModuleInstanceType InstanceType
-        {
-            get { return DesignerModuleInstanceType.Single; }
-        }
-
-        public DesignerModuleLayoutType LayoutType
-        {
-            get { return DesignerModuleLayoutType.Normal; }
-        }
-
-        public UserControl ClientInstance
+        public override UserControl ClientInstance
         {
             get { return control; }
         }
 
-        public bool CanDispose
-        {
-            get { return true; }
-        }
-
-        public void InitInfrastructure(DesignerInfrastructure infrastructure, IDesignerModule moduleInstance, InterModuleMethodInvoker invoker)
+        public override void InitInfrastructure(DesignerInfrastructure infrastructure, IDesignerModule moduleInstance, InterModuleMethodInvoker invoker)
         {
             this.infrastructure = infrastructure;
         }
 
-        public void CreateMenuItems(MenuItems menuItems)
-        { }
-
-        public void CreateTreeItems(TreeItems treeItems)
+        public override void CreateTreeItems(TreeItems treeItems)
         {
             treeItems.Items.Add(new TreeItemInfo(ModuleUniqueID, 900220, Exchange.ExchangeModule.TREE_ITEM_ID, 100,
                 infrastructure.LanguageManager.GetString(4453), infrastructure.LanguageManager.GetString(4454), null));
         }
 
-        public void CreateToolBars(ToolBars toolBars)
-        { }
-
-        public bool CreatingInstance()
+        public override bool CreatingInstance()
         {
             if (control == null) control = new ModuleControl(infrastructure);
             return true;
         }
 
-        public bool Show(ScrollableControl clientArea)
-        {
-            return true;
-        }
-
-        public bool DisposingInstance()
+        public override bool DisposingInstance()
         {
             if (control != null) control.Dispose();
             control = null;
             return true;
         }
 
-        public object InvokeMethod(string methodName, params object[] parameters)
-        {
-            return null;
-        }
     }
 
     /// <summary>

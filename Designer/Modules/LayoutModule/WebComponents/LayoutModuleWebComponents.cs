@@ -8,56 +8,32 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule.WebComponents
     /// The agenda of the shop's home-page slider (tree item "Úvodní slider"): the slides of the
     /// layout data in a Slider, with their order and saving in the ModuleControl around it.
     /// </summary>
-    public class LayoutModuleWebComponents : IDesignerModule
+    public class LayoutModuleWebComponents : DesignerModule
     {
-        public Guid ModuleUniqueID
+        public override Guid ModuleUniqueID
         {
             get { return new Guid("{FC383874-8923-405F-8642-10F96B8D6893}"); }
-        }
-
-        public string ModuleName
-        {
-            get { return GetType().Name; }
-        }
-
-        public DesignerModuleInstanceType InstanceType
-        {
-            get { return DesignerModuleInstanceType.Single; }
-        }
-
-        public DesignerModuleLayoutType LayoutType
-        {
-            get { return DesignerModuleLayoutType.Normal; }
         }
 
         /// <summary>
         /// Null until CreatingInstance runs, and null again after DisposingInstance.
         /// </summary>
-        public UserControl ClientInstance
+        public override UserControl ClientInstance
         {
             get { return InstanceInfo.Instance; }
         }
 
-        public bool CanDispose
-        {
-            get { return true; }
-        }
-
-        public void InitInfrastructure(DesignerInfrastructure infrastructure, IDesignerModule moduleInstance, InterModuleMethodInvoker invoker)
+        public override void InitInfrastructure(DesignerInfrastructure infrastructure, IDesignerModule moduleInstance, InterModuleMethodInvoker invoker)
         {
             InstanceInfo.Infrastructure = infrastructure;
             InstanceInfo.Invoker = invoker;
             InstanceInfo.ModuleInstance = moduleInstance;
         }
 
-        public void CreateMenuItems(MenuItems menuItems)
-        {
-        }
-
         /// <summary>
         /// One item beside the layout agenda's, under the same parent id 600.
         /// </summary>
-        public void CreateTreeItems(TreeItems treeItems)
+        public override void CreateTreeItems(TreeItems treeItems)
         {
             treeItems.Items.Add(new TreeItemInfo(ModuleUniqueID, 600100200, 600, 100,
                 InstanceInfo.Infrastructure.LanguageManager.GetString("LayoutModuleWebComponents.TreeItem"),
@@ -65,11 +41,7 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule.WebComponents
                 global::Quaretix.InShop.Designer.Modules.Properties.Resources.vzhled));
         }
 
-        public void CreateToolBars(ToolBars toolBars)
-        {
-        }
-
-        public bool CreatingInstance()
+        public override bool CreatingInstance()
         {
             if (InstanceInfo.Instance == null) InstanceInfo.Instance = new ModuleControl();
             return true;
@@ -78,7 +50,7 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule.WebComponents
         /// <summary>
         /// The slides are read anew each time the agenda is shown.
         /// </summary>
-        public bool Show(ScrollableControl clientArea)
+        public override bool Show(ScrollableControl clientArea)
         {
             InstanceInfo.Instance.LoadData();
             return true;
@@ -87,7 +59,7 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule.WebComponents
         /// <summary>
         /// Changes not saved are dropped.
         /// </summary>
-        public bool DisposingInstance()
+        public override bool DisposingInstance()
         {
             if (InstanceInfo.Instance != null)
             {
@@ -97,7 +69,7 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule.WebComponents
             return true;
         }
 
-        public object InvokeMethod(string methodName, params object[] parameters)
+        public override object InvokeMethod(string methodName, params object[] parameters)
         {
             return new MethodInvoker().InvokeMethod(methodName, parameters);
         }
