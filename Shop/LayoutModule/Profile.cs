@@ -68,6 +68,17 @@ namespace Quaretix.InShop.LayoutModule
 			deletedConditions.Add(condition);
 		}
 
+		/// <summary>
+		/// A condition saved through its skin joins the profile's conditions where they were read
+		/// before; conditions not read yet will be read with it.
+		/// </summary>
+		internal void TakeSavedCondition(SkinUsageCondition condition)
+		{
+			if (_AllSkinUsageConditions != null && _AllSkinUsageConditions.IsLoaded
+				&& !_AllSkinUsageConditions.AllItems.Any(c => c.PrimaryKey == condition.PrimaryKey))
+				_AllSkinUsageConditions.Add(condition);
+		}
+
 		public override void Save(bool checkVersion)
 		{
 			foreach (SkinUsageCondition condition in deletedConditions) condition.SignedAsDeleted(false);
@@ -195,8 +206,7 @@ namespace Quaretix.InShop.LayoutModule
 		/// </summary>
 		internal void JoinProfile()
 		{
-			if (_Profile != null && !_Profile.AllSkinUsageConditions.AllItems.Any(c => c.PrimaryKey == PrimaryKey))
-				_Profile.AllSkinUsageConditions.Add(this);
+			if (_Profile != null) _Profile.TakeSavedCondition(this);
 		}
 
 		/// <summary>
