@@ -247,6 +247,7 @@ namespace Quaretix.InShop.Designer
             public void ShowRecordsCount(int count, int selected)
             {
                 form.slRecords.Text = string.Format(form.GetString("MainForm.RecordsCount"), count, selected);
+                form.slInfo.Text = string.Format(form.GetString("MainForm.Connected"), form.infrastructure.DbEngine.Database);
             }
         }
     }

@@ -83,7 +83,7 @@ namespace Tests
 
                 Call(products, typeof(BaseCodebook), "DoGridSelectionChanged");
                 Assert.Equal(string.Format(infrastructure.LanguageManager.GetString("MainForm.RecordsCount"), 7, products.DataGrid.SelectedRows.Count), form.RecordsText);
-                Assert.Equal(infrastructure.LanguageManager.GetString(728), form.StatusText);
+                Assert.Equal("Připojeno k databázi shop", form.StatusText);
             });
         }
 
@@ -270,6 +270,46 @@ namespace Tests
                 Assert.Equal(infrastructure.LanguageManager.GetString("ProductsCodebookEdit.DescriptionWarning.STRONG_WARNING"), warnings.Items[0].Text);
                 Assert.Equal(infrastructure.LanguageManager.GetString("ProductsCodebookEdit.EnhDescriptionWarning.WARNING"), warnings.Items[1].Text);
                 productForm.ForceClose();
+            });
+        }
+
+        [Fact]
+        public void CategoryPickedByClickAndOkOrByDoubleClickIsSavedWithTheProduct()
+        {
+            WithAgenda<ProductsCodebook>(300100100, (infrastructure, form, products) =>
+            {
+                MasterEditForm productForm = products.GetMasterEditFormForEdit(EditorModes.Edit, Enumerable.Range(0, Rows(products)).First(i => products.DataCollection[i].PrimaryKey == 1));
+                productForm.Show();
+                ProductsCodebookEdit editor = (ProductsCodebookEdit)productForm.ClientUserControl;
+                Action<string, Action<TreeView, TreeNode>> pick = (name, choose) =>
+                {
+                    using (Timer timer = new Timer { Interval = 200 })
+                    {
+                        timer.Tick += (s, e) =>
+                        {
+                            Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal && f.Text == infrastructure.LanguageManager.GetString(4065));
+                            if (dialog == null) return;
+                            timer.Stop();
+                            TreeView tree = dialog.Controls.OfType<TreeView>().Single();
+                            choose(tree, tree.Nodes.Cast<TreeNode>().SelectMany(n => n.Nodes.Cast<TreeNode>().Concat(new[] { n })).Single(n => n.Text == name));
+                        };
+                        timer.Start();
+                        Call(editor, "btnSelectLevel_Click", null, EventArgs.Empty);
+                    }
+                    Assert.Equal(name, Find<TextBox>(editor, "tbLevel").Text);
+                };
+                try
+                {
+                    pick("Mikiny", (tree, node) => { tree.SelectedNode = node; ((Button)tree.FindForm().AcceptButton).PerformClick(); });
+                    pick("Doplňky", (tree, node) => Call(tree, typeof(TreeView), "OnNodeMouseDoubleClick", new TreeNodeMouseClickEventArgs(node, MouseButtons.Left, 2, 0, 0)));
+                    Call(productForm, typeof(MasterEditForm), "btnSave_Click", null, EventArgs.Empty);
+                    Assert.Equal(4, Convert.ToInt32(infrastructure.DbEngine.ExecuteScalar(CommandType.Text, "SELECT IDLevel FROM Products WHERE IDProduct = 1")));
+                }
+                finally
+                {
+                    productForm.ForceClose();
+                    infrastructure.DbEngine.ExecuteNonQuery(CommandType.Text, "UPDATE Products SET IDLevel = 2 WHERE IDProduct = 1");
+                }
             });
         }
     }

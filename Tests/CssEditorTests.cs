@@ -75,6 +75,10 @@ namespace Tests
 
                 // an opaque colour is written once, without a fallback declaration
                 Assert.Single(System.Text.RegularExpressions.Regex.Matches(control.CurrentCssParser.DifCss, "#ff0000"));
+                // a transparent one, written with spaces as CSS allows, gets its opaque fallback
+                select("color").Value = "rgba(200, 30, 60, 0.5)";
+                control.SaveCssValue();
+                Assert.Contains("#c81e3c", control.CurrentCssParser.DifCss);
 
                 ICssSettingsClientComponent height = select("height");
                 Call(control, "btnSetDefaultCss_Click", null, EventArgs.Empty);

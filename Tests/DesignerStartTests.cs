@@ -53,7 +53,7 @@ namespace Tests
                 Assert.Equal("Připojeno k databázi shop", form.StatusText);
                 infrastructure.InterModuleMethodInvoker.InvokeModuleMethod(MainForm.MainWindowID, "UpdateStatusLabelInfo", "Načítám");
                 infrastructure.InterModuleMethodInvoker.InvokeModuleMethod(MainForm.MainWindowID, "ShowRecordsCount", 12, 3);
-                Assert.Equal("Načítám", form.StatusText);
+                Assert.Equal("Připojeno k databázi shop", form.StatusText);
                 Assert.Equal("Záznamů: 12, vybráno: 3", form.RecordsText);
                 Assert.Null(infrastructure.InterModuleMethodInvoker.InvokeModuleMethod(Guid.NewGuid(), "ShowRecordsCount", 1, 1));
 

@@ -201,6 +201,16 @@ namespace Tests
                     PreExchange settings = (PreExchange)typeof(ExchangeProps).GetMethod("SaveSettings", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(props, null);
                     Assert.Equal(EnumExchangeMethod.UPLOAD, settings.ExchangeMethod);
                     Assert.Equal(1 + 8, settings.SyncAgend);
+
+                    // Another account's session on the database is another user, over a licence for one.
+                    infrastructure.DbEngine.ExecuteNonQuery(CommandType.Text, "UPDATE DSG_Restrictions SET Value = 1 WHERE RestrictionKey = 'currentmanager_count'");
+                    DbEngine other = new DbEngine("Server=" + infrastructure.DbEngine.ExecuteScalar(CommandType.Text, "SELECT @@socket") + ";Protocol=Unix;User ID=root;Database=shop;Pooling=false");
+                    other.BeginTransaction();
+                    dialogs.Clear();
+                    using (ExchangeProps crowded = new ExchangeProps())
+                        Assert.False(start(crowded).Enabled);
+                    other.RollbackTransaction();
+                    Assert.Equal(new[] { "MessageBoxForm" }, dialogs);
                 }
                 finally
                 {

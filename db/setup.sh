@@ -18,6 +18,8 @@ CREATE USER IF NOT EXISTS 'shop'@'127.0.0.1' IDENTIFIED BY 'shop';
 CREATE USER IF NOT EXISTS 'shop'@'localhost' IDENTIFIED BY 'shop';
 GRANT ALL PRIVILEGES ON shop.* TO 'shop'@'127.0.0.1', 'shop'@'localhost';
 GRANT ALL PRIVILEGES ON shop_server.* TO 'shop'@'127.0.0.1', 'shop'@'localhost';
+-- The licence's count of concurrent users reads every account's sessions on the database.
+GRANT PROCESS ON *.* TO 'shop'@'127.0.0.1', 'shop'@'localhost';
 FLUSH PRIVILEGES;
 SQL
 

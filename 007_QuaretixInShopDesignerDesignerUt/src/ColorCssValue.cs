@@ -318,9 +318,9 @@ namespace Quaretix.InShop.Designer.DesignerUtilities
 			else
 			{
 				double vald;
-				// Only a decimal point is allowed, with no sign or exponent, so "-0.5" fails to
-				// parse instead of failing the range check.
-				if (double.TryParse(value, NumberStyles.AllowDecimalPoint, CultureInfo.InvariantCulture, out vald))
+				// A decimal point and white space around it are allowed, as in the parts before it,
+				// with no sign or exponent, so "-0.5" fails to parse instead of failing the range check.
+				if (double.TryParse(value, NumberStyles.AllowDecimalPoint | NumberStyles.AllowLeadingWhite | NumberStyles.AllowTrailingWhite, CultureInfo.InvariantCulture, out vald))
 				{
 					if (vald < 0 || vald > 1) throw new FormatException("Hodnoty opacity zadávané číselně musí být v rozsahu 0 až 1");
 					return vald;

@@ -59,7 +59,11 @@ namespace Quaretix.InShop.Designer.Codebooks
                 tree.HideSelection = false;
                 foreach (Level level in new BasicCollection(Infrastructure.BusinessCore, "Level").Cast<Level>().Where(l => l.IDParentLevel == null))
                     tree.Nodes.Add(CreateNode(level));
-                tree.NodeMouseDoubleClick += (s, e) => dialog.DialogResult = DialogResult.OK;
+                // The category is kept as it is chosen: Mono's tree has no selected node once the
+                // dialog is closed.
+                Level chosen = null;
+                tree.AfterSelect += (s, e) => chosen = (Level)e.Node.Tag;
+                tree.NodeMouseDoubleClick += (s, e) => { chosen = (Level)e.Node.Tag; dialog.DialogResult = DialogResult.OK; };
                 Button ok = new Button();
                 ok.Text = "OK";
                 ok.Dock = DockStyle.Bottom;
@@ -70,8 +74,8 @@ namespace Quaretix.InShop.Designer.Codebooks
                 dialog.Controls.Add(tree);
                 dialog.Controls.Add(ok);
                 dialog.AcceptButton = ok;
-                if (dialog.ShowDialog() != DialogResult.OK || tree.SelectedNode == null) return null;
-                return (Level)tree.SelectedNode.Tag;
+                if (dialog.ShowDialog() != DialogResult.OK) return null;
+                return chosen;
             }
         }
 
