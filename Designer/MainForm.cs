@@ -62,7 +62,7 @@ namespace Quaretix.InShop.Designer
                 OpenModule(module, item == null ? module.ModuleName : item.Caption);
             }
 
-            slInfo.Text = string.Format(GetString("MainForm.Connected"), infrastructure.DbEngine.Database);
+            ShowConnected();
         }
 
         public IList<IDesignerModule> Modules
@@ -88,6 +88,14 @@ namespace Quaretix.InShop.Designer
         private string GetString(string key)
         {
             return infrastructure.LanguageManager.GetString(key);
+        }
+
+        /// <summary>
+        /// The status label's text while nothing is loading: the database connected to.
+        /// </summary>
+        private void ShowConnected()
+        {
+            slInfo.Text = string.Format(GetString("MainForm.Connected"), infrastructure.DbEngine.Database);
         }
 
         private void BuildWindow()
@@ -247,7 +255,7 @@ namespace Quaretix.InShop.Designer
             public void ShowRecordsCount(int count, int selected)
             {
                 form.slRecords.Text = string.Format(form.GetString("MainForm.RecordsCount"), count, selected);
-                form.slInfo.Text = string.Format(form.GetString("MainForm.Connected"), form.infrastructure.DbEngine.Database);
+                form.ShowConnected();
             }
         }
     }
