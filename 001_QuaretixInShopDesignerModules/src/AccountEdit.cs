@@ -199,7 +199,7 @@ namespace Quaretix.InShop.Designer.Modules
           if (actualItem != null) username = ((Account) actualItem).Username.Trim();
 
 
-          if (((Account) actualItem).Subject != null)
+          if (actualItem != null && ((Account) actualItem).Subject != null)
           {
 
             if (((Account) actualItem).Subject.ContactAddress != null) line2 = (((Account) actualItem).Subject.ContactAddress.Surname + " " + ((Account) actualItem).Subject.ContactAddress.FirstName).Trim();
