@@ -84,6 +84,19 @@ namespace Tests
                 Call(products, typeof(BaseCodebook), "DoGridSelectionChanged");
                 Assert.Equal(string.Format(infrastructure.LanguageManager.GetString("MainForm.RecordsCount"), 7, products.DataGrid.SelectedRows.Count), form.RecordsText);
                 Assert.Equal("Připojeno k databázi shop", form.StatusText);
+
+                // the saved filter negated by its operator, then joined by "or" with a child level
+                Filter saved = Field<System.Collections.Generic.List<Filter>>(products, typeof(BaseCodebook), "filters")[0];
+                saved.Levels[0].SelectConditions[0].SearchOperator = EnumSearchOperator.notCorrespond;
+                Call(filterBar, typeof(FilterToolbarControl), "btnActivate_Click", activate, EventArgs.Empty);
+                Assert.Equal(new[] { "DP-001", "DP-002", "MK-001", "MK-002" }, products.DataCollection.BasicCollection.Cast<Product>().Select(p => p.CatalogueNumber).OrderBy(n => n));
+                saved.Levels[0].SelectConditions[0].SearchOperator = EnumSearchOperator.corresponds;
+                saved.Levels[0].LogicalOperator = EnumLogicalOperator.or;
+                FilterLevel child = new FilterLevel();
+                child.SelectConditions.Add(new SelectCondition { Constraint = new Quaretix.InShop.Designer.Codebooks.Constraint { ConstraintName = "Price", DataType = typeof(decimal) }, SearchOperator = EnumSearchOperator.greater, Value = 900m });
+                saved.Levels[0].ChildLevels.Add(child);
+                Call(filterBar, typeof(FilterToolbarControl), "btnActivate_Click", activate, EventArgs.Empty);
+                Assert.Equal(new[] { "MK-002", "TR-001", "TR-002", "TR-003", "TR-004", "TR-005", "TR-006", "TR-007" }, products.DataCollection.BasicCollection.Cast<Product>().Select(p => p.CatalogueNumber).OrderBy(n => n));
             });
         }
 

@@ -402,10 +402,10 @@ namespace Quaretix.InShop.Designer.Codebooks
                 case EnumSearchOperator.greaterOrEqual: return BusinessLayer.DynSql.EnumCompareOperator.gtOrEq;
                 case EnumSearchOperator.less: return BusinessLayer.DynSql.EnumCompareOperator.lt;
                 case EnumSearchOperator.lessOrEqual: return BusinessLayer.DynSql.EnumCompareOperator.ltOrEq;
-                // notContain and notCorrespond both map to eq. Their negation has to come from the
-                // level operator, because this mapping does not carry it.
-                case EnumSearchOperator.notContain: return BusinessLayer.DynSql.EnumCompareOperator.eq;
-                case EnumSearchOperator.notCorrespond: return BusinessLayer.DynSql.EnumCompareOperator.eq;
+                // notContain and notCorrespond map to the same pattern match as contain and
+                // corresponds. Their negation is added as a NOT node in ProcessLevelToCollection.
+                case EnumSearchOperator.notContain: return BusinessLayer.DynSql.EnumCompareOperator.in_;
+                case EnumSearchOperator.notCorrespond: return BusinessLayer.DynSql.EnumCompareOperator.in_;
                 case EnumSearchOperator.insideLastXDays: return BusinessLayer.DynSql.EnumCompareOperator.gtOrEq;
                 case EnumSearchOperator.outsideLastXDays: return BusinessLayer.DynSql.EnumCompareOperator.ltOrEq;
                 default: return BusinessLayer.DynSql.EnumCompareOperator.eq;
@@ -466,10 +466,13 @@ namespace Quaretix.InShop.Designer.Codebooks
                     // The constraint name must exist in the business core config. The compare
                     // operator is set from the search operator before the value, so the value
                     // branches below can rely on it.
-                    filterValue = parentBind.AddFilterValue(infrastructure.BusinessCore.Config.GetConstraint(condition.Constraint.ConstraintName));
+                    BusinessLayer.DynSql.FilterBindOperator valueBind = parentBind;
+                    if (condition.SearchOperator == EnumSearchOperator.notContain || condition.SearchOperator == EnumSearchOperator.notCorrespond)
+                        valueBind = parentBind.AddFilterOperator(BusinessLayer.DynSql.EnumBindOperator.not).AddFilterOperator(BusinessLayer.DynSql.EnumBindOperator.and);
+                    filterValue = valueBind.AddFilterValue(infrastructure.BusinessCore.Config.GetConstraint(condition.Constraint.ConstraintName));
                     filterValue.CompareOperator = GetEnumCompareOperator(condition.SearchOperator);
 
-                    if (condition.SearchOperator == EnumSearchOperator.contain && condition.Value.GetType() == typeof(string))
+                    if ((condition.SearchOperator == EnumSearchOperator.contain || condition.SearchOperator == EnumSearchOperator.notContain) && condition.Value.GetType() == typeof(string))
                     {
                         // The user's % is wrapped in brackets so it matches a literal percent
                         // sign. Then ? becomes the single-character wildcard and * the any-run
@@ -485,7 +488,7 @@ namespace Quaretix.InShop.Designer.Codebooks
                         filterValue.Value = newValue;
                     }
                     else
-                        if (condition.SearchOperator == EnumSearchOperator.corresponds && condition.Value.GetType() == typeof(string))
+                        if ((condition.SearchOperator == EnumSearchOperator.corresponds || condition.SearchOperator == EnumSearchOperator.notCorrespond) && condition.Value.GetType() == typeof(string))
                         {
                             // Same escaping as contain, but the pattern is anchored at the start,
                             // so "ab" becomes "ab%". Only plain string values take this path;
@@ -515,9 +518,8 @@ namespace Quaretix.InShop.Designer.Codebooks
 
                 if (level.ChildLevels.Count > 0)
                 {
-                    // Child levels are passed a null parent, so they attach to FilterRoot and not
-                    // under this level's operator.
-                    ProcessLevelToCollection(level.ChildLevels, collection, null);
+                    // Child levels are passed this level's operator, so they attach under it.
+                    ProcessLevelToCollection(level.ChildLevels, collection, parentBind);
                 }
             }
         }
