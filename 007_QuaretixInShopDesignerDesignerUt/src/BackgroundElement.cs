@@ -178,7 +178,7 @@ namespace Quaretix.InShop.Designer.DesignerUtilities
 				if (other == null) return false;
 
 				// RawValue is the rebuilt text, so values that differ only in order or defaults
-				// already match here. Image URL is compared only through this text.
+				// already match here. Image URL is also compared below.
 				if (this.RawValue == other.RawValue) return true;
 
 				try
@@ -190,6 +190,7 @@ namespace Quaretix.InShop.Designer.DesignerUtilities
 
 					if (this.attachment != other.attachment) return false;
 					if (this.position != other.position || this.repeat != other.repeat) return false;
+					if (this.imageUrl != other.imageUrl) return false;
 
 					return true;
 				}
