@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 
 namespace Quaretix.InShop.Designer.DesignerUtilities
 {
@@ -44,7 +45,7 @@ namespace Quaretix.InShop.Designer.DesignerUtilities
 			/// <param name="value"></param>
 			private void splitValues(string value)
 			{
-				// Three values, or any token that is not a size, leave all sides empty. Two such
+				// Any token that is not a size leaves all sides empty. Two such
 				// values therefore compare equal.
 				string[] splited = this.splitLine(value);
 				if (splited.Length == 1)
@@ -70,6 +71,20 @@ namespace Quaretix.InShop.Designer.DesignerUtilities
 						this.rightSize = splited[1];
 						this.leftSize = splited[1];
 						this._isOneSize = this.topSize == this.rightSize;
+					}
+				}
+				else if (splited.Length == 3)
+				{
+					if (isOneSize(splited[0]) && isOneSize(splited[1]) && isOneSize(splited[2]))
+					{
+						// With three values the first sets top, the second sets right and left,
+						// and the third sets bottom.
+						this.topSize = splited[0];
+						this.rightSize = splited[1];
+						this.leftSize = splited[1];
+						this.bottomSize = splited[2];
+						this._isOneSize = this.topSize == this.rightSize
+							&& this.topSize == this.bottomSize;
 					}
 				}
 				else if (splited.Length == 4)
@@ -120,9 +135,9 @@ namespace Quaretix.InShop.Designer.DesignerUtilities
 					int i;
 					if (int.TryParse(value2, out i)) return true;
 					double d;
-					// Decimal units are parsed with the current culture, so whether "1.5em" passes
-					// depends on it.
-					if (double.TryParse(value2, out d)) return true;
+					// Decimal units are parsed with the invariant culture, so "1.5em" passes
+					// under any culture.
+					if (double.TryParse(value2, NumberStyles.Float, CultureInfo.InvariantCulture, out d)) return true;
 				}
 				else if (value.EndsWith("%"))
 				{
@@ -157,7 +172,7 @@ namespace Quaretix.InShop.Designer.DesignerUtilities
 					int i;
 					if (int.TryParse(value2, out i)) return i == 0;
 					double d;
-					if (double.TryParse(value2, out d)) return d == 0;
+					if (double.TryParse(value2, NumberStyles.Float, CultureInfo.InvariantCulture, out d)) return d == 0;
 				}
 				else if (value.EndsWith("%"))
 				{
