@@ -155,11 +155,10 @@ namespace Quaretix.InShop.Designer.DesignerUtilities {
 
                 for( int i = 0; i < styles.Count; i++ ) {
                     if( styles[i].ElementType == StyleType.Comment ) {
-                        // The element name comes from the base parser. When only own CSS is
-                        // loaded, the base parser is null and this line throws if any comment
-                        // entry exists.
-                        if( styles[i].RawData.Contains( "<" + _OriginalCSSParser.ConfigXMLElementName + ">" ) &&
-                            styles[i].RawData.Contains( "</" + _OriginalCSSParser.ConfigXMLElementName + ">" ) ) {
+                        // The element name comes from the base parser, or from the own parser
+                        // when only own CSS is loaded.
+                        if( styles[i].RawData.Contains( "<" + ( _OriginalCSSParser ?? _OwnCSSParser ).ConfigXMLElementName + ">" ) &&
+                            styles[i].RawData.Contains( "</" + ( _OriginalCSSParser ?? _OwnCSSParser ).ConfigXMLElementName + ">" ) ) {
                                 // Replaces the whole comment body with the new XML. Only the first
                                 // comment containing both tags is updated.
                                 styles[i].RawData = value;
@@ -193,7 +192,7 @@ namespace Quaretix.InShop.Designer.DesignerUtilities {
                                 styles[i].RawData = value;
                                 hasOptions = true;
                                 break;
-                        } else if( styles[i].RawData.Contains( "<" + _OriginalCSSParser.ConfigXMLElementName + ">" ) ) {
+                        } else if( styles[i].RawData.Contains( "<" + ( _OriginalCSSParser ?? _OwnCSSParser ).ConfigXMLElementName + ">" ) ) {
                             cssPosition = i;
                         }
                     }
@@ -393,12 +392,10 @@ namespace Quaretix.InShop.Designer.DesignerUtilities {
             if(atRules == null || atRules.Count == 0) {
                 return -1;
             }
-            List<BaseAtRule> allImports = getImportRules();
-            // Returns an index into the filtered import list, not into atRules.
-            // RemoveGoogleImportRules compares it with atRules indexes, so the two agree only when
-            // no non-import rule comes before it.
-            for(int i = 0; i < allImports.Count; i++) {
-                BaseAtRule ru = allImports[i];
+            // Returns an index into atRules, which RemoveGoogleImportRules compares with atRules
+            // indexes.
+            for(int i = 0; i < atRules.Count; i++) {
+                BaseAtRule ru = atRules[i];
                 if(ru.Name == "@import" && isGoogleFontUrl(ru.RawData)) {
                     return i;
                 }
@@ -489,10 +486,10 @@ namespace Quaretix.InShop.Designer.DesignerUtilities {
             int configStylePosition = -1;
             for( int i = 0; i <= newstyles.Count - 1; i++ ) {
                 if( newstyles[i].ElementType == StyleType.Comment ) {
-                    // The element name comes from the own parser. This throws when only a base
-                    // sheet is loaded.
-                    if( newstyles[i].RawData.IndexOf( "<" + _OwnCSSParser.ConfigXMLElementName + ">" ) > -1
-                        && newstyles[i].RawData.IndexOf( "</" + _OwnCSSParser.ConfigXMLElementName + ">" ) > -1 ) {
+                    // The element name comes from the own parser, or from the base parser when
+                    // only a base sheet is loaded.
+                    if( newstyles[i].RawData.IndexOf( "<" + ( _OwnCSSParser ?? _OriginalCSSParser ).ConfigXMLElementName + ">" ) > -1
+                        && newstyles[i].RawData.IndexOf( "</" + ( _OwnCSSParser ?? _OriginalCSSParser ).ConfigXMLElementName + ">" ) > -1 ) {
                             configStylePosition = i;
                             break;
                     }
