@@ -175,7 +175,7 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler.ExchangeTasks
             {
                 return "Testovací úloha";
             }
-            else if (task.TaskIdent == "ReportES")
+            else if (task.TaskIdent == "ESReport")
             {
                 string result, res1, res2;
                 result = string.Empty;
