@@ -273,6 +273,8 @@ namespace Quaretix.InShop.Designer.Modules.Mailing
                 }
                 catch (ERemoteExchangeRunning ex)
                 {
+                    _ExchangeRunning = false;
+                    DisposeExchangeForm();
                     MessageBox.Show(ex.Message, InstanceInfo.Infrastructure.LanguageManager.GetString((int)XMLL10N.EXCHANGE_Caption), MessageBoxButtons.OK, MessageBoxIcon.Error);
                 }
             }
@@ -339,6 +341,8 @@ namespace Quaretix.InShop.Designer.Modules.Mailing
                 }
                 catch (ERemoteExchangeRunning ex)
                 {
+                    _ExchangeRunning = false;
+                    DisposeExchangeForm();
                     MessageBox.Show(ex.Message, InstanceInfo.Infrastructure.LanguageManager.GetString((int)XMLL10N.EXCHANGE_Caption), MessageBoxButtons.OK, MessageBoxIcon.Error);
                 }
             }
