@@ -158,15 +158,15 @@ namespace Quaretix.InShop.Designer.Modules.Exchange
 
 
             // With ExchangeMode 0, "all data" is checked. Any other mode leaves the designer
-            // default ("changes only") in place, unless the mode is 1 and SelectDateFrom is true.
-            // In that case the date option is checked, even though SaveSettings writes 1 for
+            // default ("changes only") in place, unless the mode is 2 and SelectDateFrom is true.
+            // In that case the date option is checked, matching SaveSettings, which writes 1 for
             // "changes" and 2 for the date option.
             rbExchAllData.Checked = (prop.ExchangeMode == 0);
             chbExchFiles.Checked = true;
 
             rbExchSelected.Visible = prop.SelectDateFrom;
             dtFrom.Visible = prop.SelectDateFrom;
-            if (prop.ExchangeMode == 1 && prop.SelectDateFrom) rbExchSelected.Checked = true;
+            if (prop.ExchangeMode == 2 && prop.SelectDateFrom) rbExchSelected.Checked = true;
 
         }
 
