@@ -344,19 +344,26 @@ namespace Quaretix.InShop.Designer.Modules.CssSettingsClientComponents
         {
             if (!String.IsNullOrEmpty(position))
             {
-                string[] vals = position.Split(' ');
-                string posX = vals[0];
+                string[] vals = position.ToLower().Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+                string posX = vals.Length > 0 ? vals[0] : "left";
                 string posY = "center";
                 if (vals.Length > 1) posY = vals[1];
+                if (posX == "top" || posX == "bottom" || posY == "left" || posY == "right")
+                {
+                    string swap = posX;
+                    posX = posY;
+                    posY = swap;
+                }
 
                 string[] posXitems = "left;center;right".Split(';');
                 string[] posYitems = "top;center;bottom".Split(';');
 
-                // A word not in the list gives -1, which leaves the combo with no selection and
-                // makes a later acceptPosition fail. A single word such as "left" uses "center"
-                // for the vertical part.
-                cbPositionX.SelectedIndex = getIndexInArray(posX, posXitems);
-                cbPositionY.SelectedIndex = getIndexInArray(posY, posYitems);
+                // A word not in the list selects the first item, so the combo always has a
+                // selection. A single word such as "left" uses "center" for the vertical part.
+                int idxX = getIndexInArray(posX, posXitems);
+                int idxY = getIndexInArray(posY, posYitems);
+                cbPositionX.SelectedIndex = idxX < 0 ? 0 : idxX;
+                cbPositionY.SelectedIndex = idxY < 0 ? 0 : idxY;
             }
             else
             {
