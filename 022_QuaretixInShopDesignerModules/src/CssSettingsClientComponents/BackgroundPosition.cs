@@ -196,7 +196,11 @@ namespace Quaretix.InShop.Designer.Modules.CssSettingsClientComponents
                             }
                             else this.cbVertical.SelectedIndex = i;
                         }
-                        else this.cbHorizontal.SelectedIndex = i;
+                        else
+                        {
+                            this.cbHorizontal.SelectedIndex = i;
+                            this.cbVertical.SelectedIndex = this.cbVertical.Items.Count - 1;
+                        }
                     }
                     // The numeric fields are reset to 0 with the first unit (px) so that switching
                     // to values mode later starts from a known state instead of stale numbers.
