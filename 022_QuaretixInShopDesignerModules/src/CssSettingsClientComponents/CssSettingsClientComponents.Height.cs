@@ -146,6 +146,8 @@ namespace Quaretix.InShop.Designer.Modules.CssSettingsClientComponents
                     result = cbUnits.SelectedItem.ToString();
 
                 double number = ceValue.Value;
+                if (number == Int32.MinValue)
+                    return String.Empty;
                 if (invertValue)
                     number = -number;
                 
