@@ -107,16 +107,22 @@ namespace Quaretix.InShop.Designer.Modules.CssSettingsClientComponents
                 string value2 = value.Replace("\"", "").Replace("'","");
 
                 // Empty pieces are dropped, so "Arial,,Verdana" fills only two boxes. Boxes beyond
-                // the number of parts keep their previous selection.
+                // the number of parts are cleared.
                 string[] values = value2.Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
                 if (values.Length >= 1)
                     this.cbPrimaryFont.SelectedItem = values[0].Trim();
+                else
+                    this.cbPrimaryFont.SelectedIndex = -1;
                 
                 if (values.Length >= 2)
                     this.cbSecondaryFont.SelectedItem = values[1].Trim();
+                else
+                    this.cbSecondaryFont.SelectedIndex = -1;
 
                 if (values.Length >= 3)
                     this.cbThirdFont.SelectedItem = values[2].Trim();
+                else
+                    this.cbThirdFont.SelectedIndex = -1;
 
                 this.disableEvents = false;
                 this.ShowPreview();
