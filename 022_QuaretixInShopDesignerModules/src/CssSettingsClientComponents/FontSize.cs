@@ -150,6 +150,7 @@ namespace Quaretix.InShop.Designer.Modules.CssSettingsClientComponents
 
       // Events are suppressed here, so selecting the default unit neither previews nor saves.
       cbUnits.SelectedItem = "pt";
+      disableEvents = false;
     }
 
     public void BeforeControlShow()
