@@ -255,10 +255,11 @@ namespace Quaretix.InShop.Designer.Modules.CssSettingsClientComponents
                     //FIRST ITEM IS LABEL SELECTED IN THE COMBO                    
                     fontItem.Families.Add(f1);
                     // An empty or missing alternatives attribute still splits into one empty
-                    // string, so a family with an empty name is added after the first.
+                    // string, which is skipped so no family with an empty name is added.
                     foreach (string newLabel in newLabelsStr.Split(new char[] { ',' }))
                     {
                         string ll = WebFontFamily.removeQuotes(newLabel.Trim());
+                        if (string.IsNullOrEmpty(ll)) continue;
                         // Fallback names are looked up in lower case, so the predefined dictionary
                         // must have lower-case keys to share its descriptions and URLs.
                         WebFontFamily f = getFont(ll, predefinedFonts);
