@@ -73,6 +73,12 @@ namespace Tests
                     Assert.Equal(value.Value, control.CurrentCssParser.GetElementData(editor.StyleName, value.Key));
                 }
 
+                // a negative margin keeps its sign
+                ICssSettingsClientComponent margin = select("margin");
+                margin.Value = "-1px 2px 3px 4px";
+                control.SaveCssValue();
+                Assert.Equal("-1px 2px 3px 4px", control.CurrentCssParser.GetElementData(margin.StyleName, "margin"));
+
                 // an opaque colour is written once, without a fallback declaration
                 Assert.Single(System.Text.RegularExpressions.Regex.Matches(control.CurrentCssParser.DifCss, "#ff0000"));
                 // a transparent one, written with spaces as CSS allows, gets its opaque fallback

@@ -207,9 +207,9 @@ namespace Quaretix.InShop.Designer.Modules.CssSettingsClientComponents
             unit = string.Empty;
             for (int i = 0; i <= input.Length - 1; i++)
             {
-                // Digits and dots go to the number and every other character goes to the unit, so
-                // "-5px" gives 5 and "-px". A minus sign is never kept in the number.
-                if (".0123456789".IndexOf(input[i]) > -1)
+                // Digits, dots and a leading minus go to the number and every other character goes
+                // to the unit, so "-5px" gives -5 and "px".
+                if (".0123456789".IndexOf(input[i]) > -1 || (input[i] == '-' && sNumber.Length == 0))
                     sNumber += input[i];
                 else
                     unit += input[i];
