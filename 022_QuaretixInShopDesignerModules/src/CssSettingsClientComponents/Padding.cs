@@ -148,9 +148,9 @@ namespace Quaretix.InShop.Designer.Modules.CssSettingsClientComponents
             numberString = numberString.Trim();
             unit = unit.Trim().ToLower();
             double n;
-            // TryParse uses the current culture here, so on a culture with a comma decimal
-            // separator "1.5" may not parse as 1.5.
-            if (!double.TryParse(numberString, out n)) n = 0;
+            // TryParse uses the invariant culture here, so "1.5" parses as 1.5 whatever the
+            // user's decimal separator is.
+            if (!double.TryParse(numberString, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out n)) n = 0;
             number = n;
             if (unit == string.Empty) unit = "px";
         }
