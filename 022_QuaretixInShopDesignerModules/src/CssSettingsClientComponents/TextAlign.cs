@@ -133,12 +133,15 @@ namespace Quaretix.InShop.Designer.Modules.CssSettingsClientComponents
 
         public void UpdateGUI()
         {
-            // The flag is left set here, so combo changes neither preview nor save until Value is
-            // next assigned. Clearing the items would otherwise raise SelectedIndexChanged.
+            // The flag is held while the items are reloaded and the selection restored. Clearing
+            // the items would otherwise raise SelectedIndexChanged.
             disableEvents = true;
+            int selected = cbAlign.SelectedIndex;
             lblInfo.Text = infrastructure.LanguageManager.GetString(1496);
             cbAlign.Items.Clear();
             for (int i = 1497; i <= 1500; i++) cbAlign.Items.Add(infrastructure.LanguageManager.GetString(i));
+            if (selected >= 0) cbAlign.SelectedIndex = selected;
+            disableEvents = false;
         }
 
         public void BeforeControlShow()
