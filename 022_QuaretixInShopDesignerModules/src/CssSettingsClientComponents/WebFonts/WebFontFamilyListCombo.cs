@@ -110,6 +110,8 @@ namespace Quaretix.InShop.Designer.Modules.CssSettingsClientComponents.WebFonts
                     // grows with each new value.
                     if (_items == null)
                         _items = new List<WebFontFamilyList>();
+                    if (EmptyEnabled && (base.Items.Count == 0))
+                        base.Items.Add(string.Empty);
                     _items.Add(value);
                       
                     base.Items.Add(value);
