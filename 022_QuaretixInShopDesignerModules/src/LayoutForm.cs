@@ -33,7 +33,7 @@ namespace Quaretix.InShop.Designer.Modules
             UpdateGui();
             // DrawItem uses image indices 0 to 5, so the list must hold at least six images.
             this.images = images;
-			Layout currentLayout = selectedSchema.SelectedLayout;
+			Layout currentLayout = selectedSchema != null ? selectedSchema.SelectedLayout : default(Layout);
 			if (selectedLayout.HasValue)
 				currentLayout = selectedLayout.Value;
             // EndUpdate is in finally, so list redrawing resumes even if filling it throws.
