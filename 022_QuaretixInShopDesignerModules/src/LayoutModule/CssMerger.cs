@@ -81,7 +81,7 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule
 
             parents.Add(ParentNode);
 
-            FillParentTreeList(parents, ParentNode.Parent);
+            FillParentTreeList(parents, ParentNode);
 
             return AppendPath(parents, View);
         }
@@ -96,7 +96,7 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule
 
             parents.Add(ParentNode);
 
-            FillParentTreeList(parents, ParentNode.Parent);
+            FillParentTreeList(parents, ParentNode);
 
             return ComparePath(parents, View);
         }
@@ -107,7 +107,7 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule
 
             parents.Add(ParentNode);
 
-            FillParentTreeList(parents, ParentNode.Parent);
+            FillParentTreeList(parents, ParentNode);
 
             return parents[parents.Count - 1];
 
@@ -141,7 +141,7 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule
         {
             TreeNodeCollection nodes = view.Nodes;
             TreeNode node = null;
-            TreeNodeCollection nodeCollection = null;
+            TreeNodeCollection nodeCollection = view.Nodes;
             for (int i = parents.Count - 1; i >= 0; i--)
             {
                 node = FindNode(parents[i].Text, nodes);
@@ -152,7 +152,7 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule
                     return parents[0];
                 }
 
-                nodeCollection = node.Nodes;
+                nodes = nodeCollection = node.Nodes;
             }
             return node;
         }
