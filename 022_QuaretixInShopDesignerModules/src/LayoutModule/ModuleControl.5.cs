@@ -156,9 +156,9 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule
 
 			Schema sch = (Schema)this.cbSchemata.SelectedItem;
 
-			// GetActiveLayoutIndex returns -1 when no layout matches. This check only guards the
-			// upper bound, so callers must make sure a layout is selected.
-			if (idx < sch.PossibleSchemata.Count)
+			// GetActiveLayoutIndex returns -1 when no layout matches. This check guards both
+			// bounds, so an empty name is returned when no layout is selected.
+			if (idx >= 0 && idx < sch.PossibleSchemata.Count)
 				return sch.Directory + "/" + sch.PossibleSchemata[idx];
 			else
 				return string.Empty;
@@ -170,7 +170,7 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule
 
 			Schema sch = (Schema)this.cbSchemata.SelectedItem;
 
-			if (idx < sch.PossibleSchemata.Count)
+			if (idx >= 0 && idx < sch.PossibleSchemata.Count)
 				return sch.Directory + "/" + sch.PossibleSchemata[idx];
 			else
 				return string.Empty;
