@@ -358,12 +358,13 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule
                         // present; otherwise it keeps the image it showed before.
                         if (holder.SqlFile.IsDataAssigned())
                         {
-                            // GetImage reads the stream inside its call, and the stream is
-                            // disposed as soon as that call returns.
+                            // GetImage reads the stream inside its call, and the picture box gets
+                            // a copy, so the stream is disposed as soon as that call returns.
                             MemoryStream ms = new MemoryStream(holder.SqlFile.Data);
                             try
                             {
-                                pbImage.Image = GetImage(ms);
+                                using (Image decoded = GetImage(ms))
+                                    pbImage.Image = new Bitmap(decoded);
                             }
                             finally
                             {
