@@ -141,6 +141,15 @@ namespace Tests
                 WebFontFamilyList roboto = control.OwnFontFamilies.Single(f => f.Families[0].Name == "Roboto");
                 Assert.Equal(url, roboto.Families[0].Url);
                 Assert.Equal("Roboto, Arial, sans-serif", roboto.Names);
+                using (NewWebfontFamilyForm editor = new NewWebfontFamilyForm(TestDatabase.CreateInfrastructure()))
+                {
+                    editor.AlternativeFamilies = control.OwnFontFamilies;
+                    editor.AllFontFamilies = new Dictionary<string, WebFontFamily>();
+                    editor.Editing = true;
+                    editor.WebFontFamily = roboto;
+                    editor.Show();
+                    Assert.Equal(url, Field<TextBox>(editor.CurrentPage, "eWebFontUrl").Text);
+                }
 
                 // the own sheet's first rule (body) is changed and saved again
                 ICssSettingsClientComponent color = select("color");

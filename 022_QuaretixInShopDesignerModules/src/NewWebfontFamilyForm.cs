@@ -131,6 +131,7 @@ namespace Quaretix.InShop.Designer.Modules
                 else
                     data.FontType = FontSelectionTypeData.FontTypeEnum.system;
                 data.FamilyName = family.Families[0].Name;
+                data.Url = family.Families[0].Url;
                 // Dictionary.Add throws on an existing key, so this setter works once per form
                 // instance.
                 _Data.Add("SelectFontType", data);
