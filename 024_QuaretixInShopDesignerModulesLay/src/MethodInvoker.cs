@@ -53,9 +53,10 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule
         #region ActiveLanguageChanged
         public void ActiveLanguageChanged(Quaretix.InShop.BusinessLayer.Language language)
         {
-            // Unlike Refresh, this does not check InstanceInfo.Instance for null, so a language
-            // change before the module has an instance throws NullReferenceException.
-            InstanceInfo.Instance.UpdateTexts();
+            // Like Refresh, this checks InstanceInfo.Instance for null, so a language
+            // change before the module has an instance does nothing.
+            if (InstanceInfo.Instance != null)
+                InstanceInfo.Instance.UpdateTexts();
         }
         #endregion
 
