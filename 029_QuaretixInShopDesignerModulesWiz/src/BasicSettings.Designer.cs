@@ -291,7 +291,7 @@ namespace Quaretix.InShop.Designer.Modules.WizardModule
                     profile.Save(false);
                     InstanceInfo.Infrastructure.BusinessCore.ActiveProfile = profile;
                     Quaretix.InShop.LayoutModule.ProfileLanguage profileLanguage = profile.ProfileLanguages.FindDefaultInProfile();
-                    BusinessLayer.Language language = InstanceInfo.Infrastructure.BusinessCore.GetLanguage(profileLanguage.IDLanguage);
+                    BusinessLayer.Language language = (null != profileLanguage ? InstanceInfo.Infrastructure.BusinessCore.GetLanguage(profileLanguage.IDLanguage) : null);
                     if (null != language && null != language.Currency)
                     {
                         foreach (BusinessLayer.Currency c in InstanceInfo.Infrastructure.BusinessCore.GetCurrencies())
