@@ -8,7 +8,7 @@ using Xunit;
 namespace Tests
 {
     /// <summary>
-    /// The Heureka settings model (020) on the seeded Heureka tag group, tag and text group, driven
+    /// The Heureka settings model on the seeded Heureka tag group, tag and text group, driven
     /// as its screen would drive it. What the test changes, it puts back.
     /// </summary>
     public class HeurekaSettingsTests

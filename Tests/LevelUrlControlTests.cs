@@ -13,7 +13,7 @@ using static Tests.Private;
 namespace Tests
 {
     /// <summary>
-    /// The URL settings of a seeded category (level "trika") in LevelUrlControl (028) on its base
+    /// The URL settings of a seeded category (level "trika") in LevelUrlControl on its base
     /// UrlReferenceControl. What the test stores, it deletes again.
     /// </summary>
     public class LevelUrlControlTests

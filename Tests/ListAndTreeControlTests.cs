@@ -10,8 +10,8 @@ using Xunit;
 namespace Tests
 {
     /// <summary>
-    /// One short example each of 019's AVCheckedListBox and DropDownTreeView, controls for other
-    /// screens.
+    /// One short example each of the GUI components AVCheckedListBox and DropDownTreeView,
+    /// controls for other screens.
     /// </summary>
     public class ListAndTreeControlTests
     {

@@ -1,6 +1,6 @@
 // Stand-in for the squishyTREE ASP.NET tree control (namespace
 // squishyWARE.WebComponents.squishyTREE), outside code that no package registry serves. Only the
-// members that 027's LevelBasicTree calls, written anew: the tree renders as nested <ul> lists
+// members that the shop's LevelBasicTree calls, written anew: the tree renders as nested <ul> lists
 // whose items link to their nodes' addresses; a node's sub-list is shown while it is expanded
 // (its item has class "expanded"), the selected node's item has class "selected". Compiled into
 // the Shop project.
