@@ -18,8 +18,7 @@ using static Tests.Private;
 namespace Tests
 {
     /// <summary>
-    /// The codebooks of products, accounts and skin usage conditions on the seeded shop with
-    /// db/parts/codebooks6.sql.
+    /// The codebooks of products, accounts and skin usage conditions on the seeded shop.
     /// </summary>
     public class CodebookTests
     {

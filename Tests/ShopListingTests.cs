@@ -10,8 +10,8 @@ using Xunit;
 namespace Tests
 {
 	/// <summary>
-	/// The catalogue's controls with the ShopManager on the seeded shop on the server (db/seed.sql
-	/// with db/parts/listing10.sql): the category trees, a product list and detail paged by the
+	/// The catalogue's controls with the ShopManager on the seeded shop on the server
+	/// (db/seed.sql): the category trees, a product list and detail paged by the
 	/// Pager, the values of a parameter and the files of a folder.
 	/// </summary>
 	public partial class ShopPageTests

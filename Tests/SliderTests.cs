@@ -18,8 +18,8 @@ using static Tests.Private;
 namespace Tests
 {
     /// <summary>
-    /// The home-page slider agenda opened from the designer's main window, on the seeded shop with
-    /// db/parts/remaining11.sql (two slides, the one of slot 1 first). What the test adds, it
+    /// The home-page slider agenda opened from the designer's main window, on the seeded shop (two
+    /// slides, the one of slot 1 first). What the test adds, it
     /// removes again through the agenda.
     /// </summary>
     public class SliderTests
