@@ -230,18 +230,18 @@ namespace Quaretix.InShop.Designer.Modules.CssSettingsClientComponents
                 {
                     // Trim runs before the null check, so a null value throws here; the null test
                     // on the following line never sees null.
-                    string var = value.Trim();
-                    if ((var != null) && (var.EndsWith("*/")))
+                    string trimmedValue = value.Trim();
+                    if ((trimmedValue != null) && (trimmedValue.EndsWith("*/")))
                     {
-                        int idx = var.ToLower().IndexOf("/* imageid:");
+                        int idx = trimmedValue.ToLower().IndexOf("/* imageid:");
                         if (idx > 0)
                         {
-                            imageId = var.Substring(idx + 11);
+                            imageId = trimmedValue.Substring(idx + 11);
                             imageId = imageId.Substring(0, imageId.Length - 2).Trim();
                         }
                     }
                     BackgroundElement v = new BackgroundElement();
-                    v.RawValue = var;
+                    v.RawValue = trimmedValue;
 
                     imageFileName = v.ImageUrl;
                     // The stored url carries an "images/" prefix (7 characters) that
@@ -484,13 +484,13 @@ namespace Quaretix.InShop.Designer.Modules.CssSettingsClientComponents
             SaveData();
         }
 
-        private void setRepeatValue(string dummy)
+        private void setRepeatValue(string repeatValue)
         {
             bool ok = false;
             // The combo order must match repeatValues, and the comparison is case-sensitive; an
             // unknown value falls back to "repeat".
             for (int idx = 0; idx <= repeatValues.Length - 1; idx++)
-                if (string.Compare(repeatValues[idx], dummy, false) == 0)
+                if (string.Compare(repeatValues[idx], repeatValue, false) == 0)
                 {
                     ok = true;
                     cbRepeat.SelectedIndex = idx;
