@@ -296,18 +296,18 @@ namespace Quaretix.InShop.Designer.Modules.CssSettingsClientComponents
         /// </summary>
         private int GetValueWithUnit(string val, out string unit)
         {
-            string sVal = string.Empty;
-            string uVal = string.Empty;
+            string unitString = string.Empty;
+            string numberString = string.Empty;
             for (int i = 0; i <= val.Length - 1; i++)
             {
                 if ("0123456789-.".IndexOf(val[i]) > -1)
-                    uVal += val[i];
+                    numberString += val[i];
                 else
-                    sVal += val[i];
+                    unitString += val[i];
             }
-            unit = sVal;
+            unit = unitString;
             int result;
-            if (int.TryParse(uVal, out result)) return result;
+            if (int.TryParse(numberString, out result)) return result;
             // else
             return 0;
         }
