@@ -104,11 +104,11 @@ namespace Quaretix.InShop.Designer.Modules.CssSettingsClientComponents
                 this.disableEvents = true;
                 // Quotes are removed so that quoted CSS names like "Times New Roman" match the
                 // plain list items. A null value throws here.
-                string value2 = value.Replace("\"", "").Replace("'","");
+                string unquotedValue = value.Replace("\"", "").Replace("'","");
 
                 // Empty pieces are dropped, so "Arial,,Verdana" fills only two boxes. Boxes beyond
                 // the number of parts are cleared.
-                string[] values = value2.Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
+                string[] values = unquotedValue.Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
                 if (values.Length >= 1)
                     this.cbPrimaryFont.SelectedItem = values[0].Trim();
                 else
