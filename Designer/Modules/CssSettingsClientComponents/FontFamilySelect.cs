@@ -341,11 +341,11 @@ namespace Quaretix.InShop.Designer.Modules.CssSettingsClientComponents
 		/// </summary>
 		private string getText(string key, string defValue)
 		{
-			String values = string.Empty;
+			String text = string.Empty;
 			if (infrastructure.LanguageManager != null)
 			{
-				values = infrastructure.LanguageManager.GetString("Normal", "CssFontFamilySettingComponent." + key);
-				if (!string.IsNullOrEmpty(values)) return values;
+				text = infrastructure.LanguageManager.GetString("Normal", "CssFontFamilySettingComponent." + key);
+				if (!string.IsNullOrEmpty(text)) return text;
 			}
 			return defValue;
 		}
