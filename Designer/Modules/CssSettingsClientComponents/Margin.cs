@@ -90,7 +90,7 @@ namespace Quaretix.InShop.Designer.Modules.CssSettingsClientComponents
         {
             get
             {
-                var ic = System.Globalization.CultureInfo.GetCultureInfo("en-US");
+                var culture = System.Globalization.CultureInfo.GetCultureInfo("en-US");
                 string unit = string.Empty;
                 if (cbUnits.SelectedItem != null)
                     unit = cbUnits.SelectedItem.ToString();
@@ -105,7 +105,7 @@ namespace Quaretix.InShop.Designer.Modules.CssSettingsClientComponents
                         return string.Empty;
                     }
                     else
-                        return ceValue.Value.ToString(ic) + unit;
+                        return ceValue.Value.ToString(culture) + unit;
                 }
                 else
                 {
@@ -113,10 +113,10 @@ namespace Quaretix.InShop.Designer.Modules.CssSettingsClientComponents
                     // bottom, left, so a value read in with two tokens is written back with four.
                     // A side with no unit selected is written with px.
                     return string.Format("{0}{1} {2}{3} {4}{5} {6}{7}", 
-                        ceValue.Value.ToString(ic), (cbUnits.SelectedItem == null)? "px":unit, 
-                        ceRightValue.Value.ToString(ic), (cbRightUnits.SelectedItem == null)? "px":cbRightUnits.SelectedItem.ToString(),
-                        ceBottomValue.Value.ToString(ic), (cbBottomUnits.SelectedItem == null)? "px":cbBottomUnits.SelectedItem.ToString(),
-                        ceLeftValue.Value.ToString(ic), (cbLeftUnits.SelectedItem == null)? "px":cbLeftUnits.SelectedItem.ToString());
+                        ceValue.Value.ToString(culture), (cbUnits.SelectedItem == null)? "px":unit, 
+                        ceRightValue.Value.ToString(culture), (cbRightUnits.SelectedItem == null)? "px":cbRightUnits.SelectedItem.ToString(),
+                        ceBottomValue.Value.ToString(culture), (cbBottomUnits.SelectedItem == null)? "px":cbBottomUnits.SelectedItem.ToString(),
+                        ceLeftValue.Value.ToString(culture), (cbLeftUnits.SelectedItem == null)? "px":cbLeftUnits.SelectedItem.ToString());
                 }
             }
             set
