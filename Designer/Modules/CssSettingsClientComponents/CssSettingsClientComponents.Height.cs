@@ -257,13 +257,13 @@ namespace Quaretix.InShop.Designer.Modules.CssSettingsClientComponents
 
             // Value is read once, so both arguments of the generator get the same "."-separated
             // string.
-            string oldValue = this.Value; // pouze kvůli kontrole oddělovače "." ~ oddělovač desetinných míst
+            string currentValue = this.Value; // pouze kvůli kontrole oddělovače "." ~ oddělovač desetinných míst
             if (elementName == "top")
-                parentWindow.ShowPreview( HTMLPreviewCodeGenerator.GenerateCodeForTop(oldValue, oldValue) );
+                parentWindow.ShowPreview( HTMLPreviewCodeGenerator.GenerateCodeForTop(currentValue, currentValue) );
             else if (elementName == "left")
-                parentWindow.ShowPreview(HTMLPreviewCodeGenerator.GenerateCodeForLeft(oldValue, oldValue) );
+                parentWindow.ShowPreview(HTMLPreviewCodeGenerator.GenerateCodeForLeft(currentValue, currentValue) );
             else
-                parentWindow.ShowPreview( HTMLPreviewCodeGenerator.GenerateCodeForHeight(oldValue, oldValue) );
+                parentWindow.ShowPreview( HTMLPreviewCodeGenerator.GenerateCodeForHeight(currentValue, currentValue) );
         }
 
         private void ceValue_OnValueChanged(object sender, EventArgs e)

@@ -193,8 +193,8 @@ namespace Quaretix.InShop.Designer.Modules.CssSettingsClientComponents
     {
       // While locked, the control is being filled in code, so no preview is shown.
       if (eventsLocked()) return;
-      string aVal = Value;
-      parentWindow.ShowPreview(HTMLPreviewCodeGenerator.GenerateCodeForWidth(aVal, aVal));
+      string currentValue = Value;
+      parentWindow.ShowPreview(HTMLPreviewCodeGenerator.GenerateCodeForWidth(currentValue, currentValue));
     }
 
     #region ovladaci prvky
