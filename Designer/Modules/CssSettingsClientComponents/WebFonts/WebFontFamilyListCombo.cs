@@ -142,7 +142,7 @@ namespace Quaretix.InShop.Designer.Modules.CssSettingsClientComponents.WebFonts
             // The first 140 pixels hold the title, indented 16 pixels. The rest holds the
             // description drawn in the font itself.
             int firstCollWidth = 140;
-            string str = this.FontNotSelectedText;
+            string notSelectedText = this.FontNotSelectedText;
             e.DrawBackground();
 
             ComboBox targetCmb = this;
@@ -172,7 +172,7 @@ namespace Quaretix.InShop.Designer.Modules.CssSettingsClientComponents.WebFonts
 
                     // targetCmb is typed as ComboBox, so this reads the base index, where 0 is the
                     // placeholder.
-                    e.Graphics.DrawString((targetCmb.SelectedIndex == 0) && emptyEnabled ? str : fontFamily, targetCmb.Font,
+                    e.Graphics.DrawString((targetCmb.SelectedIndex == 0) && emptyEnabled ? notSelectedText : fontFamily, targetCmb.Font,
                         ((e.State & DrawItemState.Selected) == DrawItemState.Selected) ? SystemBrushes.HighlightText : SystemBrushes.ControlText,
                         e.Bounds, stringFormat);
                 }
@@ -185,7 +185,7 @@ namespace Quaretix.InShop.Designer.Modules.CssSettingsClientComponents.WebFonts
 
                 if ((e.Index == 0) && emptyEnabled)
                 {
-                    using (var fontDesignName = new Font(targetCmb.Font, FontStyle.Bold))
+                    using (var itemFont = new Font(targetCmb.Font, FontStyle.Bold))
                     using (var stringFormat = new StringFormat())
                     {
                         stringFormat.Alignment = System.Drawing.StringAlignment.Near;
@@ -203,7 +203,7 @@ namespace Quaretix.InShop.Designer.Modules.CssSettingsClientComponents.WebFonts
                             }
                         }
 
-                        e.Graphics.DrawString(str, fontDesignName,
+                        e.Graphics.DrawString(notSelectedText, itemFont,
                             ((e.State & DrawItemState.Selected) == DrawItemState.Selected) ? SystemBrushes.HighlightText : SystemBrushes.ControlText,
                             rect3, stringFormat);
                     }
@@ -212,7 +212,7 @@ namespace Quaretix.InShop.Designer.Modules.CssSettingsClientComponents.WebFonts
                 {
                     // If the family is not installed, GDI+ substitutes a default font, so the
                     // description still draws.
-                    using (var fontDesignName = new Font(fontFamily, this.Font.Size))
+                    using (var itemFont = new Font(fontFamily, this.Font.Size))
                     using (var stringFormat = new StringFormat())
                     {
                         stringFormat.Alignment = System.Drawing.StringAlignment.Near;
@@ -233,7 +233,7 @@ namespace Quaretix.InShop.Designer.Modules.CssSettingsClientComponents.WebFonts
                     rect3, stringFormat);
 
                         if (!string.IsNullOrEmpty(shortDescription))
-                            e.Graphics.DrawString(shortDescription, fontDesignName,
+                            e.Graphics.DrawString(shortDescription, itemFont,
                                     ((e.State & DrawItemState.Selected) == DrawItemState.Selected) ? SystemBrushes.HighlightText : SystemBrushes.ControlText,
                                     rect2, stringFormat);
                     }
