@@ -158,7 +158,7 @@ namespace Quaretix.InShop.Designer.Modules.CssSettingsClientComponents
         private void ShowPreview()
         {
             if (this.disableEvents) return;
-            this.parentWindow.ShowPreview(HTMLPreviewCodeGenerator.GenerateCodeForFontStyle((string)Value,infrastructure.LanguageManager.GetString((int)Quaretix.InShop.Designer.Modules.LayoutModule.LanguageHelper.LocalizationStringsEnum.ExampleText)));
+            this.parentWindow.ShowPreview(HTMLPreviewCodeGenerator.GenerateCodeForFontStyle(Value,infrastructure.LanguageManager.GetString((int)Quaretix.InShop.Designer.Modules.LayoutModule.LanguageHelper.LocalizationStringsEnum.ExampleText)));
         }
 
         /// <summary>

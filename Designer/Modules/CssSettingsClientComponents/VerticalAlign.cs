@@ -265,7 +265,7 @@ namespace Quaretix.InShop.Designer.Modules.CssSettingsClientComponents
             if (this.disableEvents) return;           
             // The preview needs "<keyword>.png" in the temp folder, which PrepareBitmaps writes.
             // It also needs parentWindow to be set.
-            this.parentWindow.ShowPreview(HTMLPreviewCodeGenerator.GenerateCodeForVerticalAlign(Path.Combine(infrastructure.DesignerPaths.Temp, (string)Value + ".png")));
+            this.parentWindow.ShowPreview(HTMLPreviewCodeGenerator.GenerateCodeForVerticalAlign(Path.Combine(infrastructure.DesignerPaths.Temp, Value + ".png")));
         }
 
         /// <summary>
