@@ -182,8 +182,7 @@ namespace Quaretix.InShop.Designer.Modules.CssSettingsClientComponents
                 lockEvents();
                 try
                 {
-                    string cssValue = value;
-                    string[] values = cssValue.Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+                    string[] values = value.Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
                     // Follows the CSS shorthand: one value sets all four sides, two set top/bottom
                     // then left/right, four set top, right, bottom, left. A count of three or more
                     // than four leaves the editors unchanged.
