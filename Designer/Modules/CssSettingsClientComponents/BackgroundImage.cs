@@ -336,8 +336,7 @@ namespace Quaretix.InShop.Designer.Modules.CssSettingsClientComponents
 
         static int getIndexInArray(string value, string[] array)
         {
-            int idx = Array.IndexOf(array, value);
-            return idx;
+            return Array.IndexOf(array, value);
         }
 
         private void showPosition(string position)
@@ -649,8 +648,7 @@ namespace Quaretix.InShop.Designer.Modules.CssSettingsClientComponents
                     }
                 case "background-position":
                     {
-                        string position = acceptPosition();
-                        return position;
+                        return acceptPosition();
                     }
                 case "background-attachment":
                     {
