@@ -489,8 +489,7 @@ namespace Quaretix.InShop.Designer.Modules.CssSettingsClientComponents
 
 		private WebFontFamilyList getSelectedFamilyList()
 		{
-			WebFontFamilyList selected = cbFontFamilies.SelectedItem as WebFontFamilyList;
-			return selected;
+			return cbFontFamilies.SelectedItem as WebFontFamilyList;
 		}
 
 		private WebFontFamilyList findFamilyListByNames(string value)

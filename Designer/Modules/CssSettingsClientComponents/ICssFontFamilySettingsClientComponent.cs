@@ -287,8 +287,7 @@ namespace Quaretix.InShop.Designer.Modules.CssSettingsClientComponents
                     return predefinedFonts[familyName.ToLower()];
             }
 
-            WebFontFamily f = new WebFontFamily(familyName);
-            return f;
+            return new WebFontFamily(familyName);
         }
 
         /// <summary>

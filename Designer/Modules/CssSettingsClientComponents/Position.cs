@@ -134,9 +134,7 @@
                 // Localization keys are built from this prefix. For example, the key "Label"
                 // becomes "CssPositionSettingComponent.Label".
                 string locKey = "CssPositionSettingComponent." + key;
-                string result = infrastructure.LanguageManager.GetString("Normal", locKey);
-
-                return result;
+                return infrastructure.LanguageManager.GetString("Normal", locKey);
             }
 
             public void UpdateGUI()
