@@ -256,7 +256,7 @@ namespace Quaretix.InShop.Designer.Modules.CssSettingsClientComponents.WebFonts
             {
                 string item = s.Trim();
                 item = WebFontFamily.removeQuotes(item);
-				//6066 uvozovky v názvech fontů
+				//uvozovky v názvech fontů
                 if ((item.StartsWith("\"") || item.StartsWith("'")) ||
                    (item.EndsWith("\"") || item.EndsWith("'")))
                 {
