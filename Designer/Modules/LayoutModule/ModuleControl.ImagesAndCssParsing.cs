@@ -70,7 +70,7 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule
                         file.AssignDataFromFile(FileName);
                         file.DataWidth = w;
                         file.DataHeight = h;
-                        file.ImageType = 0;
+                        file.ImageType = (int)Quaretix.InShop.LayoutModule.ImageType.Image;
 
                         // The previous image is released before the new one is attached, so an
                         // image no other identifier uses does not stay orphaned in the file store.
@@ -118,7 +118,7 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule
                                     newFile.Size = s;
 
                                     sqlFileSystem.SetFileDescription(newFile, newFile.OriginalExtension);
-                                    newFile.ImageType = 1;//url
+                                    newFile.ImageType = (int)Quaretix.InShop.LayoutModule.ImageType.URLImage;//url
 
                                     newFile.AssignThumbnailFromStream(ms);
 
@@ -161,7 +161,7 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule
                                 newFile.DataAssigned = true;
 
                                 sqlFileSystem.SetFileDescription(newFile, newFile.OriginalExtension);
-                                newFile.ImageType = 1;//url
+                                newFile.ImageType = (int)Quaretix.InShop.LayoutModule.ImageType.URLImage;//url
 
                                 this.CheckAndDeleteSelectedImage(holder);
 

@@ -128,7 +128,7 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule.WebComponents
                 fl.DataAssigned = true;
                 fl.DataWidth = image.Width;
                 fl.DataHeight = image.Height;
-                fl.ImageType = 0;
+                fl.ImageType = (int)ImageType.Image;
                 fl.IsThumbnailAssigned();
             }
 
