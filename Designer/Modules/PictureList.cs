@@ -141,24 +141,24 @@ namespace Quaretix.InShop.Designer.Modules
                 switch (tsPictureSel.SelectedIndex)
                 {
                     case 2:
-                        imageIdentifierList.Priority = 2; // stredni
+                        imageIdentifierList.Priority = (int)Priority.BezOdkazu; // stredni
                         break;
                     case 1:
-                        imageIdentifierList.Priority = 3; // nadpisy
+                        imageIdentifierList.Priority = (int)Priority.SOdkazem; // nadpisy
                         break;
                     case 3:
-                        imageIdentifierList.Priority = 4; // rozsirene
+                        imageIdentifierList.Priority = (int)Priority.Video; // rozsirene
                         break;
                     case 4:
                         // Priority int.MinValue means "show everything", so index 4 applies no
                         // priority filter at all.
-                        imageIdentifierList.Priority = int.MinValue; // vsechny
+                        imageIdentifierList.Priority = (int)Priority.VsechnyObrazky; // vsechny
                         break;
                     // An index outside 1..4 (nothing chosen yet, or index 0) loads priority 4 and
                     // moves the combo to index 3 so the display matches the list. Index 0 is never
                     // mapped to a priority of its own here.
                     default:
-                        imageIdentifierList.Priority = 4;
+                        imageIdentifierList.Priority = (int)Priority.Video;
                         // Setting SelectedIndex raises SelectedIndexChanged, which would call
                         // LoadImages again in the middle of this load. The loadLock counter makes
                         // that handler skip the reload. The decrement sits in finally so that an
