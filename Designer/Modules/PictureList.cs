@@ -32,7 +32,7 @@ namespace Quaretix.InShop.Designer.Modules
         {
             InitializeComponent();
             CreateComponentsEx();
-            ((DoubleBufferedListBox)lbImages).ItemHeight = 115;
+            lbImages.ItemHeight = 115;
             UpdateGUI();
         }
 

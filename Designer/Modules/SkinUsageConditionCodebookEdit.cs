@@ -530,7 +530,7 @@ namespace Quaretix.InShop.Designer.Modules
             // opening.
             if (!this.cbLevel.Checked && this.ActualItemObject.Level != null)
             {
-                ((SkinUsageCondition)this.ActualItemObject).Level = null;
+                this.ActualItemObject.Level = null;
                 this.DataChanged();
                 this.UpdateGUIData();
                 return;
@@ -553,7 +553,7 @@ namespace Quaretix.InShop.Designer.Modules
             // opens the picker.
             if (!this.cbManufacturer.Checked && this.ActualItemObject.Manufacturer != null)
             {
-                ((SkinUsageCondition)this.ActualItemObject).Manufacturer = null;
+                this.ActualItemObject.Manufacturer = null;
                 this.DataChanged();
                 this.UpdateGUIData();
                 return;
@@ -574,7 +574,7 @@ namespace Quaretix.InShop.Designer.Modules
             // opens the picker.
             if (!this.cbLanguage.Checked && this.ActualItemObject.Language != null)
             {
-                ((SkinUsageCondition)this.ActualItemObject).Language = null;
+                this.ActualItemObject.Language = null;
                 this.DataChanged();
                 this.UpdateGUIData();
                 return;

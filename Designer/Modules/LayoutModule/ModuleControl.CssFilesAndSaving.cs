@@ -543,7 +543,7 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule
 			this.activeSkin.Save();
 
 			// Built-in schemas keep their stylesheets unchanged in the database.
-			if (!(((Schema)this.cbSchemata.SelectedItem) as Schema).ISObject.BuiltIn)
+			if (!((Schema)this.cbSchemata.SelectedItem).ISObject.BuiltIn)
 				SaveCss();
 
 			((Profile)this.profiles[this.cbProfiles.SelectedIndex]).Save();
