@@ -478,10 +478,10 @@ namespace Quaretix.InShop.Designer.Modules
 
         private string getSelectedName()
         {
-            int index = ((ListBox)lbImages).SelectedIndex;
-            if (index >= 0 && index < ((ListBox)lbImages).Items.Count)
+            int index = lbImages.SelectedIndex;
+            if (index >= 0 && index < lbImages.Items.Count)
             {
-                ImageListBoxImageHolder h = (ImageListBoxImageHolder)((ListBox)lbImages).Items[index];
+                ImageListBoxImageHolder h = (ImageListBoxImageHolder)lbImages.Items[index];
                 if (h != null &&
                     h.SqlFile != null)
                     return h.SqlFile.OriginalFileName + h.SqlFile.OriginalExtension;
@@ -491,10 +491,10 @@ namespace Quaretix.InShop.Designer.Modules
 
         private string getSelectedId()
         {
-            int index = ((ListBox)lbImages).SelectedIndex;
-            if (index >= 0 && index < ((ListBox)lbImages).Items.Count)
+            int index = lbImages.SelectedIndex;
+            if (index >= 0 && index < lbImages.Items.Count)
             {
-                ImageListBoxImageHolder h = (ImageListBoxImageHolder)((ListBox)lbImages).Items[index];
+                ImageListBoxImageHolder h = (ImageListBoxImageHolder)lbImages.Items[index];
                 if (h != null &&
                     h.SqlFile != null)
                     return h.ImageIdentifier.Name;
@@ -507,9 +507,9 @@ namespace Quaretix.InShop.Designer.Modules
             // Only the file-name part of value is compared, so a full path matches too. The first
             // match wins, and if nothing matches the selection is left unchanged.
             string thisFileName = Path.GetFileName(value);
-            for (int i = 0; i < ((ListBox)lbImages).Items.Count; i++)
+            for (int i = 0; i < lbImages.Items.Count; i++)
             {
-                ImageListBoxImageHolder h = (ImageListBoxImageHolder)((ListBox)lbImages).Items[i];
+                ImageListBoxImageHolder h = (ImageListBoxImageHolder)lbImages.Items[i];
                 if (h != null &&
                     h.SqlFile != null)
                 {
@@ -517,7 +517,7 @@ namespace Quaretix.InShop.Designer.Modules
                         h.SqlFile.OriginalExtension;
                     if (thisFileName == otherFileName)
                     {
-                        ((ListBox)lbImages).SelectedIndex = i;
+                        lbImages.SelectedIndex = i;
                         return;
                     }
                 }
@@ -527,9 +527,9 @@ namespace Quaretix.InShop.Designer.Modules
         private void setSelectedId(string value)
         {
             string thisFileName = value;
-            for (int i = 0; i < ((ListBox)lbImages).Items.Count; i++)
+            for (int i = 0; i < lbImages.Items.Count; i++)
             {
-                ImageListBoxImageHolder h = (ImageListBoxImageHolder)((ListBox)lbImages).Items[i];
+                ImageListBoxImageHolder h = (ImageListBoxImageHolder)lbImages.Items[i];
                 if (h != null &&
                     h.SqlFile != null)
                 {
@@ -538,7 +538,7 @@ namespace Quaretix.InShop.Designer.Modules
                     string otherFileName = h.ImageIdentifier.Name;
                     if (thisFileName == otherFileName)
                     {
-                        ((ListBox)lbImages).SelectedIndex = i;
+                        lbImages.SelectedIndex = i;
                         return;
                     }
                 }
@@ -547,9 +547,9 @@ namespace Quaretix.InShop.Designer.Modules
 
         public SQLFile getFileByName(string name)
         {
-            for (int i = 0; i < ((ListBox)lbImages).Items.Count; i++)
+            for (int i = 0; i < lbImages.Items.Count; i++)
             {
-                ImageListBoxImageHolder h = (ImageListBoxImageHolder)((ListBox)lbImages).Items[i];
+                ImageListBoxImageHolder h = (ImageListBoxImageHolder)lbImages.Items[i];
                 if (h != null && 
                     h.SqlFile != null)
                 {
