@@ -199,8 +199,7 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule
 		{
 			Schema sch = (Schema)this.cbSchemata.SelectedItem;
 			
-			bool isinserted = false;
-			isinserted=sch.IsInsertedLayoutCss(forLayout);
+			bool isinserted = sch.IsInsertedLayoutCss(forLayout);
 			
 			if (!isinserted)
 				return sch.GetOriginalCssFile(forLayout);

@@ -243,8 +243,7 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule.WebComponents
 
             if (openFileDialog.ShowDialog() == DialogResult.OK)
             {
-                String filename = openFileDialog.FileName;
-                list.AddNewSlide(filename, layModule);
+                list.AddNewSlide(openFileDialog.FileName, layModule);
 
                 pSliderList.DataSource = null;
                 pSliderList.DataSource = list.List;

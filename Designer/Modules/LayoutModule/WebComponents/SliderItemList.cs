@@ -103,8 +103,7 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule.WebComponents
         /// </summary>
         public void AssignImageFromFile(string FileName)
         {
-            SQLFile fl = null;
-            fl = SqlFileSystem.CreateFile(SQLLevels.slUser, 100);
+            SQLFile fl = SqlFileSystem.CreateFile(SQLLevels.slUser, 100);
 
             int newWidth;
             int newHeight;
