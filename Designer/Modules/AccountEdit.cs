@@ -192,8 +192,8 @@ namespace Quaretix.InShop.Designer.Modules
         string prefixText = (editorMode == EditorModes.New) ? infrastructure.LanguageManager.GetString(TextId.CreatingNewAccount) : infrastructure.LanguageManager.GetString(TextId.ChangingAccount);
 
         string username = string.Empty;
-        string line2 = string.Empty;
-        string line3 = string.Empty;
+        string personName = string.Empty;
+        string companyName = string.Empty;
       
 
           if (actualItem != null) username = ((Account) actualItem).Username.Trim();
@@ -202,9 +202,9 @@ namespace Quaretix.InShop.Designer.Modules
           if (actualItem != null && ((Account) actualItem).Subject != null)
           {
 
-            if (((Account) actualItem).Subject.ContactAddress != null) line2 = (((Account) actualItem).Subject.ContactAddress.Surname + " " + ((Account) actualItem).Subject.ContactAddress.FirstName).Trim();
+            if (((Account) actualItem).Subject.ContactAddress != null) personName = (((Account) actualItem).Subject.ContactAddress.Surname + " " + ((Account) actualItem).Subject.ContactAddress.FirstName).Trim();
 
-            if (((Account) actualItem).Subject.Firm != null) line3 = ((Account) actualItem).Subject.Firm.CompanyName.Trim();
+            if (((Account) actualItem).Subject.Firm != null) companyName = ((Account) actualItem).Subject.Firm.CompanyName.Trim();
           }
 
         
@@ -213,11 +213,11 @@ namespace Quaretix.InShop.Designer.Modules
 
         // The title uses the company name first, then "Surname FirstName", then the username.
         // Names that trim to empty are skipped.
-        if (line3 != string.Empty)
-          objectInfo = line3;
+        if (companyName != string.Empty)
+          objectInfo = companyName;
         else
-          if (line2 != string.Empty)
-          objectInfo = line2;
+          if (personName != string.Empty)
+          objectInfo = personName;
         else
           if (username != string.Empty)
           objectInfo = username;

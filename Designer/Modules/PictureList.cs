@@ -526,7 +526,7 @@ namespace Quaretix.InShop.Designer.Modules
 
         private void setSelectedId(string value)
         {
-            string thisFileName = value;
+            string thisId = value;
             for (int i = 0; i < lbImages.Items.Count; i++)
             {
                 ImageListBoxImageHolder h = (ImageListBoxImageHolder)lbImages.Items[i];
@@ -535,8 +535,8 @@ namespace Quaretix.InShop.Designer.Modules
                 {
                     // Only rows that have a file are compared, so a slot without an assigned image
                     // can never be selected by id.
-                    string otherFileName = h.ImageIdentifier.Name;
-                    if (thisFileName == otherFileName)
+                    string otherId = h.ImageIdentifier.Name;
+                    if (thisId == otherId)
                     {
                         lbImages.SelectedIndex = i;
                         return;

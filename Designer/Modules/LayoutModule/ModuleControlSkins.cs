@@ -39,11 +39,11 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule
 
             // Height of the header strip holding the icon and description; the file area below is
             // offset by the same amount, so both must change together.
-            int HeaderWidth = 22;
+            int headerHeight = 22;
 
             if (e.Index >= 0 && lbImages.Items.Count > 0)
             {	// Background
-                Rectangle rc = new Rectangle(e.Bounds.X, e.Bounds.Y, e.Bounds.Width, HeaderWidth);
+                Rectangle rc = new Rectangle(e.Bounds.X, e.Bounds.Y, e.Bounds.Width, headerHeight);
                 // A zero or negative rectangle would make the LinearGradientBrush constructor
                 // throw, so drawing is skipped for empty bounds.
                 if (rc.Width > 0 && rc.Height > 0)
@@ -78,7 +78,7 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule
                             // the header text is cut with an ellipsis rather than wrapped.
                             Rectangle rcText = new Rectangle(
                                 e.Bounds.X + 23, e.Bounds.Y,
-                                e.Bounds.Width - 10, HeaderWidth);
+                                e.Bounds.Width - 10, headerHeight);
                             e.Graphics.DrawImage(Resources.kostka, e.Bounds.X + 5, e.Bounds.Y + 3, 16, 16);
                             e.Graphics.DrawString(holder.ImageIdentifier.Description, fnt,
                                 (e.State & DrawItemState.Selected) != DrawItemState.Selected ?
@@ -86,7 +86,7 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule
                         }
                     }
 
-                    Rectangle boundsFile = new Rectangle(e.Bounds.X, e.Bounds.Y + HeaderWidth, e.Bounds.Width, e.Bounds.Height - HeaderWidth);
+                    Rectangle boundsFile = new Rectangle(e.Bounds.X, e.Bounds.Y + headerHeight, e.Bounds.Width, e.Bounds.Height - headerHeight);
                     // The thumbnail is decoded per paint and released right after DrawImage
                     // returns. A null SqlFile is still passed on so DrawImage can draw the
                     // no-image state.
