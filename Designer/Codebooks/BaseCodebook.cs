@@ -96,7 +96,7 @@ namespace Quaretix.InShop.Designer.Codebooks
             // The index is range-checked, so a bad index or a missing collection returns null
             // instead of throwing.
             if (dataCollection != null && index >= 0 && index <= dataCollection.Count - 1)
-                return (BaseBusinessObject)dataCollection[index];
+                return dataCollection[index];
             else
                 return null;
         }
@@ -116,7 +116,7 @@ namespace Quaretix.InShop.Designer.Codebooks
             {
                 // Only forms in Edit mode are matched. m.Index must be valid within the form's
                 // DataCollection, or the indexer throws.
-                if (m.EditorMode == EditorModes.Edit && ((BaseBusinessObject)m.DataCollection[m.Index]).PrimaryKey == primaryKeyID)
+                if (m.EditorMode == EditorModes.Edit && m.DataCollection[m.Index].PrimaryKey == primaryKeyID)
                 {
                     result = m;
                     break;
@@ -720,7 +720,7 @@ namespace Quaretix.InShop.Designer.Codebooks
                 object value = 0;
                 PropertyInfo pi = null;
 
-                pi = (DataCollection[RowID] as BaseBusinessObject).GetPropertyInfoEx(gc.PropertyFullName);
+                pi = DataCollection[RowID].GetPropertyInfoEx(gc.PropertyFullName);
                 if (pi != null)
                 {
                     value = pi.GetValue(DataCollection[RowID], null);
