@@ -235,17 +235,15 @@ namespace Quaretix.InShop.Designer.Codebooks
                         infrastructure.SetObjectToHashtable(DesignerInfrastructure.ObjectIdentifier.Filters, filterObj);
                     }
 
-                    List<Filter> tmpFilters = new List<Filter>();
-                    tmpFilters = filterObj.GetFilters(moduleID);
+                    List<Filter> tmpFilters = filterObj.GetFilters(moduleID);
                     if (tmpFilters.Count > 0)
                     {
                         filters = new List<Filter>();
                         foreach (Filter f in tmpFilters)
                         {
-                            Filter objFilter = f;
                             // Each filter is loaded again by ID, so the full definition is used
                             // rather than the list entry.
-                            filters.Add(filterObj.GetFilter(objFilter.ID));
+                            filters.Add(filterObj.GetFilter(f.ID));
                         }
                     }
                     else filters = null;
@@ -258,15 +256,14 @@ namespace Quaretix.InShop.Designer.Codebooks
 
                     foreach (Filter f in tmpFastFilters)
                     {
-                        Filter objFilter = f;
                         // The fast filter name is looked up under "<TypeName>.FastFilter.<Name>".
                         // If no text is found, the stored name is used.
-                        String ffName = Infrastructure.LanguageManager.GetString("Normal", keyPrefix + "FastFilter." + objFilter.Name);
+                        String ffName = Infrastructure.LanguageManager.GetString("Normal", keyPrefix + "FastFilter." + f.Name);
                         if (String.IsNullOrEmpty(ffName))
                         {
-                            ffName = objFilter.Name;
+                            ffName = f.Name;
                         }
-                        FastFilter ff = new FastFilter(filterObj.GetFilter(objFilter.ID), ffName);
+                        FastFilter ff = new FastFilter(filterObj.GetFilter(f.ID), ffName);
                         tmpFastFilters2.Add(ff);
                     }
                     FastFilters = tmpFastFilters2;
