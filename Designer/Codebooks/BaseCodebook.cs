@@ -537,10 +537,10 @@ namespace Quaretix.InShop.Designer.Codebooks
 
         private void CheckConstraints()
         {
-            int linkID = Convert.ToInt32(infrastructure.DbEngine.ExecuteScalar("DSG_Filters_ModuleConstraintsExists", moduleID));
+            int constraintsExist = Convert.ToInt32(infrastructure.DbEngine.ExecuteScalar("DSG_Filters_ModuleConstraintsExists", moduleID));
             // The stored procedure result must equal 1 to enable constraints. Any other value
             // disables them.
-            ftcFilter.ConstraintExists = (linkID == 1);
+            ftcFilter.ConstraintExists = (constraintsExist == 1);
         }
         #region REPORTS PRINT definitions
         /// <summary>
