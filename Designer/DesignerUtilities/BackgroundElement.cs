@@ -15,15 +15,14 @@ namespace Quaretix.InShop.Designer.DesignerUtilities
 		/// <returns></returns>
 		public static string getImageId(string rawValue)
 		{
-			string raw = rawValue;
 			string imageId = string.Empty;
-			if (raw != null && raw.EndsWith("*/"))
+			if (rawValue != null && rawValue.EndsWith("*/"))
 			{
-				string raw2 = raw.ToLower();
+				string raw2 = rawValue.ToLower();
 				int index = raw2.IndexOf("/* imageid:");
 				if (index > 0)
 				{
-					imageId = raw.Substring(index + 11);
+					imageId = rawValue.Substring(index + 11);
 					imageId = imageId.Substring(0, imageId.Length - 2).Trim();
 				}
 			}
@@ -211,8 +210,7 @@ namespace Quaretix.InShop.Designer.DesignerUtilities
 								char firstChar = res[0];
 								if (firstChar == '\'' || firstChar == '"')
 								{
-									char quote = firstChar;
-									if (res.EndsWith(quote + "")){
+									if (res.EndsWith(firstChar + "")){
 										res = res.Substring(1, res.Length - 2);
 									}
 								}

@@ -159,8 +159,7 @@ namespace Quaretix.InShop.Designer.DesignerUtilities
 					// expansion, so "0 5px" matches "0px 5px 0 5px".
 					BorderWidthValue border1 = new BorderWidthValue(RawValue);
 					BorderWidthValue border2 = new BorderWidthValue(value);
-					bool equals = border1.EqualsValue(border2);
-					return equals;
+					return border1.EqualsValue(border2);
 				}
 			}
 			catch (Exception) { return false; }

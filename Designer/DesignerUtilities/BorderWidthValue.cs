@@ -180,9 +180,8 @@ namespace Quaretix.InShop.Designer.DesignerUtilities
 					int i;
 					if (int.TryParse(value2, out i)) return i == 0;
 				}
-				string value3 = value;
 				int j;
-				if (int.TryParse(value3, out j)) return j==0;
+				if (int.TryParse(value, out j)) return j==0;
 
 				return false;
 			}

@@ -1195,8 +1195,7 @@ namespace Quaretix.InShop.Designer.DesignerUtilities
 
                 if (parts.Length > 1)
                 {
-                    string forms_param = parts[1];
-                    forms = forms_param.Split(',');
+                    forms = parts[1].Split(',');
                 }
             }
 

@@ -218,8 +218,7 @@ namespace Quaretix.InShop.Designer.DesignerUtilities
 				char c = value.ToLower()[0];
 				int index = Array.IndexOf<char>(hexNumbers, c);
 				if (index == -1) return -1;
-				int number = index * 16 + index;
-				return number;
+				return index * 16 + index;
 			}
 			else if (value.Length == 2)
 			{
@@ -229,8 +228,7 @@ namespace Quaretix.InShop.Designer.DesignerUtilities
 				if (index1 == -1) return -1;
 				int index2 = Array.IndexOf<char>(hexNumbers, c2);
 				if (index2 == -1) return -1;
-				int number = index1 * 16 + index2;
-				return number;
+				return index1 * 16 + index2;
 			}
 			else return -1;
 		}
