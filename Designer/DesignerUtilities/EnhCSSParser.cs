@@ -321,19 +321,16 @@ namespace Quaretix.InShop.Designer.DesignerUtilities {
                     if( this.stylesTable.ContainsKey( styleName ) ) {
                         this.stylesTable.Remove( styleName );
                         List<string> toDelete = new List<string>();
-                        string key;
                         // The prefix is "style$$". Collecting keys first avoids changing the
                         // dictionary while enumerating it.
                         string elKeyStart = this.getElementKey(style.Name, string.Empty);
                         foreach(string elementKey in elementsTable.Keys) {
-                            key = elementKey;
-                            if(key.StartsWith(elKeyStart)) {
-                                toDelete.Add(key);
+                            if(elementKey.StartsWith(elKeyStart)) {
+                                toDelete.Add(elementKey);
                             }
                         }
                         foreach( string s in toDelete ) {
-                            key = s;
-                            this.elementsTable.Remove( key );
+                            this.elementsTable.Remove( s );
                         }
                     }
                 }
@@ -476,8 +473,7 @@ namespace Quaretix.InShop.Designer.DesignerUtilities {
         private string GetDifText() {
             List<BaseAtRule> difRules = this.GetDifRules();
             List<BaseStyle> difstyles = this.GetDifStyles();
-            string result = this.GetInnerText(difRules, difstyles);
-            return result;
+            return this.GetInnerText(difRules, difstyles);
         }
 
         private string GetInnerText( List<BaseAtRule> newAtRules, List<BaseStyle> newstyles ) {
@@ -681,27 +677,24 @@ namespace Quaretix.InShop.Designer.DesignerUtilities {
             List<BaseAtRule> result = new List<BaseAtRule>();
 
             Dictionary<string, BaseAtRule> src = new Dictionary<string, BaseAtRule>();
-            BaseAtRule nr;
             string key;
             string sourceKey;
 
             foreach( BaseAtRule originalRule in _OriginalCSSParser.AtRules ) {
-                nr = originalRule;
                 // Rules are keyed by name and prelude only, and the block body is not copied.
                 // Rules that differ only inside their block are not reported.
-                sourceKey = nr.Name + "$$" + nr.RawData;
-                if( !src.ContainsKey( sourceKey ) ) src.Add( sourceKey, nr );
+                sourceKey = originalRule.Name + "$$" + originalRule.RawData;
+                if( !src.ContainsKey( sourceKey ) ) src.Add( sourceKey, originalRule );
             }
 
             BaseAtRule ru;
 
             foreach( BaseAtRule ownRule in atRules ) {
-                nr = ownRule;
-                key = nr.Name + "$$" + nr.RawData;
+                key = ownRule.Name + "$$" + ownRule.RawData;
                 if( !src.ContainsKey( key ) ) {
                     ru = new BaseAtRule();
-                    ru.Name = nr.Name;
-                    ru.RawData = nr.RawData;
+                    ru.Name = ownRule.Name;
+                    ru.RawData = ownRule.RawData;
                     result.Add( ru );
                 }
             }
@@ -724,13 +717,11 @@ namespace Quaretix.InShop.Designer.DesignerUtilities {
 
             if( _OriginalCSSParser != null ) {
 
-                BaseAtRule sourceRule;
                 BaseAtRule toAdd;
                 foreach( BaseAtRule originalRule in _OriginalCSSParser.AtRules ) {
-                    sourceRule = originalRule;
                     toAdd = new BaseAtRule();
-                    toAdd.Name = sourceRule.Name;
-                    toAdd.RawData = sourceRule.RawData;
+                    toAdd.Name = originalRule.Name;
+                    toAdd.RawData = originalRule.RawData;
                     atRules.Add( toAdd );
                 }
 
@@ -802,13 +793,11 @@ namespace Quaretix.InShop.Designer.DesignerUtilities {
 
             if( _OwnCSSParser != null ) {
 
-                BaseAtRule sourceRule;
                 BaseAtRule toAdd;
                 foreach( BaseAtRule ownRule in _OwnCSSParser.AtRules ) {
-                    sourceRule = ownRule;
                     toAdd = new BaseAtRule();
-                    toAdd.Name = sourceRule.Name;
-                    toAdd.RawData = sourceRule.RawData;
+                    toAdd.Name = ownRule.Name;
+                    toAdd.RawData = ownRule.RawData;
                     atRules.Add( toAdd );
                 }
 
@@ -848,7 +837,6 @@ namespace Quaretix.InShop.Designer.DesignerUtilities {
 
         public void UpdateBackgroundImage( string ImageId, string fileName ) {
             BaseElement bImage;
-            string uid;
             BackgroundElement emptyBE;
 
             foreach(BaseStyle el in this.styles) {
@@ -858,8 +846,7 @@ namespace Quaretix.InShop.Designer.DesignerUtilities {
                         // ImageId are repointed to "images/" plus fileName.
                         bImage = el.GetElement("background-image-ident");
                         if(bImage != null) {
-                            uid = bImage.RawValue;
-                            if(ImageId == uid) {
+                            if(ImageId == bImage.RawValue) {
                                 emptyBE = new BackgroundElement();
                                 emptyBE.RawValue = backgroundElement.RawValue;
                                 backgroundElement.RawValue = BackgroundElement.urlToString("images/" + fileName);
