@@ -455,14 +455,14 @@ namespace Quaretix.InShop.Designer.DesignerUtilities {
         }
 
         public void RemoveGoogleImportRules( bool leaveFirst ) {
-            int srID = this.findGoogleFontsImportRule();
-            if( srID != -1 ) {
+            int firstGoogleRuleIndex = this.findGoogleFontsImportRule();
+            if( firstGoogleRuleIndex != -1 ) {
                 for( int i = this.atRules.Count - 1; i >= 0; i-- ) {
                     BaseAtRule ru = atRules[i];
                     if( ru.Name == "@import" && isGoogleFontUrl( ru.RawData ) ) {
                         // Walks backwards so that RemoveAt does not shift the indexes still to be
                         // visited.
-                        if( i != srID || !leaveFirst ) {
+                        if( i != firstGoogleRuleIndex || !leaveFirst ) {
                             this.atRules.RemoveAt( i );
                         }
                     }
@@ -809,13 +809,13 @@ namespace Quaretix.InShop.Designer.DesignerUtilities {
                     // unsaved.
                     foreach( BaseElement el in sourceStyle.Elements ) el.SavedValue = el.RawValue;
                     foundInOriginal = false;
-                    foreach( BaseStyle tuStyle in styles ) {
+                    foreach( BaseStyle baseStyle in styles ) {
                         // Own styles match base styles by name ignoring case and by type. This
                         // means own comments merge into equal-named base comments, all but the
                         // options comment, which only the own sheet holds.
-                        if( tuStyle.Name.ToLower() == _OwnCSSParser.Styles[i].Name.ToLower() && tuStyle.ElementType == _OwnCSSParser.Styles[i].ElementType
+                        if( baseStyle.Name.ToLower() == _OwnCSSParser.Styles[i].Name.ToLower() && baseStyle.ElementType == _OwnCSSParser.Styles[i].ElementType
                             && !sourceStyle.RawData.Contains( "<OPTIONS>" ) ) {
-                            AppendToStyle( sourceStyle, tuStyle, false );
+                            AppendToStyle( sourceStyle, baseStyle, false );
                             foundInOriginal = true;
                             break;
                         }
@@ -839,12 +839,12 @@ namespace Quaretix.InShop.Designer.DesignerUtilities {
             BaseElement bImage;
             BackgroundElement emptyBE;
 
-            foreach(BaseStyle el in this.styles) {
-                foreach(BaseElement backgroundElement in el.Elements) {
+            foreach(BaseStyle st in this.styles) {
+                foreach(BaseElement backgroundElement in st.Elements) {
                     if(backgroundElement.Name == "background-image") {
                         // Only styles that carry a "background-image-ident" property equal to
                         // ImageId are repointed to "images/" plus fileName.
-                        bImage = el.GetElement("background-image-ident");
+                        bImage = st.GetElement("background-image-ident");
                         if(bImage != null) {
                             if(ImageId == bImage.RawValue) {
                                 emptyBE = new BackgroundElement();
@@ -909,7 +909,7 @@ namespace Quaretix.InShop.Designer.DesignerUtilities {
             BaseAtRule oldRule;
             GoogleImportRule oldGoogle;
             GoogleImportRule newGoogle;
-            string newUrl;
+            string oldUrl;
             BaseAtRule appendRule;
             foreach( BaseAtRule rule in changedAtRules ) {
                 toAdd = false;
@@ -921,9 +921,9 @@ namespace Quaretix.InShop.Designer.DesignerUtilities {
                     if( oldRule != null ) {
                         oldGoogle = new GoogleImportRule( oldRule );
                         newGoogle = new GoogleImportRule( rule );
-                        newUrl = oldGoogle.Url;
+                        oldUrl = oldGoogle.Url;
                         oldGoogle.Merge( newGoogle );
-                        if( newUrl != oldGoogle.Url ) {
+                        if( oldUrl != oldGoogle.Url ) {
                             oldRule.RawData = oldGoogle.RawData;
                             changesExist = true;
                         }
