@@ -175,9 +175,9 @@ namespace Quaretix.InShop.Designer.DesignerUtilities
 		private bool areGenericFontFamilies(string value)
 		{
 			if (string.IsNullOrEmpty(value)) return false;
-			foreach (string valuefa in value.Split(','))
+			foreach (string family in value.Split(','))
 			{
-				if (!isGenericFontFamily(valuefa.Trim())) {
+				if (!isGenericFontFamily(family.Trim())) {
 					return false;
 				}
 			}
