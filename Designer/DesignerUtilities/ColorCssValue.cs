@@ -131,7 +131,7 @@ namespace Quaretix.InShop.Designer.DesignerUtilities
 					int bi = parseInt(b);
 					double ai = parseOpacity(a);
 					// Opacity is scaled to 0–255 and rounded, so 0.5 becomes 128.
-					int ai2 = (int)Math.Round((double)ai * 255d);
+					int ai2 = (int)Math.Round(ai * 255d);
 					colorValue = Color.FromArgb(ai2, ri, gi, bi);
 				}
 				catch (Exception) {
