@@ -16,8 +16,8 @@ namespace Quaretix.InShop.Designer.GUI.Components
 		private OnCustomDrawItem customDrawItemHandler;
 		public event OnCustomDrawItem CustomDrawItem
 		{
-			add { this.customDrawItemHandler = (OnCustomDrawItem)Delegate.Combine((Delegate)this.customDrawItemHandler, (Delegate)value); }
-			remove { this.customDrawItemHandler = (OnCustomDrawItem)Delegate.Remove((Delegate)this.customDrawItemHandler, (Delegate)value); }
+			add { this.customDrawItemHandler = (OnCustomDrawItem)Delegate.Combine(this.customDrawItemHandler, value); }
+			remove { this.customDrawItemHandler = (OnCustomDrawItem)Delegate.Remove(this.customDrawItemHandler, value); }
 		}
 
 		private Color hightlightStartColor = Color.FromArgb(70, 255, 0, 0);
