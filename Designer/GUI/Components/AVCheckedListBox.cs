@@ -147,12 +147,12 @@ namespace Quaretix.InShop.Designer.GUI.Components
 				int boxSize = 13;
 				// Centers the 13 pixel box vertically; for an item height of 17 this gives (17 -
 				// 13) / 2 = 2 pixels above the box.
-				int j = (e.Bounds.Height - boxSize) / 2;
+				int boxOffset = (e.Bounds.Height - boxSize) / 2;
 				ButtonState state = this.GetItemChecked(e.Index) ? ButtonState.Checked : ButtonState.Normal;
-				ControlPaint.DrawCheckBox(e.Graphics, e.Bounds.X + 1, e.Bounds.Y + j, boxSize, boxSize, state | (this.ThreeDCheckBoxes ? ButtonState.Normal : ButtonState.Flat));
+				ControlPaint.DrawCheckBox(e.Graphics, e.Bounds.X + 1, e.Bounds.Y + boxOffset, boxSize, boxSize, state | (this.ThreeDCheckBoxes ? ButtonState.Normal : ButtonState.Flat));
 
 				// Some needed variables not provided by event's standard property.
-				FontStyle f = FontStyle.Regular;
+				FontStyle fontStyle = FontStyle.Regular;
 
                 // Paint item background with custom highlight color.
                 if (highlightedItems.IndexOf(e.Index) > -1)
@@ -170,7 +170,7 @@ namespace Quaretix.InShop.Designer.GUI.Components
 		            }
 
         		    // Enlarge font by its font style property.
-        		    f = this._HightlightFontStyle;
+        		    fontStyle = this._HightlightFontStyle;
             	}
 
 				// Draw item by user defined or standard drawing.
@@ -201,7 +201,7 @@ namespace Quaretix.InShop.Designer.GUI.Components
 						{
 							// A new font is built from the control font with only the style
 							// changed, so highlighted items keep the same family and size.
-							using (Font g = new Font(this.Font, f))
+							using (Font font = new Font(this.Font, fontStyle))
 							{
 								// Always apply offset because of checkbox space
 								Rectangle r = e.Bounds;
@@ -216,7 +216,7 @@ namespace Quaretix.InShop.Designer.GUI.Components
 								// sets Value to null makes the next line throw.
 								args.Value = this.Items[e.Index].ToString();
 								this.OnFormat(args);
-								e.Graphics.DrawString(args.Value.ToString(), g, b, r, sf);
+								e.Graphics.DrawString(args.Value.ToString(), font, b, r, sf);
 							}
 						}
 					}
