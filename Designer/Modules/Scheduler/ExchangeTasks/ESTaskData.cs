@@ -48,8 +48,7 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler.ExchangeTasks
                 // are dropped while names merely containing it stay.
                 if (s.Contains(name))
                 {
-                    string ss = s;
-                    string[] res = ss.Split('_');
+                    string[] res = s.Split('_');
                     s = string.Empty;
                     foreach (string r in res)
                     {
@@ -210,8 +209,7 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler.ExchangeTasks
                     // mask ^ -1 is the bitwise complement, e.g. mask 2 gives ...11111101, clearing
                     // only that bit.
                     int i = mask ^ -1;
-                    int ret = oldValue & i;
-                    return ret;
+                    return oldValue & i;
                 }
             }
         }
