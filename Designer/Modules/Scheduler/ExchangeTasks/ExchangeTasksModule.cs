@@ -177,7 +177,7 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler.ExchangeTasks
             }
             else if (task.TaskIdent == "ESReport")
             {
-                string result, res1, res2;
+                string result, res1, agendaPart;
                 result = string.Empty;
                 // Num1 holds the report period as a PeriodEnum value; any other number gives the
                 // generic regular-report label.
@@ -196,32 +196,32 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler.ExchangeTasks
                         result = getText(languageManager, "RegularReport", "Pravidelný report");
                         break;
                 }
-                res2 = string.Empty;
+                agendaPart = string.Empty;
                 // Str1 is dereferenced by the ToLower calls below, so a null Str1 throws here
                 // rather than giving an empty suffix.
-                if (!string.IsNullOrEmpty(task.Str1)) res2 = getText(languageManager, "AgendRefresh", "aktualizace");
+                if (!string.IsNullOrEmpty(task.Str1)) agendaPart = getText(languageManager, "AgendRefresh", "aktualizace");
                 if (task.Str1.ToLower().Contains("catalog"))
                 {
                     // A catalog match replaces the generic word, while orders and customers are
                     // appended after "and".
-                    res2 = getText(languageManager, "CatalogRefresh", "katalogu");
+                    agendaPart = getText(languageManager, "CatalogRefresh", "katalogu");
                 }
                 if (task.Str1.ToLower().Contains("order"))
                 {
                     // Example: Str1 containing "order" and "customer" gives " aktualizace a" +
                     // "objednávek" + " a" + "zákazníků", without a space after "a", using the
                     // default texts.
-                    if (!string.IsNullOrEmpty(res2)) res2 = res2 + " " + getText(languageManager, "and", "a");
-                    res2 += getText(languageManager, "OrdersRefresh", "objednávek");
+                    if (!string.IsNullOrEmpty(agendaPart)) agendaPart = agendaPart + " " + getText(languageManager, "and", "a");
+                    agendaPart += getText(languageManager, "OrdersRefresh", "objednávek");
                 }
                 if (task.Str1.ToLower().Contains("customer"))
                 {
-                    if (!string.IsNullOrEmpty(res2)) res2 = res2 + " " + getText(languageManager, "and", "a");
-                    res2 += getText(languageManager, "CustomersRefresh", "zákazníků");
+                    if (!string.IsNullOrEmpty(agendaPart)) agendaPart = agendaPart + " " + getText(languageManager, "and", "a");
+                    agendaPart += getText(languageManager, "CustomersRefresh", "zákazníků");
                 }
                 // The leading space separates the agenda part from the report label only when
                 // there is one.
-                if (res2 != string.Empty) res2 = " " + res2;
+                if (agendaPart != string.Empty) agendaPart = " " + agendaPart;
 
                 // This match is exact and case-sensitive, unlike the Contains checks above, so
                 // only these three exact identifiers get a product prefix.
@@ -237,7 +237,7 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler.ExchangeTasks
                         result = "Pohoda:" + result;
                         break;
                 }
-                return result + res2;
+                return result + agendaPart;
             }
             else if (task.TaskIdent == "ClearExchangeData")
             {
