@@ -150,8 +150,8 @@ namespace Quaretix.InShop.Designer.Modules.Heureka
             defaultLang.Profile = DefaultHeurekaProfile;
             languages.Add(defaultLang);
 
-            string restorePouzit = string.Empty;
-            bool usermeho = false;
+            string profileEnabledValue = string.Empty;
+            bool inUse = false;
             bool pouzit = false;
             string requestserver;
             string heurekaId;
@@ -160,11 +160,11 @@ namespace Quaretix.InShop.Designer.Modules.Heureka
             {
                 profileLang = new HeurekaLanguage();
                 profileLang.Language = Languages[i];
-                restorePouzit = (string)DefaultHeurekaSetting.GetTagLangValue(HEUREKA_PROFILEENABLED, Languages[i].IDLanguage);
+                profileEnabledValue = (string)DefaultHeurekaSetting.GetTagLangValue(HEUREKA_PROFILEENABLED, Languages[i].IDLanguage);
                
                 // No stored flag means older data: a language is treated as in use if it has
                 // either a request server or an ID text.
-                if (string.IsNullOrEmpty(restorePouzit))
+                if (string.IsNullOrEmpty(profileEnabledValue))
                 {
                     requestserver = HeurekaTexts.GetUserText(HEUREKA_TEXTPREFIX + HEUREKA_REQUEST_SERVER).GetTextValue(Languages[i].IDLanguage);
                     heurekaId = HeurekaTexts.GetUserText(HEUREKA_TEXTPREFIX + HEUREKA_ID).GetTextValue(Languages[i].IDLanguage);
@@ -188,11 +188,11 @@ namespace Quaretix.InShop.Designer.Modules.Heureka
 
                     // Example: server "heureka.sk" with an empty ID gives true. An empty server
                     // with an empty ID, which includes the disabled case, gives false.
-                    usermeho = !string.IsNullOrEmpty(requestserver) || !string.IsNullOrEmpty(heurekaId);
+                    inUse = !string.IsNullOrEmpty(requestserver) || !string.IsNullOrEmpty(heurekaId);
 
-                    DefaultHeurekaSetting.SetTagLangValue(HEUREKA_PROFILEENABLED, Languages[i].IDLanguage, XmlFormatter.Format(usermeho));
+                    DefaultHeurekaSetting.SetTagLangValue(HEUREKA_PROFILEENABLED, Languages[i].IDLanguage, XmlFormatter.Format(inUse));
 
-                    if (usermeho)
+                    if (inUse)
                     {
                         profileLang.Profile = HeurekaProfile.LoadHeurekaProfile(this, Languages[i]);
                     }
@@ -201,13 +201,13 @@ namespace Quaretix.InShop.Designer.Modules.Heureka
                 {
                     // Unlike the check above, this comparison is case-sensitive, so the flag must
                     // hold "disabled" exactly as UpdateInfrastructure writes it.
-                    if (restorePouzit == DISABLED)
+                    if (profileEnabledValue == DISABLED)
                         profileLang.Disabled = true;
                     else
                     {
                         // Any other value is parsed as a boolean, so a value that cannot be parsed
                         // fails here.
-                        pouzit = (bool)StaticFunctions.ConvertValueFromString(restorePouzit, typeof(bool));
+                        pouzit = (bool)StaticFunctions.ConvertValueFromString(profileEnabledValue, typeof(bool));
                         if (pouzit) 
                             profileLang.Profile = HeurekaProfile.LoadHeurekaProfile(this, Languages[i]);
                     }
