@@ -230,7 +230,7 @@ namespace Quaretix.InShop.Designer.Modules.WizardModule
             this.Controls.Add(this.txMerchantSender);
             this.Name = "BasicSettings";
             this.Size = new System.Drawing.Size(592, 320);
-            this.Load += new System.EventHandler(this.WizardPageStart_Load);
+            this.Load += new System.EventHandler(this.BasicSettings_Load);
             this.ResumeLayout(false);
             this.PerformLayout();
 
@@ -366,7 +366,7 @@ namespace Quaretix.InShop.Designer.Modules.WizardModule
             _toolTip.SetToolTip(control, toolTipCaption);
         }
 
-        private void WizardPageStart_Load(object sender, EventArgs e)
+        private void BasicSettings_Load(object sender, EventArgs e)
         {
             enableEvents = false;
             tbShopName.LabelText = InstanceInfo.Infrastructure.LanguageManager.GetString(2625);
