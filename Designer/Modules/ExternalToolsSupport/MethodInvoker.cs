@@ -18,9 +18,8 @@ namespace Quaretix.InShop.Designer.Modules.ExternalToolsSupport
 
         public void ContentTreeNodeSelected(TreeItemInfo treeItemInfo)
         {
-            int itemId = treeItemInfo.ItemID;
             // Only the item ID is passed on, so the client view is looked up by ID.
-            InstanceInfo.Instance.SetClientControl(itemId);
+            InstanceInfo.Instance.SetClientControl(treeItemInfo.ItemID);
         }
 
         /// <summary>

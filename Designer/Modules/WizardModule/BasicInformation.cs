@@ -57,9 +57,8 @@ namespace Quaretix.InShop.Designer.Modules.WizardModule
 
         public bool ValidAndSave()
         {
-            bool retVal = true;
             //nemam co valfidovat ani ukladat
-            return retVal;
+            return true;
         }
 
         public string HelpKeyword

@@ -85,8 +85,7 @@ namespace Quaretix.InShop.Designer.Modules.WizardModule
             try
             {
                 //ziskat instanci
-                LayoutWizard wizard = LayoutWizard.Instance;
-                wizard.ShowDialog(this);
+                LayoutWizard.Instance.ShowDialog(this);
             }
             catch (Exception ex)
             {
