@@ -27,17 +27,17 @@ namespace Quaretix.InShop.BusinessLayer.BusinessConfig
 		/// </summary>
 		public string GenerateFields(BusinessObjectConfig boCfg)
 		{
-			System.Text.StringBuilder sCR = new System.Text.StringBuilder();
+			System.Text.StringBuilder fields = new System.Text.StringBuilder();
 
-			foreach (MappedColumn cDM in boCfg.MappedColumns)
+			foreach (MappedColumn column in boCfg.MappedColumns)
 			{
-				if (sCR.Length > 0) sCR.Append(",\n");
-				if (TableAlias != null && TableAlias != string.Empty) sCR.Append("[" + TableAlias + "].");
-				sCR.Append("[" + cDM.Name + "] as ");
-				if (Prefix != null && Prefix != string.Empty) sCR.Append(Prefix + "_");
-				sCR.Append(cDM.Name);
+				if (fields.Length > 0) fields.Append(",\n");
+				if (TableAlias != null && TableAlias != string.Empty) fields.Append("[" + TableAlias + "].");
+				fields.Append("[" + column.Name + "] as ");
+				if (Prefix != null && Prefix != string.Empty) fields.Append(Prefix + "_");
+				fields.Append(column.Name);
 			}
-			return sCR.ToString();
+			return fields.ToString();
 		}
 
 		string _Prefix;
