@@ -121,7 +121,6 @@ namespace Quaretix.InShop.Modules
             {
                 if (this._SM == null)
                 {
-                    var X = this;
                     var cntxt = HttpContext.Current.Handler;
                     if (cntxt is Page)
                     {

@@ -25,7 +25,6 @@ namespace Quaretix.InShop.Modules {
         public Quaretix.InShop.ShopManager.ShopManager SM {
             get {
                 if (_SM == null) {
-                    object o = this;
                     IHttpHandler h = HttpContext.Current.Handler;
                     if (h is System.Web.UI.Page) _SM = (h as Quaretix.InShop.ShopManager.IInShopBasePage).ShopManager;
                     else _SM = new Quaretix.InShop.ShopManager.ShopManager();
