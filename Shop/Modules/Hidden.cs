@@ -123,10 +123,10 @@ namespace Quaretix.InShop.Modules
             {
                 if (this._SM == null)
                 {
-                    var cntxt = HttpContext.Current.Handler;
-                    if (cntxt is Page)
+                    var handler = HttpContext.Current.Handler;
+                    if (handler is Page)
                     {
-                        this._SM = (cntxt as IInShopBasePage).ShopManager;
+                        this._SM = (handler as IInShopBasePage).ShopManager;
                     }
                     else
                     {

@@ -53,12 +53,12 @@ namespace Quaretix.InShop.Modules
             {
                 if (this._SM == null)
                 {
-                    var cntxt = HttpContext.Current.Handler;
-                    if (cntxt is Page)
+                    var handler = HttpContext.Current.Handler;
+                    if (handler is Page)
                     {
                         // The cast assumes every Page handler implements IInShopBasePage; if one
                         // does not, the "as" yields null and reading ShopManager throws.
-                        this._SM = (cntxt as IInShopBasePage).ShopManager;
+                        this._SM = (handler as IInShopBasePage).ShopManager;
                     }
                     else
                     {
