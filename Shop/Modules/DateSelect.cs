@@ -191,12 +191,11 @@ namespace Quaretix.InShop.Modules{
    {
     string UIdVar = this.UniqueID.ToString();
     string DefSelected = "";
-    string GetObjName = UIdVar;
     // Colons are swapped for "$" in the script argument; setdays swaps them back before looking up
     // elements.
-    string SelectEvent = " onChange=\"setdays('"+GetObjName.Replace(":","$")+"',"+_DateMode.ToString()+")\"";
+    string SelectEvent = " onChange=\"setdays('"+UIdVar.Replace(":","$")+"',"+_DateMode.ToString()+")\"";
     // Runs right after the lists are written to fill the hidden fields before any change.
-    string CloseDateScrip = "<script language=javascript>setdays('"+GetObjName+"',"+_DateMode.ToString()+")</script>";
+    string CloseDateScrip = "<script language=javascript>setdays('"+UIdVar+"',"+_DateMode.ToString()+")</script>";
     string ElLook = "";
     string ElClass = "";
     string Style_Name = "";
