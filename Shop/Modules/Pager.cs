@@ -342,10 +342,9 @@ namespace Quaretix.InShop.Modules
             if (!string.IsNullOrEmpty(this._ParamsToUrl))
                 paramsStr = "&" + this._ParamsToUrl;
 
-            bool isLevelPaging = false;
             // May rewrite action: with search constraints, a "dochangelevel" action becomes
             // "dosearch".
-            isLevelPaging = IsLevelPaging(SM, ref action);
+            bool isLevelPaging = IsLevelPaging(SM, ref action);
 
             bool isDoViewProductDetail = action.ToLower() == "doviewproductdetail";
             // Shared table: every link below writes into it, so keys set for one link, such as
