@@ -29,6 +29,34 @@ namespace Tests
         }
 
         [Fact]
+        public void QuotedValueEndsItsStringSoLaterAtRulesAndMultiLineValuesParse()
+        {
+            CSSParser parser = new CSSParser();
+            parser.InnerText = "body {\r\n  font-family: \"Trebuchet MS\";\r\n}\r\n" +
+                "@import url(\"http://fonts.googleapis.com/css?family=Lato\");\r\n" +
+                "h1 {\r\n  font-family: 'Lato';\r\n  margin: 0\r\n    4px;\r\n}\r\n";
+            Assert.Single(parser.AtRules);
+            Assert.Equal("url(\"http://fonts.googleapis.com/css?family=Lato\")", parser.AtRules[0].RawData);
+            Assert.Equal("http://fonts.googleapis.com/css?family=Lato", new GoogleImportRule(parser.AtRules[0]).Url);
+            Assert.Equal("'Lato'", parser.GetElementData("h1", "font-family"));
+            Assert.DoesNotContain("'", parser.GetElementData("h1", "margin"));
+        }
+
+        [Fact]
+        public void ColoursCompareByValueWhateverTheirFormAndUnknownNamesAreInvalid()
+        {
+            BaseElement color = new BaseElement { Name = "color", RawValue = "red" };
+            Assert.True(color.EqualsValue("#ff0000"));
+            Assert.True(color.EqualsValue("rgb(100%, 0%, 0%)"));
+            Assert.False(color.EqualsValue("rgb(100, 0, 0)"));
+            Assert.Equal("#ff8000", new ColorCssValue("rgb(100%, 50%, 0%)").HexaRGB);
+
+            Assert.True(new ColorCssValue("nosuchcolor").IsInvalid);
+            Assert.False(new ColorCssValue("transparent").IsInvalid);
+            Assert.False(new BaseElement { Name = "color", RawValue = "nosuchcolor" }.EqualsValue("othercolor"));
+        }
+
+        [Fact]
         public void TokenizerGivesQuotesAndColonsAsSymbolsWithTheirPlace()
         {
             StringTokenizer tokenizer = new StringTokenizer("a:\"b\"\r\n 12px");

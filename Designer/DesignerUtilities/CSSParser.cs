@@ -392,6 +392,7 @@ namespace Quaretix.InShop.Designer.DesignerUtilities
                             insideString = true;
                             stringOpeningChar = token.Value[0];
                         }
+                        else if (token.Value[0] == stringOpeningChar) insideString = false;
                     }
 
                     if (token.Value == "*" && parsedText == "/")
@@ -1078,7 +1079,7 @@ namespace Quaretix.InShop.Designer.DesignerUtilities
                         {
                             if (token.Value == ")")
                             {
-                                return inUrl.Trim();
+                                return removeQuotes(inUrl.Trim());
                             }
                             else
                             {

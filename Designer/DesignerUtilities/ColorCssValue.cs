@@ -144,9 +144,8 @@ namespace Quaretix.InShop.Designer.DesignerUtilities
 			{
 				this.colorValue = Color.FromName(rawValue);
 				// Color.FromName returns a zero-ARGB value for unknown names, which serves as the
-				// failure test here. "transparent" also has zero ARGB, but because this compares
-				// with ==, only a colour that is not a known name equals it.
-				if (this.colorValue == Color.FromArgb(0, 0, 0, 0))
+				// failure test here. "transparent" is white with zero alpha, so it stays valid.
+				if (this.colorValue.ToArgb() == 0)
 				{
 					err = "unknown color name or color format";
 					isInvalid = true;
@@ -279,7 +278,7 @@ namespace Quaretix.InShop.Designer.DesignerUtilities
 				if (int.TryParse(valpc, out vali))
 				{
 					if (vali < 0 || vali > 100) throw new FormatException("Hodnoty RGB zadávané v procentech musí být celá čísla od 0 do 100");
-					return vali;
+					return (int)Math.Round(vali * 255d / 100d);
 				}
 				else throw new FormatException("Hodnota " + value + " není platné celé číslo");
 			}
@@ -339,7 +338,7 @@ namespace Quaretix.InShop.Designer.DesignerUtilities
 			if (!this.isSet && !otherColor.isSet) return true;
 			else if (!this.isSet == otherColor.isSet) return false;
 			else if (this.IsInvalid || otherColor.IsInvalid) return this.RawValue == otherColor.RawValue;
-			else return this.colorValue == otherColor.colorValue;
+			else return this.colorValue.ToArgb() == otherColor.colorValue.ToArgb();
 		}
 
 		private string _hexaString;
