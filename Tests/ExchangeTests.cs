@@ -147,7 +147,7 @@ namespace Tests
                     Assert.Equal(3, Convert.ToInt32(Server.ExecuteScalar(CommandType.Text,
                         "SELECT COUNT(*) FROM EXCH_MailingRecipients WHERE Sent = 1 AND IDMailing = (SELECT MAX(IDMailing) FROM EXCH_Mailings)")));
                     object[] last = Row(infrastructure.DbEngine, "CALL EXCH_sp_read_last_Mailing()");
-                    Assert.Equal(new object[] { 2, 3, 0 }, new[] { last[3], last[4], last[5] });
+                    Assert.Equal(new object[] { 2, 3, 3 }, new[] { last[3], last[4], last[5] });
                     Assert.Contains("Novinky z našeho obchodu", (string)last[1]);
                 }
                 finally

@@ -54,11 +54,10 @@ DELIMITER ;
 DROP PROCEDURE IF EXISTS EXCH_sp_read_last_Mailing;
 DELIMITER //
 -- The last mailing: its id, message, date, state, number of recipients and number of recipients
--- not yet sent to (the newsletter agenda shows total - column 5 as sent, column 5 as not sent).
+-- sent to.
 CREATE PROCEDURE EXCH_sp_read_last_Mailing()
 BEGIN
-  SELECT IDMailing, COALESCE(Message, '') AS Message, DateCreated, State, TotalCount,
-      GREATEST(TotalCount - SentCount, 0) AS UnsentCount
+  SELECT IDMailing, COALESCE(Message, '') AS Message, DateCreated, State, TotalCount, SentCount
     FROM EXCH_Mailings ORDER BY DateCreated DESC, IDMailing DESC LIMIT 1;
 END //
 DELIMITER ;

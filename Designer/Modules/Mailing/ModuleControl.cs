@@ -190,12 +190,12 @@ namespace Quaretix.InShop.Designer.Modules.Mailing
                         int iCountCalc = iCount - iCountSended;
                         if (iCountCalc < 0) iCountCalc = 0;
 
-                        // The clamped difference goes to lSendedCount_Value, and the raw value of
-                        // column 5 goes to lNotSendedCount_Value.
-                        lSendedCount_Value.Text = iCountCalc.ToString();
+                        // The sent count of column 5 goes to lSendedCount_Value, and the clamped
+                        // difference, the recipients not sent to yet, to lNotSendedCount_Value.
+                        lSendedCount_Value.Text = iCountSended.ToString();
                         lSendedCount_Value.ForeColor = Color.Green;
 
-                        lNotSendedCount_Value.Text = iCountSended.ToString();
+                        lNotSendedCount_Value.Text = iCountCalc.ToString();
                         lNotSendedCount_Value.ForeColor = Color.Red;
 
                         string sMsg = drResult.GetString(1);
