@@ -417,8 +417,8 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule
                     {//delete pouze pokud neni pouzit jinde
                         currentImage.PrepareForUpdate();
                         // The file deletion and the deleted mark on the record happen together
-                        // inside one transaction. The finally block commits in every case, so a
-                        // failure part way still commits any steps already done.
+                        // inside one transaction. A failure part way rolls back the steps
+                        // already done.
                         InstanceInfo.Infrastructure.DbEngine.BeginTransaction();
                         try
                         {
@@ -426,10 +426,12 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule
                             currentImage.SignedAsDeleted(false);
                             currentImage.Save();
                             sqlFileSystem.ApplyChanges();
-                        }
-                        finally
-                        {
                             InstanceInfo.Infrastructure.DbEngine.CommitTransaction();
+                        }
+                        catch
+                        {
+                            InstanceInfo.Infrastructure.DbEngine.RollbackTransaction();
+                            throw;
                         }
                     }
                 }
