@@ -176,7 +176,12 @@ namespace Tests
                 PictureList pictures = Field<PictureList>(editor, "pictureList");
                 ListBox images = Field<ListBox>(pictures, "lbImages");
                 Assert.Equal(1, images.Items.Count);
-                Field<ToolStripComboBox>(pictures, "tsPictureSel").SelectedIndex = 4;
+                ToolStripComboBox filter = Field<ToolStripComboBox>(pictures, "tsPictureSel");
+                filter.SelectedIndex = 4;
+                Assert.Equal(3, images.Items.Count);
+                filter.SelectedIndex = 1;
+                filter.SelectedIndex = 0;
+                Assert.Equal(0, filter.SelectedIndex);
                 Assert.Equal(3, images.Items.Count);
                 images.SelectedIndex = images.Items.Cast<ImageListBoxImageHolder>().ToList().FindIndex(h => h.ImageIdentifier.Name == "banner");
                 Call(pictures, "lbImages_MouseClick", images, null);

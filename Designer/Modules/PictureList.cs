@@ -149,14 +149,14 @@ namespace Quaretix.InShop.Designer.Modules
                     case 3:
                         imageIdentifierList.Priority = (int)Priority.Video; // rozsirene
                         break;
+                    case 0:
                     case 4:
-                        // Priority int.MinValue means "show everything", so index 4 applies no
-                        // priority filter at all.
+                        // Priority int.MinValue means "show everything", so index 0 (text 1210, as in
+                        // the layout agenda's list) and index 4 apply no priority filter at all.
                         imageIdentifierList.Priority = (int)Priority.VsechnyObrazky; // vsechny
                         break;
-                    // An index outside 1..4 (nothing chosen yet, or index 0) loads priority 4 and
-                    // moves the combo to index 3 so the display matches the list. Index 0 is never
-                    // mapped to a priority of its own here.
+                    // Nothing chosen yet loads priority 4 and moves the combo to index 3 so the
+                    // display matches the list.
                     default:
                         imageIdentifierList.Priority = (int)Priority.Video;
                         // Setting SelectedIndex raises SelectedIndexChanged, which would call
