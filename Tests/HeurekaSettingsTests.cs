@@ -41,6 +41,13 @@ namespace Tests
                 copy.AssignFromCertificat(defaults.Certificat, heureka.FindHeurekaLanguage(1).Language);
                 Assert.Equal("12345", copy.HeurekaID);
 
+                // the defaults copied into another default certificate give it each language's confirm text
+                DefaultHeurekaCertificat other = new DefaultHeurekaCertificat { AllConfirmText = new UserText(new BusinessCore(new DbEngine(TestDatabase.ConnectionString))) };
+                defaults.Certificat.CopyTo(other, heureka.FindHeurekaLanguage(2).Language);
+                Assert.Equal("12345", other.HeurekaID);
+                Assert.Equal("Souhlasím se zařazením do průzkumu Heureka.cz - ověřeno zákazníky", other.AllConfirmText.GetTextValue(1));
+                Assert.Equal("Souhlasím se zařazením do průzkumu Heureka.cz - ověřeno zákazníky", ((DefaultHeurekaCertificat)defaults.Certificat).AllConfirmText.GetTextValue(1));
+
                 // Czech gets its own profile from the defaults, with its own ID and key
                 HeurekaLanguage czech = heureka.FindHeurekaLanguage(1);
                 czech.EnableProfile();

@@ -61,10 +61,9 @@ namespace Quaretix.InShop.Designer.Modules.Heureka
         public override void CopyTo(HeurekaCertificat target, Language forLanguage)
         {
             base.CopyTo(target, forLanguage);
-            // Here the copy runs from the target into this instance, the reverse of the
-            // surrounding assignments.
+            // A default certificate receives all language versions of the confirm text.
             if (target is DefaultHeurekaCertificat)
-                (target as DefaultHeurekaCertificat).AllConfirmText.CopyTo(this.AllConfirmText);
+                this.AllConfirmText.CopyTo((target as DefaultHeurekaCertificat).AllConfirmText);
 
             // A language certificate receives only the confirm text for its own language.
             if (forLanguage != null && !(target is DefaultHeurekaCertificat))
