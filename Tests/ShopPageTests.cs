@@ -297,6 +297,12 @@ namespace Tests
 			Assert.Contains("<option value=28 SELECTED>28</option>", action);
 			Assert.Contains("Welcome to our shop", Run(visitor, Inputs, "action=DoChangeLevel&level=2"));
 			Assert.Contains("V&#237;tejte", Run(visitor, Inputs, "action=DoChangeLanguage&language=1"));
+
+			// in a naming container the script looks the lists up by the ids they are rendered with
+			string boxed = Run(visitor, () => { UserControl box = new UserControl { ID = "box" }; box.Controls.Add(new DateSelect { ID = "delivery" }); return new[] { box }; });
+			Assert.Contains("id=\"box$delivery_day\"", boxed);
+			Assert.Contains("setdays('box$delivery',", boxed);
+			Assert.Contains("sobjname = sobjname.split(\"$\").join(\"$\");", boxed);
 		}
 	}
 }

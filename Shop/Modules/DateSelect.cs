@@ -191,8 +191,8 @@ namespace Quaretix.InShop.Modules{
    {
     string UIdVar = this.UniqueID.ToString();
     string DefSelected = "";
-    // Colons are swapped for "$" in the script argument; setdays swaps them back before looking up
-    // elements.
+    // Colons are swapped for "$" in the script argument; setdays turns each "$" into the
+    // separator of UniqueID (IdSeparator) before looking up elements.
     string SelectEvent = " onChange=\"setdays('"+UIdVar.Replace(":","$")+"',"+_DateMode.ToString()+")\"";
     // Runs right after the lists are written to fill the hidden fields before any change.
     string CloseDateScrip = "<script language=javascript>setdays('"+UIdVar+"',"+_DateMode.ToString()+")</script>";
@@ -363,7 +363,7 @@ namespace Quaretix.InShop.Modules{
     JSfunctions.Append("}\r\n");
     JSfunctions.Append("\r\n");
     JSfunctions.Append("function setdays(sobjname, datemode){\r\n");
-    JSfunctions.Append("sobjname = sobjname.split(\"$\").join(\":\");\r\n");
+    JSfunctions.Append("sobjname = sobjname.split(\"$\").join(\"" + IdSeparator + "\");\r\n");
     JSfunctions.Append("var dobj = document.getElementById(sobjname + \"_day\");\r\n");
     JSfunctions.Append("var mobj = document.getElementById(sobjname + \"_month\");\r\n");
     JSfunctions.Append("var yobj = document.getElementById(sobjname + \"_year\");\r\n");
